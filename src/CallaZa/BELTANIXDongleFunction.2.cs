@@ -1,9 +1,206 @@
 using System;
+using System.Collections.Generic;
 
 namespace CallaZa
 {
 	public partial class BELTANIXDongleFunction
 	{
+        #region SA soft-key lists and tables
+        /// <summary>
+        /// Aux1 output choices; getAaux1Value turns the index into the low byte of Protocol.Aux.
+        /// Index 5 is the pulse output the pulse generator selects.
+        /// </summary>
+        public static string[] Aux1 = { "Off", "Trig In", "Trig Out", "Sweep Sync", "CLK Out", "Pulse Out" };
+
+        /// <summary>
+        /// Aux2 output choices; the index is the high byte of Protocol.Aux.
+        /// </summary>
+        public static string[] Aux2 = { "Off", "Trig In", "Trig Out", "Sweep Sync", "CLK Out" };
+
+        /// <summary>
+        /// Reference clock choices, in the order of Protocol.ClockIndex.
+        /// </summary>
+        public static string[] clockFreq = { "147.7456MHz", "245.76MHz", "100MHz", "500MHz" };
+
+        /// <summary>
+        /// STFT FFT sizes (FreqTime.fftPointsIndex; index 4 is the default 1024).
+        /// </summary>
+        public static string[] FFTNumber = { "64", "128", "256", "512", "1024", "2048", "4096", "8192" };
+
+        /// <summary>
+        /// STFT views (FreqTime.STFTModeIndex): 0 waterfall, 1 I/Q points in 3-D.
+        /// </summary>
+        public static string[] STFTMode = { "Waterfall", "IQ 3D" };
+
+        /// <summary>
+        /// SA trigger source (SABaseParameter.TriggerSource); any source but 0 sets WorkingMode bit 24.
+        /// </summary>
+        public static string[] TriggerSource = { "Internal", "External" };
+
+        /// <summary>
+        /// SA pulse trigger methods; Protocol.TriggerMothed is the index plus 3.
+        /// </summary>
+        public static string[] TriggerMothed = { "CIC Pulse", "ADC Pulse" };
+
+        /// <summary>
+        /// "Move Spurs" band ratios (SpanParamIndex) for spans from 204.8 kHz to 35 MHz: a different
+        /// ratio moves the sample clock and so the spurs.
+        /// </summary>
+        public static double[] spanParam = { 1.1, 1.15, 1.2, 1.25 };
+
+        /// <summary>
+        /// Texts of spanParam.
+        /// </summary>
+        public static string[] spanParamString = { "x1.10", "x1.15", "x1.20", "x1.25" };
+
+        /// <summary>
+        /// Reference RBW coefficient of the sweep modes (1 to 5) in the AmplOffset correction:
+        /// the plain window, the least these modes raise RbwCoff to.
+        /// </summary>
+        public static double sweepRbwCoffDefault = 1;
+
+        /// <summary>
+        /// Mixing table at a quarter of the sample rate: cos(πn/2).
+        /// </summary>
+        public static double[] Cos = { 1, 0, -1, 0 };
+
+        /// <summary>
+        /// Mixing table at a quarter of the sample rate: sin(πn/2).
+        /// </summary>
+        public static double[] Sin = { 0, 1, 0, -1 };
+
+        /// <summary>
+        /// Low-low band mixing table, filled by getCosSinFir; the receive path wraps at its Count.
+        /// </summary>
+        public static List<double> cosValues = new List<double>();
+
+        /// <summary>
+        /// Low-low band mixing table, as long as cosValues.
+        /// </summary>
+        public static List<double> sinValues = new List<double>();
+        #endregion
+
+        #region SA helpers
+        /// <summary>
+        /// RBW (Hz) of the window raised to the power coff: RbwP1k × clock per 128 columns of
+        /// capture width, times √coff (the main lobe narrows with √coff).
+        /// </summary>
+        public static double getRbwValue(double rbwP1k, double clock, int width, double coff)
+        {
+            return rbwP1k * clock * 128 / width * Math.Sqrt(coff);
+        }
+
+        /// <summary>
+        /// Window power that gives rbw, the inverse of getRbwValue; k is the capture width / 128.
+        /// </summary>
+        public static double getRbwCoff(double rbwP1k, double clock, double k, double rbw)
+        {
+            return Math.Pow(rbw * k / (rbwP1k * clock), 2);
+        }
+
+        /// <summary>
+        /// Capture time (s) of points samples at clock. Mode 1 (stepped sweeps, scope) waits at
+        /// least 1 ms per frame, like the fixed hopping interval.
+        /// </summary>
+        public static double getVtime(int mode, double clock, int points)
+        {
+            double time = points / clock;
+            if (mode == 1)
+            {
+                time = Math.Max(time, 0.001);
+            }
+            return time;
+        }
+
+        /// <summary>
+        /// Fills cosValues/sinValues with the tone freq (Hz) sampled at clock: points entries, or
+        /// with type 1 one period of the tone (the clock is a whole multiple of it).
+        /// </summary>
+        public static void getCosSinFir(int points, double clock, double freq, int type)
+        {
+            int length = points;
+            if (type == 1)
+            {
+                length = Math.Max(1, Convert.ToInt32(Math.Round(clock / freq)));
+            }
+            cosValues.Clear();
+            sinValues.Clear();
+            for (int n = 0; n < length; n++)
+            {
+                cosValues.Add(Math.Cos(2 * Math.PI * freq * n / clock));
+                sinValues.Add(Math.Sin(2 * Math.PI * freq * n / clock));
+            }
+        }
+
+        /// <summary>
+        /// Sets MinSpan/MaxSpan (mHz) for the current mode and centre: the stitched sweep from one
+        /// frame to full span, the low-low band up to its band (the step ladder reaches 1/512 of
+        /// it), otherwise the span table (100 Hz to 70 MHz).
+        /// </summary>
+        public static void getSpanRange(BELTANIXDongleInfo _BELTANIXDongleInfo)
+        {
+            SABaseParameterStruct sa = _BELTANIXDongleInfo.SADongleParameter.SABaseParameter;
+            if (sa.mode == 1)
+            {
+                sa.MinSpan = _BELTANIXDongleInfo.SADongleParameter.SweepTwoToOne.SpanThreshold;
+                sa.MaxSpan = 6360000000000;
+            }
+            else if (sa.LowLowBand)
+            {
+                if (sa.CenterFreq < 8000000 && sa.DCMode)
+                {
+                    sa.MaxSpan = sa.CenterFreq * 2 * 68 / 72;
+                }
+                else if (sa.CenterFreq >= 1000000000)
+                {
+                    sa.MaxSpan = sa.CenterFreq * 2 * 70 / 72;
+                }
+                else
+                {
+                    sa.MaxSpan = Convert.ToUInt64(Convert.ToDouble(sa.CenterFreq * 2) / 1.028806584);
+                }
+                sa.MinSpan = sa.MaxSpan / 512;
+            }
+            else
+            {
+                sa.MinSpan = 100000;
+                sa.MaxSpan = 70000000000;
+            }
+        }
+
+        /// <summary>
+        /// Text of a span range (mHz), e.g. "100Hz-70MHz".
+        /// </summary>
+        public static object setSpanRange(UInt64 minSpan, UInt64 maxSpan)
+        {
+            return getFreqText(minSpan) + "-" + getFreqText(maxSpan);
+        }
+
+        private static string getFreqText(UInt64 freq)
+        {
+            double hz = Convert.ToDouble(freq) / 1000;
+            string unit = Unit.UnitConversion.ReturnPerfertUnitNew(CustomizeButtons.SecondFunctionButtonInfo.Unit.Frequency, hz);
+            return Unit.UnitConversion.ReturnValueWithUnit(hz, unit).ToString("0.###") + unit;
+        }
+
+        /// <summary>
+        /// Extra level offset (dB) of mode 0 by band. The span table's per-bucket offset (p2) and
+        /// calData already hold the measured corrections, so no band adds more.
+        /// </summary>
+        public static int getAmplFromSpanBand(bool lowLowBand, UInt64 centerFreq, UInt64 spanFreq)
+        {
+            return 0;
+        }
+
+        /// <summary>
+        /// Aux1 output code: one select bit per Aux1 entry after "Off" (index 0 gives 0).
+        /// </summary>
+        public static int getAaux1Value(int aux1Index)
+        {
+            return aux1Index <= 0 ? 0 : 1 << (aux1Index - 1);
+        }
+        #endregion
+
         
         /// <summary>
         /// Rebuilds Protocol and SADongleParameter in place from SABaseParameter for the selected

@@ -10,6 +10,77 @@ namespace CallaZa
     /// </summary>
     public partial class BELTANIXDongleFunction
     {
+        #region Scope settings
+        /// <summary>
+        /// Scope demodulation kinds named by the chart (values of Scope.DemodMode).
+        /// </summary>
+        public enum ScopeMode
+        {
+            /// <summary>Magnitude of I/Q.</summary>
+            AM = 1,
+            /// <summary>Phase of I/Q in degrees.</summary>
+            PM = 3,
+            /// <summary>Frequency deviation.</summary>
+            FM = 4
+        }
+
+        /// <summary>
+        /// Probe choices (Scope.ProbeIndex): 0 is 10X (Attn -10), 1 is 1X (Attn +10).
+        /// </summary>
+        public static string[] ScopeProbe = { "10X", "1X" };
+
+        /// <summary>
+        /// Coupling choices (Scope.DcAcIndex).
+        /// </summary>
+        public static string[] ScopeDcAc = { "DC", "AC" };
+
+        /// <summary>
+        /// Smoothing cut-off (Scope.cuttingFreqIndex): the trace is averaged over (index + 1) × 4
+        /// points, whose first zero lies at the sample rate divided by that count.
+        /// </summary>
+        public static string[] ScopeCuttingFreq = { "Fs/4", "Fs/8", "Fs/12", "Fs/16" };
+
+        /// <summary>
+        /// Fills Scope.BWFilter with the bandwidth of each moving-average length (4, 8, .. 512
+        /// points, MovingAvgIndex): 0.443 × rate / points. Type 0 averages samples at ClockFreq /
+        /// Sample, type 1 one point per group (every MainInterval).
+        /// </summary>
+        public static void make_bw_filter(BELTANIXDongleInfo _BELTANIXDongleInfo, int type)
+        {
+            ScopeStruct scope = _BELTANIXDongleInfo.SADongleParameter.Scope;
+            double rate = (type == 0) ? _BELTANIXDongleInfo.Protocol.ClockFreq / Math.Max(scope.Sample, 1) : 1 / _BELTANIXDongleInfo.Protocol.MainInterval;
+            scope.BWFilter.Clear();
+            for (int i = 0; i < 8; i++)
+            {
+                double bw = 0.443 * rate / Math.Pow(2, i + 2);
+                if (double.IsNaN(bw) || double.IsInfinity(bw))
+                {
+                    bw = 0;
+                }
+                string unit = Unit.UnitConversion.ReturnPerfertUnitNew(CustomizeButtons.SecondFunctionButtonInfo.Unit.Frequency, bw);
+                scope.BWFilter.Add(Unit.UnitConversion.ReturnValueWithUnit(bw, unit).ToString("0.##") + unit);
+            }
+            if (scope.MovingAvgIndex >= scope.BWFilter.Count)
+            {
+                scope.MovingAvgIndex = scope.BWFilter.Count - 1;
+                scope.MovingAvgCount = Convert.ToInt32(Math.Pow(2, scope.MovingAvgIndex + 2));
+            }
+        }
+
+        /// <summary>
+        /// Derives the trace scaling from probe, coupling, calibration and position: centreValue
+        /// is the ADC mid-scale plus the calibration offset of the probe/coupling pair (cal: DC x1,
+        /// AC x1, DC x10, AC x10) less the position, and m the ADC counts across the ten divisions.
+        /// </summary>
+        public static void getScopeParam(BELTANIXDongleInfo _BELTANIXDongleInfo)
+        {
+            ScopeStruct scope = _BELTANIXDongleInfo.SADongleParameter.Scope;
+            int calIndex = (scope.ProbeIndex == 0 ? 2 : 0) + scope.DcAcIndex;
+            scope.centerValue = _BELTANIXDongleInfo.SADongleParameter.DC + scope.cal[calIndex] - scope.posValue;
+            scope.m = 4096 / scope.k;
+        }
+        #endregion
+
         /// <summary>
         /// 计算示波器协议参数
         /// </summary>

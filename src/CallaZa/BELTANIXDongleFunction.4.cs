@@ -8,6 +8,12 @@ namespace CallaZa
     public partial class BELTANIXDongleFunction
     {
         /// <summary>
+        /// Bytes before the samples of a data package: 12 sync bytes alternating 0x7E, 0xE7, then
+        /// the 12-bit group index and the 12-bit package index, two bytes each.
+        /// </summary>
+        public const int PackageHeaderLength = 16;
+
+        /// <summary>
         /// Builds the scope trace in Scope.Data and returns a copy of it. raw is decimated in place
         /// first. ScopeBand 0 and 1 rebuild Data from this block. Any other band adds one averaged
         /// point per call. DemodMode 0 keeps amplitude, and 1 to 4 give magnitude, log power, phase

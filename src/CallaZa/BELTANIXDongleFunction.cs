@@ -1,18 +1,84 @@
 using System;
 using System.Numerics;
-using CallaZa.BELTANIXDongle;
-using CallaZa.CorOperate;
-using CallaZa.CIC_DataProcess;
-using CallaZa.Functions;
-using CallaZa.SGFunctions;
 
 namespace CallaZa
 {
+    /// <summary>
+    /// Scope trigger edge (Scope.TriggerMode); the value indexes SecondFunctionButtonsDefine.TriggerMode.
+    /// </summary>
+    public enum ScopeTrigger
+    {
+        /// <summary>Any crossing from below to at or above the threshold (the "Rising" entry).</summary>
+        anyTrigger = 0
+    }
+
+    /// <summary>
+    /// Zero-span display mode (ZeroSpan.ZeroSpanMode).
+    /// </summary>
+    public enum emuZeroSpanMode
+    {
+        TIME = 0
+    }
+
+    /// <summary>
+    /// SA modes (SABaseParameter.mode) named where the code tests them.
+    /// </summary>
+    public enum SpectrumMode
+    {
+        /// <summary>STFT sweep, shown on the waterfall chart.</summary>
+        Spectrogram_Color = 5
+    }
+
     /**
    * 第4代Dongle的相关函数
    */
     public partial class BELTANIXDongleFunction
     {
+        #region Calibration tables
+        /// <summary>
+        /// Low-low band threshold (mHz, 36 MHz): centres at or below it use the centre-derived clock
+        /// (ClockFreq = centre × 4 reaches the 144 MHz ADC clock here); setCalFreqRef inserts it.
+        /// </summary>
+        public static UInt64 lowlowbandThres = 36000000000;
+
+        /// <summary>
+        /// Calibration frequencies (mHz), 78 ascending entries filled by setCalFreqRef.
+        /// </summary>
+        public static UInt64[] calFreqRef = new UInt64[78];
+
+        /// <summary>
+        /// Calibration levels (dB), one per calData row and per getCalData attenuation group.
+        /// </summary>
+        public static int[] calAmplLevel = { 0, -10, -20, -30, -40 };
+
+        /// <summary>
+        /// Amplitude correction (dB): one row per calAmplLevel, one column per calFreqRef.
+        /// </summary>
+        public static double[,] calData = new double[5, 78];
+
+        /// <summary>
+        /// Span thresholds (mHz) of the frequency-response correction above the low-low band:
+        /// [0] is the smallest corrected span, [1]..[9] the tiers, tested from the widest down.
+        /// </summary>
+        public static UInt64[] caliSpan = { 100000, 35000000000, 17500000000, 8750000000, 4375000000, 2187500000, 1093750000, 546875000, 273437500, 204800000 };
+
+        /// <summary>
+        /// Span thresholds (mHz) of the correction in the low-low band, same layout as caliSpan.
+        /// </summary>
+        public static UInt64[] caliSpan1 = { 100000, 35000000000, 17500000000, 8750000000, 4375000000, 2187500000, 1093750000, 546875000, 273437500, 204800000 };
+
+        /// <summary>
+        /// Parabola coefficients of the correction: [0] the base term, tier k uses [2k-1] on the
+        /// left half and [2k] on the right half. All 0: no measured response, no correction.
+        /// </summary>
+        public static double[] spanCaliCoff = new double[19];
+
+        /// <summary>
+        /// Coefficients for the low-low band, same layout as spanCaliCoff.
+        /// </summary>
+        public static double[] spanCaliCoff1 = new double[19];
+        #endregion
+
         public static void readToCalibrationData(string filePath)
         {
             try

@@ -13,6 +13,17 @@ namespace CallaZa
     /// </summary>
     public class Demodulation
     {
+        /// <summary>
+        /// Frequency-demodulation charts (SADemodulation.ChartIndex, FreqChartName) whose analysis
+        /// dealWithIQByDigtal adds: FSK4 the frequency table, FSK the FM trace, APSK the phase tree.
+        /// </summary>
+        public enum DemodMode
+        {
+            FSK4 = 0,
+            FSK = 1,
+            APSK = 2
+        }
+
         public static bool triggerFreq = false;    //开启自触发
         public static bool correctFreq = false;     //开启对齐
         public static bool demodRun = false;        //用于判断解调是否正在运行

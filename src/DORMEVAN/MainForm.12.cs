@@ -7,6 +7,7 @@ using System.Linq;
 using System.Management;
 using System.Windows.Forms;
 using System.Timers;
+using Common;
 
 namespace DORMEVAN
 {

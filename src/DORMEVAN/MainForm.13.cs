@@ -1,21 +1,9 @@
+using Common;
+
 namespace DORMEVAN
 {
     public partial class MainForm : System.Windows.Forms.Form
     {
-        private int VerticalScrollButtonIndex = 0;
-        private System.Byte ID = 0;
-        private DongleParameter.DORMEVANDongleInfo curDORMEVANDongle;
-        private CallaZa.BELTANIXDongleInfo CurrentBELTANIXDongle;
-        #region 控制項
-        private System.Windows.Forms.Panel pnlSecondFunctionButtons;
-        private System.Windows.Forms.Button[] btnSecondFunction;
-        private System.Windows.Forms.Button[] btnVerticalScroll;
-        private System.Windows.Forms.ComboBox cboInput;
-        private System.Windows.Forms.TextBox txtInput;
-        private System.Windows.Forms.Label lblInputUnit;
-        private System.Windows.Forms.Label lblCornerUnit;
-        #endregion 
-
         private void Display_Second_Function_Panel(System.Object sender)
         {
             // The sender must be a Button, or the casts below throw InvalidCastException. Both the
@@ -137,7 +125,7 @@ namespace DORMEVAN
             System.Drawing.Size _BorderSize = this.Return_Border_Size(System.Windows.Forms.BorderStyle.Fixed3D);
 
             // Textbox
-            if (_TypeOfButton == CustomizeButtons.SecondFunctionButtonInfo.Function.Textbox)
+            if (_TypeOfButton == CustomizeButtons.SecondFunctionButtonInfo.Function.TextBox)
             {
 
                 // Create value unit label

@@ -342,7 +342,7 @@ namespace DORMEVAN
 
                         if (MagnificationMainPeriod > 1)
                         {
-                            if (DongleParameter.VSA2017.Get_Dongle_Working_Mode(curDORMEVANDongle) == DongleParameter.VSA2017.DongleWorkingMode.Analyzer)
+                            if (DongleParameter.VSA2017.Get_Dongle_Working_Mode(curDORMEVANDongle) == DongleParameter.VSA2017.DongleWorkingMode.FFT)
                             {
                                 curDORMEVANDongle.VSA2017Para.ptlSampleBufferSize = DongleParameter.VSA2017.Get_Sample_Buffer_Size(curDORMEVANDongle, MagnificationMainPeriod);
                             }

@@ -11,6 +11,7 @@ using SpectrumAnalyzer;
 using SpectrumAnalyzer.Marker;
 using SpectrumAnalyzer.OccupiedBandwidth;
 using SpectrumAnalyzer.ChannelPower;
+using Common;
 
 namespace DORMEVAN
 {

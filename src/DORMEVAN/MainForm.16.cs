@@ -6,36 +6,19 @@ using System.Net.NetworkInformation;
 using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
-using Microsoft.VisualBasic.PowerPacks;
 using DeviceManagement;
 using AxTeeChart;
 using Common;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 
-using RFExpert;
-using RFExpert.MathAlgorithm;
-using RFExpert.Parameter;
-
-using UartPacketCommand;
-using ZigBee_Function;
-using ZigBee_Function.GlobalEnum;
-using ZigBee_Function.Packet;
-using ZigBee_Function.Function;
 using System.Security.Cryptography.X509Certificates;
-using DeviceManagement.Bluetooth;
 using Win32;
-using DORMEVAN.ConstantDefinition;
-using static DORMEVAN.Protocol.DORMEVAN2012;
-using static DORMEVAN.DongleParameter.ExternalAttenuator;
+using static Protocol.DORMEVAN2012;
 using static SpectrumAnalyzer.OccupiedBandwidth.OccupiedBandwidthFunction;
 using Management = System.Management;
 using Microsoft.Win32;
 using SpectrumAnalyzer.LimitLine;
 using SpectrumAnalyzer.OccupiedBandwidth;
 using static SpectrumAnalyzer.Waterfall.WaterfallFunction;
-using static SpectrumAnalyzer.OtherSettings;
-using SpectrumAnalyzer.Remote;
 using SpectrumAnalyzer;
 
 namespace DORMEVAN
@@ -179,7 +162,7 @@ namespace DORMEVAN
 
         private string Return_SerialNumber(string _DongleSerialNumber)
         {
-            if (SpectrumAnalyzer.Model.Return_Product_Name(_DongleSerialNumber) == SpectrumAnalyzer.Model.ProductName[(int)SpectrumAnalyzer.Model.Support_Product_Name.DORMEVAN2012])
+            if (SpectrumAnalyzer.Model.Return_Product_Name(_DongleSerialNumber) == SpectrumAnalyzer.Model.ProductName[(int)SpectrumAnalyzer.Model.ProductNameIndex.DORMEVAN2012])
             {
                 byte[] Folder_Path_Buffer = Encoding.ASCII.GetBytes(SystemFolder.FoldersOperation.MasterFolderPath);
                 byte[] SerialNumber_Buffer = new byte[(int)DataSize.SerialNumber];
@@ -241,7 +224,7 @@ namespace DORMEVAN
                 // so it gets model defaults picked by product name.
                 if (DeviceManagement.USBDongle.Is_USBDongle_Same(_DORMEVANDongle[i].USBDongleInfo, new DeviceManagement.USBDongleInfo()))
                 {
-                    if (SpectrumAnalyzer.Model.Return_Product_Name(_USBDongle[i].SerialNumber) == SpectrumAnalyzer.Model.ProductName[(int)SpectrumAnalyzer.Model.Support_Product_Name.DORMEVAN2012])
+                    if (SpectrumAnalyzer.Model.Return_Product_Name(_USBDongle[i].SerialNumber) == SpectrumAnalyzer.Model.ProductName[(int)SpectrumAnalyzer.Model.ProductNameIndex.DORMEVAN2012])
                     {
                         DongleParameter.DORMEVAN2012.Set_Default_Value(ref NewDORMEVANDongleInfo, _USBDongle[i]);
                     }
@@ -323,7 +306,7 @@ namespace DORMEVAN
                 FrequencyArrayForPassBand[i] = FrequencyArray[i] / DongleParameter.VSA2017.FrequencyResolutionRatio;
             }
 
-            if (SpectrumAnalyzer.Model.Return_Product_Name(curDORMEVANDongle.USBDongleInfo.SerialNumber) == SpectrumAnalyzer.Model.ProductName[(int)SpectrumAnalyzer.Model.Support_Product_Name.VSA2017])
+            if (SpectrumAnalyzer.Model.Return_Product_Name(curDORMEVANDongle.USBDongleInfo.SerialNumber) == SpectrumAnalyzer.Model.ProductName[(int)SpectrumAnalyzer.Model.ProductNameIndex.VSA2017])
             {
                 // In pass-band playback, series 1 and 8 are emptied.
                 if ((curDORMEVANDongle.VSA2017Para.ptlMode & (ushort)DongleParameter.VSA2017.PlaybackMode.Pass_Band) != 0)
@@ -355,7 +338,7 @@ namespace DORMEVAN
                 string WaterfallAxisSubHeader = string.Empty;
                 // Stays 0 for models other than VSA2017.
                 ulong SweepTime = 0;
-                if (SpectrumAnalyzer.Model.Return_Product_Name(_DORMEVANDongle.USBDongleInfo.SerialNumber) == SpectrumAnalyzer.Model.ProductName[(int)SpectrumAnalyzer.Model.Support_Product_Name.VSA2017])
+                if (SpectrumAnalyzer.Model.Return_Product_Name(_DORMEVANDongle.USBDongleInfo.SerialNumber) == SpectrumAnalyzer.Model.ProductName[(int)SpectrumAnalyzer.Model.ProductNameIndex.VSA2017])
                 {
                     SweepTime = DongleParameter.VSA2017.Get_Sweep_Time(_DORMEVANDongle);
                 }
@@ -392,7 +375,7 @@ namespace DORMEVAN
 
         private void Send_Command_Process(DongleParameter.DORMEVANDongleInfo _DORMEVANDongle)
         {
-            if (SpectrumAnalyzer.Model.Return_Product_Name(_DORMEVANDongle.USBDongleInfo.SerialNumber) == SpectrumAnalyzer.Model.ProductName[(int)SpectrumAnalyzer.Model.Support_Product_Name.DORMEVAN2012])
+            if (SpectrumAnalyzer.Model.Return_Product_Name(_DORMEVANDongle.USBDongleInfo.SerialNumber) == SpectrumAnalyzer.Model.ProductName[(int)SpectrumAnalyzer.Model.ProductNameIndex.DORMEVAN2012])
             {
                 if (!bRemote)
                 {
@@ -427,7 +410,7 @@ namespace DORMEVAN
                     }
                 }
             }
-            else if (SpectrumAnalyzer.Model.Return_Product_Name(_DORMEVANDongle.USBDongleInfo.SerialNumber) == SpectrumAnalyzer.Model.ProductName[(int)SpectrumAnalyzer.Model.Support_Product_Name.VSA2017])
+            else if (SpectrumAnalyzer.Model.Return_Product_Name(_DORMEVANDongle.USBDongleInfo.SerialNumber) == SpectrumAnalyzer.Model.ProductName[(int)SpectrumAnalyzer.Model.ProductNameIndex.VSA2017])
             {
                 Send_DORMEVAN2015_Command_Process(_DORMEVANDongle, ID, SubID);
             }
@@ -437,7 +420,7 @@ namespace DORMEVAN
         {
             // Run is cleared for every model, but only DORMEVAN2012 gets a stop command here.
             _DORMEVANDongle.DORMEVAN2012Para.Run = false;
-            if (SpectrumAnalyzer.Model.Return_Product_Name(_DORMEVANDongle.USBDongleInfo.SerialNumber) == SpectrumAnalyzer.Model.ProductName[(int)SpectrumAnalyzer.Model.Support_Product_Name.DORMEVAN2012])
+            if (SpectrumAnalyzer.Model.Return_Product_Name(_DORMEVANDongle.USBDongleInfo.SerialNumber) == SpectrumAnalyzer.Model.ProductName[(int)SpectrumAnalyzer.Model.ProductNameIndex.DORMEVAN2012])
             {
                 if (_DORMEVANDongle.USBDongleInfo.DeviceHandle != IntPtr.Zero)
                 {

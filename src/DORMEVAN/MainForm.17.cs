@@ -9,7 +9,7 @@ using System.Drawing;
 using System.Management;
 using System.Windows.Forms;
 using TeeChart;
-using DORMEVAN.Common;
+using Common;
 using Unit;
 namespace DORMEVAN
 {
@@ -116,7 +116,7 @@ namespace DORMEVAN
             // FrequencyArray is indexed from the figure start, so both OBW coordinates are shifted
             // by StartPosition before the lookup. The width is the upper edge frequency minus the
             // lower.
-            double num = this.FrequencyArray[SpectrumAnalyzer.OccupiedBandwidth.OccupiedBandwidthFunction.OccupiedBandwidth.Coordinate[1] - this.CurrentBELTANIXDongle.SADongleParameter.Figure.StartPosition] - this.FrequencyArray[SpectrumAnalyzer.OccupiedBandwidth.OccupiedBandwidthFunction.OccupiedBandwidth.Coordinate[0] - this.CurrentBELTANIXDongle.SADongleParameter.Figure.StartPosition];
+            double num = this.FrequencyArray[(int) (SpectrumAnalyzer.OccupiedBandwidth.OccupiedBandwidthFunction.OccupiedBandwidth.Coordinate[1] - this.CurrentBELTANIXDongle.SADongleParameter.Figure.StartPosition)] - this.FrequencyArray[(int) (SpectrumAnalyzer.OccupiedBandwidth.OccupiedBandwidthFunction.OccupiedBandwidth.Coordinate[0] - this.CurrentBELTANIXDongle.SADongleParameter.Figure.StartPosition)];
             // For the second product model the frequency values are scaled by
             // FrequencyResolutionRatio, so the width is divided back before the unit is chosen.
             if (SpectrumAnalyzer.Model.Return_Product_Name(this.curDORMEVANDongle.USBDongleInfo.SerialNumber) == SpectrumAnalyzer.Model.ProductName[1])

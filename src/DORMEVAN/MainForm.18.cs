@@ -4,8 +4,8 @@ using System.Management;
 using System.Threading;
 using System.Windows.Forms;
 using System.IO;
-using vDongle;
 using Unit;
+using Common;
 
 namespace DORMEVAN
 {
@@ -332,7 +332,7 @@ namespace DORMEVAN
 
                     double _fDisplayPoints = _DORMEVANDongle.VSA2017Para.ptlTxPoints;
 
-                    if (DongleParameter.VSA2017.Get_Dongle_Working_Mode(_DORMEVANDongle) != DongleParameter.VSA2017.WorkingMode.Time)
+                    if (DongleParameter.VSA2017.Get_Dongle_Working_Mode(_DORMEVANDongle) != DongleParameter.VSA2017.DongleWorkingMode.PLL)
 
                         _fDisplayPoints = DongleParameter.VSA2017.FFTDisplayPoints;
 

@@ -3,36 +3,18 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
-using Interop.TeeChart;
-using ACPTool;
 using System.Text;
 using System.IO.Ports;
 using System.Timers;
-using DORMEVAN.Protocol;
-using DORMEVAN.DongleParameter;
-using DORMEVAN.ManufacturerTest;
+using Protocol;
+using DongleParameter;
 using DORMEVAN.CalibrationFile;
 using SystemFolder;
 using DeviceManagement;
 using CallaZa;
 using SpectrumAnalyzer;
-using ModulationAnalysis;
-using ModulationAnalysis.ModulationAnalysisParameter;
-using ModulationAnalysis.ModulationAnalysisAttribute;
-using AmplitudeAnalysis;
 using Unit;
 using Common;
-using Language;
-using SignalGenerator;
-using GPIB_TestCommand;
-using SG384;
-using SG386;
-using AFG3022C;
-using DG4062;
-using DG5252;
-using KEITHLY6221;
-using KEITHLY2400;
-using BasicTestMode;
 
 namespace DORMEVAN {
     public partial class MainForm : Form {

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Text;
 using System.Windows.Forms;
-using Newtonsoft.Json;
 using System.IO.Ports;
 using System.Diagnostics;
 

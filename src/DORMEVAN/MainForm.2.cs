@@ -4,35 +4,12 @@ using System.Windows.Forms;
 
 using AxTeeChart;
 using TeeChart;
+using Common;
 
 namespace DORMEVAN
 {
     public partial class MainForm : System.Windows.Forms.Form 
     {
-        private System.Windows.Forms.Panel pnlFunctionButtons;
-        private System.Windows.Forms.Panel pnlKeyButtons;
-        private System.Windows.Forms.Panel[] pnlDeviceStatus;
-        private System.Windows.Forms.Panel pnlMainDisplay;
-
-        private System.Windows.Forms.Panel[] pnlSystemButtons;
-
-        private System.Windows.Forms.Panel pnlMessageDisplay;
-        private System.Windows.Forms.Panel pnlSummaryDisplay;
-        private System.Windows.Forms.Panel pnlCenterDisplay;
-        private System.Windows.Forms.Panel pnlAuxiliaryFuctionButtons;
-        private System.Windows.Forms.Panel pnlSecondFunctionButtons;
-        private System.Windows.Forms.Panel pnlCornerUnit;
-        private System.Windows.Forms.Panel[] pnlDiagramDisplay;
-
-        private System.Windows.Forms.Panel pnlBottomDisplay;
-
-        private System.Windows.Forms.Panel pnlTSG;
-        private System.Windows.Forms.Panel pnlTSGInfo;
-        private System.Windows.Forms.Panel pnlTSGButton;
-        private System.Windows.Forms.Panel pnlTSGDiagram;
-
-        private System.Windows.Forms.Panel pnlSetSN;
-
         /// <summary>
         /// Sets up every panel and attaches it to its parent. The single panel fields must already
         /// hold Panel instances, because they are only configured here. The three arrays must

@@ -3,48 +3,12 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Text.RegularExpressions;
 using System.IO;
+using Common;
 
 namespace DORMEVAN
 {
     public partial class MainForm : Form
     {
-        #region Global variables
-
-        private bool SingleScanSwitchOn;            // Set true only when "Single Scan" of "Scan Mode" is clicked
-        private bool ckickAuxButton;                // true : Either Density, Hopping, Wateterfall, Sweep 2-1 Hopping and Log Sweep button is been set to on
-        private bool showChart;
-        private bool single;
-
-        private DongleParameter.DORMEVANDongleInfo curDORMEVANDongle;
-
-        private CallaZa.BELTANIXDongleInfo CurrentBELTANIXDongle;
-
-        private Panel pnlMainDisplay;   // pnlMainDisplay needs to
-        // consider area of pnlSpectralAnalysis and
-        // pnlWaterfallSpectralAnalysis in designer
-
-        //Control Panel
-        private AxTeeChart.AxTChart tchSpectralAnalysis;
-        private Button[] btnSystem;
-
-        private AxTeeChart.AxTChart tchWaterfallSpectralAnalysis;
-
-        /// <summary>
-        /// Indexed by series number and kept in step with the chart by Set_Series_Active_And_Flag.
-        /// </summary>
-        private bool[] SpectralAnalysisNormalSeriesActiveFlag;
-
-        private double[] LeftAxisMaxValueOfSpectralAnalysis;
-        private double[] LeftAxisIncrementOfSpectralAnalysis;
-
-        private double[] dblRawData;
-        private double[] dblAverageData;
-        private double[] dblMaxData;
-
-        private System.Collections.Generic.List<double> maxData;
-        private System.Collections.Generic.List<double> aveData;
-        #endregion
-
         #region pnlSystem top function: ckbAuxiliaryFuction
 
         #region pnlSystem top function sub function: CheckBox.CheckedChanged

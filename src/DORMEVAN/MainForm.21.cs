@@ -3,12 +3,10 @@ using System.IO;
 using System.Drawing;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Formula;
 using CustomizeButtons;
-using Security.Cryptography;
-using ProductionTest;
 using System.Threading;
 using System.Linq;
+using Common;
 
 namespace DORMEVAN
 {

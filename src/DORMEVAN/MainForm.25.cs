@@ -3,13 +3,9 @@ using System;
 using System.Threading;
 using System.Windows.Forms;
 using CallaZa;
-using DevComponents.DotNetBar.SuperGrid;
-using SpectrumAnalyzer.VPICode;
-using SpectrumAnalyzer.OverloadProtection;
 using System.Collections.Generic;
 using SpectrumAnalyzer.Density;
 using System.Security.Cryptography.X509Certificates;
-using Correction;
 using SpectrumAnalyzer.LimitLine;
 using SpectrumAnalyzer.Waterfall;
 

@@ -1,47 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using Common;
 
 namespace DORMEVAN
 {
     public partial class MainForm : System.Windows.Forms.Form
     {
-        bool start = false;
-
-        #region 内部参数
-
-        /// <summary>
-        ///TRF设备当前信息
-        /// </summary>
-        private CallaZa.BELTANIXDongleInfo CurrentBELTANIXDongle = new CallaZa.BELTANIXDongleInfo();
-
-        private AxTeeChart.AxTChart tchEVM;
-        private AxTeeChart.AxTChart tchEye;
-        private AxTeeChart.AxTChart tchConstellation;
-
-        private System.Windows.Forms.Label[] lblTSGInfoTitle;//标题
-        /// <summary>
-        /// refresh_TSG_Info uses the indices as follows: 0 start, 1 stop, 2 step or points, 3–5
-        /// levels, 6–8 pulse, 9 mode text. The array therefore needs at least ten labels.
-        /// </summary>
-        private System.Windows.Forms.Label[] lblTSGInfoContent;//信息
-
-        private System.Windows.Forms.Label[] lblDeviceStatus;
-
-        /// <summary>
-        /// 频率校正值列表
-        /// </summary>
-        private List<Double> freqCaliValue = new List<Double>();
-
-        /// <summary>
-        /// 频谱分析图形中，显示的频率列表
-        /// </summary>
-        private List<Double> freqMarks = new List<double>();
-
-        private List<PointD> points = new List<PointD>();
-
-        #endregion
-
         /// <summary>
         /// 初始化频谱分析的Marker，按跳频、对数扫描或线性扫描计算频率列表
         /// </summary>

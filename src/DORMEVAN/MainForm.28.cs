@@ -8,14 +8,10 @@ using System.Management;
 using System.Numerics;
 using System.Threading;
 using Unit;
-using ViewData;
-using CFG_BT;
-using CFG_WIFI;
 using CustomizeButtons;
-using Newtonsoft.Json;
 using System.Text;
-using SPDT;
 using DevComponents.Instrumentation;
+using Common;
 
 namespace DORMEVAN
 {

@@ -9,8 +9,8 @@ using System.Drawing.Drawing2D;
 using System.Management;
 using System.IO.Ports;
 using CallaZa;
-using DORMEVAN.SystemFolder;
-using DORMEVAN.Constant;
+using SystemFolder;
+using static Common.Constant;
 
 
 namespace DORMEVAN 
@@ -19,23 +19,6 @@ namespace DORMEVAN
     {        
       
         #region Define{Type,SEquence,buffers,port}
-        byte currentCaliType;//if type =02,firmware calibration.if type=03,host calibration
-        byte currentCaliSeq;
-        byte packageTotal;
-        Thread FindLanraBexThread;
-        private bool bFindLANRABEXThreadRunning = false;
-        private List<BELTANIXDongleInfo> BELTANIXDongleList = new List<BELTANIXDongleInfo>();
-        private BELTANIXDongleInfo CurrentBELTANIXDongle;
-        private Label[] lblDeviceStatus;
-        private ComboBox[] cboDeviceSerialNumber;
-        private double[] EVM = new double[1000];
-        private SerialPort mySerialPort;               
-        private List<Byte> CalibrationBuffer = new List<Byte>();
-        private Byte[] CalibrationTxBuffer = new byte[1600];
-        private List<UInt16> ad9106SramData = new List<UInt16>();
-        string SN;
-        int snDataLength=0;
-        int SNLength;
         /// <summary>
         /// 70000 bytes covers the 8-byte header, the largest payload a 16-bit length field can
         /// describe (65535) and the 6 trailer bytes, 65549 in all.
@@ -572,16 +555,6 @@ namespace DORMEVAN
                 SendCommand();
             }
         }     
-        List<PointD> points;
-        List<double> waterfallI1 = new List<double>();
-        List<double> waterfallQ1 = new List<double>();
-        List<double> waterfallZ1 = new List<double>();
-        List<double> waterfallI2 = new List<double>();
-        List<double> waterfallQ2 = new List<double>();
-        List<double> waterfallZ2 = new List<double>();
-        List<double> waterfallI3 = new List<double>();
-        List<double> waterfallQ3 = new List<double>();
-        List<double> waterfallZ3 = new List<double>();
 
         /// <summary>
         /// Points are taken to lie in the square -50..50 on both axes and are split into gridSize

@@ -7,6 +7,7 @@ using Unit;
 
 using System.Windows.Forms;
 using AxTeeChart;
+using Common;
 
 namespace DORMEVAN
 {

@@ -11,7 +11,6 @@ namespace DORMEVAN
         #endregion
 
         #region Constructor, Destructor, and Initialization
-        private IContainer components;
         /// <summary>
         /// Child components are released only on an explicit dispose. On the finalizer path only
         /// the base class cleans up.

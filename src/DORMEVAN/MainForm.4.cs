@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using AxTeeChart;
 using TeeChart;
+using Common;
 
 namespace DORMEVAN
 {

@@ -8,23 +8,9 @@ using System.Net.Sockets;
 using System.Numerics;
 using System.Security.Cryptography.X509Certificates;
 
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
-using Newtonsoft.Json.Serialization;
-
-using MCL.AD2;
-using MCL.AD2.Util;
-using MCL.AD2.TSG;
-using MCL.AD2.TSG.Util;
-using MCL.AD2.IT;
-using MCL.AD2.IT.Util;
-using MCL.AD2.SMTP;
-using MCL.AD2.SMTP.Util;
-
 using Common;
 using TeeChart;
 using DevComponents.Instrumentation;
-using DevComponents.Instrumentation.Counters;
 
 namespace DORMEVAN
 {

@@ -5,7 +5,7 @@ namespace DORMEVAN
     using System.Reflection;
     using System.Windows.Forms;
     using TeeChart;
-    using DORMEVAN.ModulationAnalysis;
+    using Common;
 
     public partial class MainForm : Form
     {                

@@ -1,6 +1,4 @@
 using DeviceManagement;
-using DongleProcess;
-using EmbedAnalyzer;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -20,11 +18,7 @@ using System.Runtime.CompilerServices;
 using Protocol;
 using SpectrumAnalyzer.Marker;
 using System.CodeDom.Compiler;
-using HackpaStanFuncs;
 using CallaZa;
-using CrashHandler;
-using DocumentHandle;
-using Newtonsoft.Json;
 using System.Numerics;
 
 namespace DORMEVAN
@@ -289,7 +283,6 @@ namespace DORMEVAN
         private string SN = "ertuuiyut7dd4";
         private int snDataLength = 50;
         private int SNLength = 13;
-        private byte[] snBuffer = new byte[100];
         private List<PointD> points = new List<PointD>();
         private List<double> waterfallI1 = new List<double>();
         private List<double> waterfallQ1 = new List<double>();
@@ -340,6 +333,10 @@ namespace DORMEVAN
         private RadioButton[] rbtFunction = new RadioButton[6];
         private PictureBox picTSG = new PictureBox();
         private Label[] lblTSGInfoTitle = new Label[11];
+        /// <summary>
+        /// refresh_TSG_Info uses the indices as follows: 0 start, 1 stop, 2 step or points, 3–5
+        /// levels, 6–8 pulse, 9 mode text. The array therefore needs at least ten labels.
+        /// </summary>
         private Label[] lblTSGInfoContent = new Label[11];
         private Button[] btnSystem = new Button[CustomizeButtons.AllButtons.SystemButtonsDescription.Length];
         private Button[] btnKey = new Button[CustomizeButtons.AllButtons.KeyButtonsDescription.Length];

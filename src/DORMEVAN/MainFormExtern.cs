@@ -2,9 +2,9 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using WirelessDevice;
 using DongleParameter;
-using Constant;
+using Common;
+using static Common.Constant;
 using CallaZa;
 
 namespace DORMEVAN
@@ -160,7 +160,7 @@ namespace DORMEVAN
             {
                 // VSA2017 frequencies include the LO frequency.
                 StartFrequency = Convert.ToDouble(_DORMEVANDongle.VSA2017Para.StartFrequency + _DORMEVANDongle.VSA2017Para.LoFrequency);
-                if (VSA2017.Get_Dongle_Working_Mode(_DORMEVANDongle) == VSA2017.DongleWorkingMode.PTL)
+                if (VSA2017.Get_Dongle_Working_Mode(_DORMEVANDongle) == VSA2017.DongleWorkingMode.PLL)
                 {
                     PointsFrequency = _DORMEVANDongle.VSA2017Para.ptlPoints;
                     StepFrequency = Convert.ToDouble(_DORMEVANDongle.VSA2017Para.ptlStepFrequency);

@@ -42,6 +42,15 @@ namespace DongleParameter
 			LowBand
 		}
 
+		/// <summary>
+		/// Flag bits of the mode word ptlMode. Pass_Band is bit 1, the bit every PLL (swept) mode
+		/// word of Set_PLL_RBW carries and no FFT or LowBand word does.
+		/// </summary>
+		public enum PlaybackMode
+		{
+			Pass_Band = 0x0002
+		}
+
 		private enum IQAnalysisMode
 		{
 			FFT,

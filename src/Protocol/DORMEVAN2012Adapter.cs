@@ -9,6 +9,14 @@ namespace Protocol
     internal class DORMEVAN2012Adapter
     {
         public static readonly string[] CommandString = { "UpdateDongle", "StopDongle", "GetSerialNumber" , "SendCalibrationData"};
+        /// <summary>
+        /// Indexes of the run and stop processes in CommandString.
+        /// </summary>
+        public enum Command
+        {
+            StartProcess = 0,
+            StopProcess = 1
+        }
         public enum RegularByte{
             ETX = 3,
             DLE = 0x10
@@ -133,14 +141,14 @@ namespace Protocol
         /// </summary>
         static private void Make_Run_Command_Packet(List<byte> _Buffer, DongleParameter.DORMEVANDongleInfo _DORMEVANDongle)
         {
-            double TG_Level;
-            UInt32 Resolution_BW;
-            byte Attenuator;
-            UInt16 Sample_Count;
-            byte Frequency_Direction;
-            byte Amplitude_Correction;
-            byte Phase_Noise_Mode;
-            DORMEVAN2012.Get_Run_Command_Parameter(_DORMEVANDongle, out TG_Level, out Resolution_BW, out Attenuator, out Sample_Count, out Frequency_Direction, out Amplitude_Correction, out Phase_Noise_Mode);
+            double TG_Level = 0;
+            UInt32 Resolution_BW = 0;
+            byte Attenuator = 0;
+            UInt16 Sample_Count = 0;
+            byte Frequency_Direction = 0;
+            byte Amplitude_Correction = 0;
+            byte Phase_Noise_Mode = 0;
+            DORMEVAN2012.Get_Run_Command_Parameter(_DORMEVANDongle, ref TG_Level, ref Resolution_BW, ref Attenuator, ref Sample_Count, ref Frequency_Direction, ref Amplitude_Correction, ref Phase_Noise_Mode);
             Make_Minimum_Packet(_Buffer, CommandID.Run, 0x00);
             const UInt16 RunPacketLength = 15;
             // BitConverter follows machine byte order, which is little-endian on x86 and x64

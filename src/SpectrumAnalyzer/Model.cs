@@ -14,6 +14,27 @@ namespace SpectrumAnalyzer
         /// </summary>
         public static readonly string[] ProductName = { "DORMEVAN2012", "VSA2017", "Unknown" };
         /// <summary>
+        /// Indexes into ProductName.
+        /// </summary>
+        public enum ProductNameIndex
+        {
+            DORMEVAN2012 = 0,
+            VSA2017 = 1
+        }
+        /// <summary>
+        /// Settings of the VSA2017 main form.
+        /// </summary>
+        public static class VSA2017MainForm
+        {
+            /// <summary>
+            /// Indexes into Unit.UnitConversion.AmplitudeUnit.
+            /// </summary>
+            public enum AmplitudeUnit
+            {
+                dBm = 0
+            }
+        }
+        /// <summary>
         /// Return_Product_Description returns indexes 0 to 5 by serial code. The last entry is the
         /// fallback, so it must stay last.
         /// </summary>
