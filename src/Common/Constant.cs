@@ -37,9 +37,10 @@ namespace Common
         /// </summary>
         public static readonly string[] DORMEVAN2015_CalibrationFileName = { "Cal_", "_DORMEVAN2015", ".txt" };
         /// <summary>
-        /// Captions of the two labels in front of the device name and status of each device row.
+        /// Captions of the three labels in front of the device name, serial number and status of
+        /// each device column.
         /// </summary>
-        public static readonly string[] DeviceStatusPanelLabelDescriptionText = { "Device", "Status" };
+        public static readonly string[] DeviceStatusPanelLabelDescriptionText = { "Device", "SN", "Status" };
         /// <summary>
         /// Widest text a serial-number combo must show (a 13-character serial number).
         /// </summary>

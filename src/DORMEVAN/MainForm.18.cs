@@ -1013,7 +1013,6 @@ namespace DORMEVAN
 
             serialPort.Handshake = System.IO.Ports.Handshake.None;
 
-            serialPort.ReceivedBytesThreshold = 1;
 
             serialPort.ReadTimeout = 1000;
 

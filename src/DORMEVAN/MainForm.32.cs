@@ -24,7 +24,6 @@ namespace DORMEVAN
             mySerialPort.DataBits = 8;
             mySerialPort.StopBits = System.IO.Ports.StopBits.One;
             mySerialPort.Handshake = System.IO.Ports.Handshake.None;
-            mySerialPort.ReceivedBytesThreshold = 1;
             mySerialPort.ReadTimeout = 1000;
             mySerialPort.WriteTimeout = 1000;
             mySerialPort.DataReceived += mySerialPort_DataReceived;
