@@ -994,7 +994,7 @@ namespace DORMEVAN
 
         /// <summary>
         /// 115200 baud, 8 data bits, no parity, one stop bit, no handshake, and 1 s read and write
-        /// timeouts. A threshold of 1 raises DataReceived for every byte, on a thread-pool thread
+        /// timeouts. The default threshold of 1 raises DataReceived for every byte, on a thread-pool thread
         /// rather than the UI thread.
         /// </summary>
         private void SerialPort_Initialize(string _SerialPortName)

@@ -419,9 +419,10 @@ namespace DORMEVAN
             int connectedindex = -1;
             foreach (var com in cboDeviceSerialNumber[index].Items)
             {
-                if (com.Equals(CurrentBELTANIXDongle.ComPort))
+                connectedindex++;
+                // The items show the first 10 characters of the port name.
+                if (com.Equals((CurrentBELTANIXDongle.ComPort.Length >= 10) ? CurrentBELTANIXDongle.ComPort.Substring(0, 10) : CurrentBELTANIXDongle.ComPort))
                 {
-                    connectedindex++;
                     break;
                 }
             }

@@ -27,6 +27,37 @@ namespace DORMEVAN
             mySerialPort.ReadTimeout = 1000;
             mySerialPort.WriteTimeout = 1000;
             mySerialPort.DataReceived += mySerialPort_DataReceived;
+            // Mono never raises DataReceived: there a background reader polls both ports instead.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                new System.Threading.Thread(Poll_SerialPorts) { IsBackground = true }.Start();
+            }
+        }
+
+        /// <summary>
+        /// Calls the receive handler of the dongle port and of the adapter port whenever bytes wait
+        /// on it, as DataReceived would.
+        /// </summary>
+        private void Poll_SerialPorts()
+        {
+            while (true)
+            {
+                try
+                {
+                    if (mySerialPort.IsOpen && mySerialPort.BytesToRead > 0)
+                    {
+                        mySerialPort_DataReceived(mySerialPort, null);
+                    }
+                    if (serialPort.IsOpen && serialPort.BytesToRead > 0)
+                    {
+                        serialPort_DataReceived(serialPort, null);
+                    }
+                }
+                catch (Exception)
+                {
+                }
+                System.Threading.Thread.Sleep(5);
+            }
         }
 
         /// <summary>

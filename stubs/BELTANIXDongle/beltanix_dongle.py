@@ -184,7 +184,7 @@ def main():
     ap.add_argument('--header', type=int, default=16, help='PackageHeaderLength')
     ap.add_argument('--interval', type=float, default=0.1, help='seconds between packages')
     ap.add_argument('--gap', type=float, default=0.03, help='quiet seconds between two writes')
-    ap.add_argument('--lowlow', type=float, default=35e6, help='centres up to this (Hz) are sampled directly')
+    ap.add_argument('--lowlow', type=float, default=36e6, help='centres up to this (Hz) are sampled directly')
     ap.add_argument('--verbose', action='store_true')
     a = ap.parse_args()
 
