@@ -429,6 +429,12 @@ namespace DORMEVAN
 
             cboDeviceSerialNumber[index].Items.Insert(connectedindex, (CurrentBELTANIXDongle.SerialNumber.Length >= 10) ? CurrentBELTANIXDongle.SerialNumber.Substring(0, 10) : CurrentBELTANIXDongle.SerialNumber);
             cboDeviceSerialNumber[index].SelectedIndex = connectedindex;
+            // Mono keeps the selected index when an item is inserted before it, so selecting the new
+            // item raises no change there: the handler is called as Windows would call it.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                cboDeviceSerialNumber_SelectedIndexChanged(cboDeviceSerialNumber[index], EventArgs.Empty);
+            }
             cboDeviceSerialNumber[index].Items.RemoveAt(connectedindex + 1);
 
             for (int i = 0; i < 4; i++)

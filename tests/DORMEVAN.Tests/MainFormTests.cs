@@ -24,7 +24,30 @@ namespace DORMEVAN.Tests
             Button[] keys = F.Get<Button[]>("btnFunction");
             Assert.Equal(CustomizeButtons.AllButtons.SAFunctionButtonsDescription, F.Run(() => keys.Select(b => b.Text).ToArray()));
             ComboBox[] combos = F.Get<ComboBox[]>("cboDeviceSerialNumber");
-            Assert.True(MainFormFixture.WaitFor(() => F.Run(() => combos.All(c => c.Items.Contains(MainFormFixture.Port.Substring(0, 10)))), 10000));
+            // The stand-in is listed by its port name, and by its serial number once connected.
+            Assert.True(MainFormFixture.WaitFor(() => F.Run(() => combos.All(c => c.Items.Contains(MainFormFixture.Port.Substring(0, 10)) || c.Items.Contains("CN63900001"))), 10000));
+        }
+
+        [Fact]
+        public void Connecting_the_dongle_as_analyser_shows_its_model_and_sweeps_the_tone()
+        {
+            F.Connect(0);
+            Label[] status = F.Get<Label[]>("lblDeviceStatus");
+            Label[] name = F.Get<Label[]>("lblDeviceName");
+            Assert.True(MainFormFixture.WaitFor(() => F.Run(() => name[0].Text) == "BELTANIX6G4vsa/vsg", 15000), F.Run(() => status[0].Text));
+            Assert.Equal("Connected", F.Run(() => status[0].Text));
+            AxTeeChart.AxTChart chart = F.Get<AxTeeChart.AxTChart>("tchSpectralAnalysis");
+            Assert.True(MainFormFixture.WaitFor(() => F.Run(() => chart.Series(2).Count > 0 && chart.Series(2).YValues.Max() - chart.Series(2).YValues.Min() > 20), 15000));
+            double[] trace = F.Run(() => chart.Series(2).YValues.ToArray());
+            CallaZa.BELTANIXDongleInfo dongle = F.Get<CallaZa.BELTANIXDongleInfo>("CurrentBELTANIXDongle");
+            int peak = System.Array.IndexOf(trace, trace.Max());
+            // The trace spans the display window StartPosition..EndPosition over centre ± span/2.
+            double hz = (dongle.SADongleParameter.SABaseParameter.CenterFreq - dongle.SADongleParameter.SABaseParameter.SpanFreq / 2.0
+                + (peak - dongle.SADongleParameter.Figure.StartPosition) * (double)dongle.SADongleParameter.SABaseParameter.SpanFreq
+                / (dongle.SADongleParameter.Figure.EndPosition - dongle.SADongleParameter.Figure.StartPosition)) / 1000;
+            Assert.InRange(hz, MainFormFixture.ToneHz - 50e3, MainFormFixture.ToneHz + 50e3);
+            Assert.True(trace.Max() - trace.OrderBy(v => v).ElementAt(trace.Length / 2) > 40);
+            Assert.Empty(F.Errors);
         }
     }
 }
