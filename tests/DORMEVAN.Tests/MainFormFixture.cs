@@ -18,7 +18,11 @@ namespace DORMEVAN.Tests
     /// </summary>
     public class MainFormFixture : IDisposable
     {
-        public const string Port = "/dev/ttyUSB77";
+        /// <summary>
+        /// The stand-in's port: its first 10 characters, which the device combos show, must differ
+        /// from those of any other port listed (BELTANIX_PORT picks another, e.g. /dev/ttyS5).
+        /// </summary>
+        public static readonly string Port = Environment.GetEnvironmentVariable("BELTANIX_PORT") ?? "/dev/ttyUSB77";
         public const double ToneHz = 1000.5e6;
         public static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../.."));
         public readonly List<Exception> Errors = new List<Exception>();
@@ -95,7 +99,7 @@ namespace DORMEVAN.Tests
         {
             try
             {
-                Process.GetProcessById(int.Parse(File.ReadAllText("/tmp/beltanix-dongle.pid").Trim())).Kill();
+                Process.GetProcessById(int.Parse(File.ReadAllText("/tmp/beltanix-dongle-" + Path.GetFileName(Port) + ".pid").Trim())).Kill();
             }
             catch (Exception)
             {
