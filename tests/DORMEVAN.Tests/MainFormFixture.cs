@@ -86,13 +86,16 @@ namespace DORMEVAN.Tests
         }
 
         /// <summary>
-        /// Picks the stand-in's port in the device combo of a slot (0 SA, 1 SG, 2 scope, 3 AWG).
+        /// Picks the stand-in in the device combo of a slot (0 SA, 1 SG, 2 scope, 3 AWG): by its
+        /// port name, or by its serial number once it has been connected.
         /// </summary>
         public void Connect(int slot)
         {
             ComboBox combo = Get<ComboBox[]>("cboDeviceSerialNumber")[slot];
-            Assert.True(WaitFor(() => Run(() => combo.Items.Count > 0), 10000));
-            Run(() => combo.SelectedIndex = combo.Items.IndexOf(Port.Substring(0, 10)));
+            Func<int> item = () => Math.Max(combo.Items.IndexOf(Port.Substring(0, 10)), combo.Items.IndexOf("CN63900001"));
+            Assert.True(WaitFor(() => Run(item) >= 0, 10000));
+            Run(() => combo.SelectedIndex = item());
+            Assert.True(WaitFor(() => Run(() => Get<Label[]>("lblDeviceStatus")[slot].Text) == "Connected", 10000));
         }
 
         public void Dispose()
