@@ -31,10 +31,21 @@ namespace DORMEVAN
             OpenFileDialog ofd = FoldersOperation.OpenFileDialog_Initialize(FoldersOperation.DefaultFolderPath, "Text File|*.txt");
             if (ofd.ShowDialog() == DialogResult.OK)
             {
+                readAD9106SramDataFromFile(ofd.FileName);
+            }
+        }
+
+        /// <summary>
+        /// Reads a RAM pattern file (one value, or "I,Q", per line) into ad9106SramData, repeated
+        /// to 4096 words.
+        /// </summary>
+        public void readAD9106SramDataFromFile(string fileName)
+        {
+            {
                 List<UInt16> list1 = new List<UInt16>();
                 List<UInt16> list2i = new List<UInt16>();
                 List<UInt16> list2q = new List<UInt16>();
-                StreamReader b1s = new StreamReader(ofd.FileName);
+                StreamReader b1s = new StreamReader(fileName);
                 try
                 {
                     // Reading ends at the first line that fails to convert (non-numeric or outside
