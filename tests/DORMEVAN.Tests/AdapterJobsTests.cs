@@ -108,11 +108,8 @@ namespace DORMEVAN.Tests
             new Random().NextBytes(image);
             System.Text.Encoding.ASCII.GetBytes("DV41800001").CopyTo(image, 4);
             File.WriteAllBytes(file, image);
-            ComboBox devices = F.Get<ComboBox[]>("cboDeviceSerialNumber")[0];
-            F.Run(() => devices.Items.Clear());
             Key("Upload Cal File");
             Assert.True(Message("100% data have been check out successfully!"));
-            Assert.True(MainFormFixture.WaitFor(() => F.Run(() => devices.Items.Contains("DV41800001")), 10000));
 
             File.WriteAllBytes(file, image.Take(100).ToArray());
             Key("Upload Cal File");

@@ -94,7 +94,16 @@ namespace DORMEVAN.Tests
             ComboBox combo = Get<ComboBox[]>("cboDeviceSerialNumber")[slot];
             Func<int> item = () => Math.Max(combo.Items.IndexOf(Port.Substring(0, 10)), combo.Items.IndexOf("CN63900001"));
             Assert.True(WaitFor(() => Run(item) >= 0, 10000));
-            Run(() => combo.SelectedIndex = item());
+            // Picking the item the combo already shows raises no change: the handler is called as
+            // a second pick would call it.
+            Run(() =>
+            {
+                if (combo.SelectedIndex == item())
+                {
+                    Call("cboDeviceSerialNumber_SelectedIndexChanged", combo, EventArgs.Empty);
+                }
+                combo.SelectedIndex = item();
+            });
             Assert.True(WaitFor(() => Run(() => Get<Label[]>("lblDeviceStatus")[slot].Text) == "Connected", 10000));
         }
 
