@@ -113,10 +113,10 @@ namespace DORMEVAN
             // 19 whenever any text came before it, and on series 9 otherwise.
             if (series != 9)
               series = 19;
-            // FrequencyArray is indexed from the figure start, so both OBW coordinates are shifted
-            // by StartPosition before the lookup. The width is the upper edge frequency minus the
-            // lower.
-            double num = this.FrequencyArray[(int) (SpectrumAnalyzer.OccupiedBandwidth.OccupiedBandwidthFunction.OccupiedBandwidth.Coordinate[1] - this.CurrentBELTANIXDongle.SADongleParameter.Figure.StartPosition)] - this.FrequencyArray[(int) (SpectrumAnalyzer.OccupiedBandwidth.OccupiedBandwidthFunction.OccupiedBandwidth.Coordinate[0] - this.CurrentBELTANIXDongle.SADongleParameter.Figure.StartPosition)];
+            // freqMarks is indexed from the figure start, so both OBW coordinates are shifted by
+            // StartPosition before the lookup. The width is the upper edge frequency minus the
+            // lower, from mHz to whole Hz.
+            double num = Math.Round((this.freqMarks[(int) (SpectrumAnalyzer.OccupiedBandwidth.OccupiedBandwidthFunction.OccupiedBandwidth.Coordinate[1] - this.CurrentBELTANIXDongle.SADongleParameter.Figure.StartPosition)] - this.freqMarks[(int) (SpectrumAnalyzer.OccupiedBandwidth.OccupiedBandwidthFunction.OccupiedBandwidth.Coordinate[0] - this.CurrentBELTANIXDongle.SADongleParameter.Figure.StartPosition)]) / 1000.0);
             // For the second product model the frequency values are scaled by
             // FrequencyResolutionRatio, so the width is divided back before the unit is chosen.
             if (SpectrumAnalyzer.Model.Return_Product_Name(this.curDORMEVANDongle.USBDongleInfo.SerialNumber) == SpectrumAnalyzer.Model.ProductName[1])
@@ -152,11 +152,11 @@ namespace DORMEVAN
           // LimitLineFailInfoString is not empty.
           if (this.LimitLineFailInfoString != string.Empty)
             this.tchSpectralAnalysis.Header.Text.Add((object) this.LimitLineFailInfoString);
-          if (!SpectrumAnalyzer.LimitLine.LimitLineFunction.LimitLines.AutoStop)
+          if (!SpectrumAnalyzer.LimitLine.LimitLineFunction.LimitLines.AutoStop || this.LimitLineFailInfoString == string.Empty)
             return;
           this.showChart = false;
-          // With AutoStop set, each header update stops chart drawing and labels the last system
-          // button Run Off.
+          // With AutoStop set, a failure ("Fail then Stop", LimitLineInfo.AutoStop) stops chart
+          // drawing and labels the last system button Run Off.
           this.btnSystem[this.btnSystem.Length - 1].Text = "Run" + Environment.NewLine + "Off";
         }
         private void Update_SubFooter_Text()

@@ -76,6 +76,9 @@ namespace DORMEVAN
 
                                     }
 
+                                    // The marker frequencies are in mHz, as in Get_Marks_Infomation_String.
+                                    dXResult /= 1000;
+
                                     double dYResult = dY0 - dY1;
 
                                     string _frequencyUnitString = Unit.UnitConversion.ReturnPerfertUnit(CustomizeButtons.SecondFunctionButtonInfo.Unit.Frequency, dXResult);
@@ -379,10 +382,10 @@ namespace DORMEVAN
 
             {
 
-                // The step per display position is SpanFreq / (EndPosition - StartPosition).
-                // Example: span 10,000,000 over 1000 positions is 10,000, so RBW 100,000 gives 10
-                // dB.
-                SpectrumAnalyzer.ChannelPower.ChannelPowerFunction.ChannelPower.rbwFactor = 10 * Math.Log10((_BELTANIXDongle.SADongleParameter.SABaseParameter.RbwValue / (Convert.ToDouble(_BELTANIXDongle.SADongleParameter.SABaseParameter.SpanFreq) / (_BELTANIXDongle.SADongleParameter.Figure.EndPosition - _BELTANIXDongle.SADongleParameter.Figure.StartPosition))));
+                // The step per display position is SpanFreq (mHz) / 1000 / (EndPosition -
+                // StartPosition) in Hz, as RbwValue. Example: span 10,000,000 Hz over 1000
+                // positions is 10,000 Hz, so RBW 100,000 Hz gives 10 dB.
+                SpectrumAnalyzer.ChannelPower.ChannelPowerFunction.ChannelPower.rbwFactor = 10 * Math.Log10((_BELTANIXDongle.SADongleParameter.SABaseParameter.RbwValue / (Convert.ToDouble(_BELTANIXDongle.SADongleParameter.SABaseParameter.SpanFreq) / 1000 / (_BELTANIXDongle.SADongleParameter.Figure.EndPosition - _BELTANIXDongle.SADongleParameter.Figure.StartPosition))));
 
                 Make_ChannelPower_Chart_Areas(_TeeChart, _ChannelPower);
 

@@ -1301,6 +1301,7 @@ namespace DORMEVAN
                 if (SpectrumAnalyzer.ChannelPower.ChannelPowerFunction.ChannelPower.Enable)
                 {
                     SpectrumAnalyzer.ChannelPower.ChannelPowerFunction.ChannelPower.Enable = false;
+                    SpectrumAnalyzer.ChannelPower.ChannelPowerFunction.ChannelPower_Variable_Initialize(SpectrumAnalyzer.ChannelPower.ChannelPowerFunction.ChannelPower);
                     bTemp1 = false;
                     bTemp2 = !bTemp1;
                 }
