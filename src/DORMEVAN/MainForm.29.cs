@@ -428,10 +428,12 @@ namespace DORMEVAN
             }
 
             cboDeviceSerialNumber[index].Items.Insert(connectedindex, (CurrentBELTANIXDongle.SerialNumber.Length >= 10) ? CurrentBELTANIXDongle.SerialNumber.Substring(0, 10) : CurrentBELTANIXDongle.SerialNumber);
+            int selectedindex = cboDeviceSerialNumber[index].SelectedIndex;
             cboDeviceSerialNumber[index].SelectedIndex = connectedindex;
             // Mono keeps the selected index when an item is inserted before it, so selecting the new
-            // item raises no change there: the handler is called as Windows would call it.
-            if (Type.GetType("Mono.Runtime") != null)
+            // item at that same index raises no change there: the handler is called as Windows would
+            // call it (only then, or it runs twice and reconnects without end).
+            if (Type.GetType("Mono.Runtime") != null && selectedindex == connectedindex)
             {
                 cboDeviceSerialNumber_SelectedIndexChanged(cboDeviceSerialNumber[index], EventArgs.Empty);
             }
