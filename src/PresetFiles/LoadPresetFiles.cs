@@ -240,7 +240,7 @@ namespace PresetFiles
             {
                 // The naming rule is the same as in Save_Preset_Files: "<folder>\<last
                 // segment>_<suffix>.txt".
-                string strEndFolder = _FolderPath.Substring(_FolderPath.LastIndexOf("\\") + 1);
+                string strEndFolder = _FolderPath.Substring(_FolderPath.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
 
                 string[] strPresetFilePath;
                 strPresetFilePath = new string[Constant.PresetFileNameSuffix.Length];

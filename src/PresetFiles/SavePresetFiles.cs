@@ -110,7 +110,7 @@ namespace PresetFiles
                 // The last path segment names every file, for example "C:\Presets\Test" gives
                 // "C:\Presets\Test\Test_<suffix>.txt". A path ending in a backslash yields an
                 // empty segment, so the names start with "_".
-                string strEndFolder = _FolderPath.Substring(_FolderPath.LastIndexOf("\\") + 1);
+                string strEndFolder = _FolderPath.Substring(_FolderPath.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
                 string[] strPresetFilePath;
                 // Slots are fixed by position: 0 dongle parameters, 1 markers, 2 delta markers, 3
                 // limit line, 4 upper limit array, 5 lower limit array. PresetFileNameSuffix needs
