@@ -201,9 +201,9 @@ namespace Common
         /// </summary>
         public enum MAIN_SYSTEM_BUTTONS { INITIAL = 0 };
         /// <summary>
-        /// System buttons of the recorder; Replay and Delete follow "REC.".
+        /// System button of the recorder ("REC."); replay and delete are keys of its panel.
         /// </summary>
-        public enum System { Recorder = 3, Replay, Delete };
+        public enum System { Recorder = 3 };
         /// <summary>
         /// Sub folders of a preset folder (FoldersOperation.PresetSubFolderPath): 0 to 5 the
         /// recall keys, then the settings saved on exit.

@@ -326,8 +326,6 @@ namespace DORMEVAN
             }
             //Recorded Function buttons are disabled after the dongle being inactive, when the system is reopen again and the dongle is active, these buttons won't be enabled at last. 
             btnSystem[(int)Constant.System.Recorder].Enabled = true;
-            btnSystem[(int)Constant.System.Replay].Enabled = false;
-            btnSystem[(int)Constant.System.Delete].Enabled = false;
         }
 
         private void Set_All_SecondFunctionButtons_Invisible()
