@@ -428,10 +428,12 @@ namespace DORMEVAN
             }
 
             cboDeviceSerialNumber[index].Items.Insert(connectedindex, (CurrentBELTANIXDongle.SerialNumber.Length >= 10) ? CurrentBELTANIXDongle.SerialNumber.Substring(0, 10) : CurrentBELTANIXDongle.SerialNumber);
-            cboDeviceSerialNumber[index].SelectedIndex = connectedindex;
             // Mono keeps the selected index when an item is inserted before it, so selecting the new
-            // item raises no change there: the handler is called as Windows would call it.
-            if (Type.GetType("Mono.Runtime") != null)
+            // item raises no change there: the handler is called as Windows would call it (once:
+            // not when the selection moves and Mono raises the change itself).
+            bool selectionKept = cboDeviceSerialNumber[index].SelectedIndex == connectedindex;
+            cboDeviceSerialNumber[index].SelectedIndex = connectedindex;
+            if (Type.GetType("Mono.Runtime") != null && selectionKept)
             {
                 cboDeviceSerialNumber_SelectedIndexChanged(cboDeviceSerialNumber[index], EventArgs.Empty);
             }
