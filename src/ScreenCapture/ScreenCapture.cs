@@ -12,7 +12,7 @@ namespace ScreenCapture
     public static class ScreenCapture
     {
         /// <summary>
-        /// Draws the control whose window handle is handle, at its current size, and writes the
+        /// Copies the control whose window handle is handle, at its current size, and writes the
         /// picture to filename in format. The folder must exist. A handle that belongs to no
         /// control of this program, or a control of zero size, writes nothing.
         /// </summary>
@@ -26,7 +26,12 @@ namespace ScreenCapture
 
             using (Bitmap bitmap = new Bitmap(control.Width, control.Height))
             {
-                control.DrawToBitmap(bitmap, new Rectangle(0, 0, control.Width, control.Height));
+                // Copied from the screen, as the window shows it with all its child controls
+                // (Mono's DrawToBitmap paints the control alone).
+                using (Graphics graphics = Graphics.FromImage(bitmap))
+                {
+                    graphics.CopyFromScreen(control.PointToScreen(Point.Empty), Point.Empty, control.Size);
+                }
                 // Written through a FileStream so the path goes through the same file layer as
                 // the program's other files.
                 using (FileStream stream = new FileStream(filename, FileMode.Create, FileAccess.Write))
