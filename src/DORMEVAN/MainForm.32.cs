@@ -135,7 +135,8 @@ namespace DORMEVAN
 
         /// <summary>
         /// Log sweep over centre ± span/2. Fills LogSweep.hopping with the segment edges (start,
-        /// start·R, start·R², ... up to stop) and FrameNumber with the segment count, then sends
+        /// start·R, start·R², ... up to stop), FrameNumber with the segment count and the display
+        /// window (Figure) with their points, then sends
         /// one table entry per package. Package or pair p ≥ 1 fills segment p - 1; package or pair
         /// 0 only starts the sweep (the receive path skips it), so it repeats the first segment.
         /// Above LowLowBandFreqThreshold each segment is a pair SmallStep below and above
@@ -172,6 +173,9 @@ namespace DORMEVAN
                 logSweep.hopping.Add(Convert.ToUInt64(edge));
             }
             logSweep.FrameNumber = Convert.ToUInt16(logSweep.hopping.Count - 1);
+            // The trace is FrameNumber slots of PointsOfEveryFrame points.
+            CurrentBELTANIXDongle.SADongleParameter.Figure.StartPosition = 0;
+            CurrentBELTANIXDongle.SADongleParameter.Figure.EndPosition = logSweep.FrameNumber * logSweep.PointsOfEveryFrame - 1;
 
             List<ulong> table = new List<ulong>();
             int points = CurrentBELTANIXDongle.SADongleParameter.FFTCaculationPoints;

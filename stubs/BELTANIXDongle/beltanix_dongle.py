@@ -128,9 +128,9 @@ class Dongle:
         self.cfg = tags
         self.samples = tags.get(0x0B, 0) * tags.get(0x0C, 0) * (group if mode & 0x100000 else 1)
         groups = 1 if mode & 0x100000 else group
-        hopping = bool(mode & 0x30) and self.hops
-        pkgs = len(self.hops) if hopping else 1
-        self.centres = self.hops if hopping else [tags.get(0x01, 0)]
+        self.hopping = bool(mode & 0x30) and bool(self.hops)
+        pkgs = len(self.hops) if self.hopping else 1
+        self.centres = self.hops if self.hopping else [tags.get(0x01, 0)]
         self.schedule = [(g, p) for p in range(pkgs) for g in range(1, groups + 1)]
         self.pos = 0
         self.log('start mode 0x%X width %d height %d group %d -> %d samples/package, %d packages/cycle'
@@ -145,6 +145,8 @@ class Dongle:
         div = t.get(0x15, 4) or 4
         if centre <= a.lowlow or t[0x00] & 0x800:           # directly sampled (low-low band, DC mode)
             step = a.freq / fs
+        elif self.hopping:                                  # hop: the mixer's IF is |f - hop|, either side of the
+            step = abs(a.freq - centre) / fs                # hop (the program joins the pair hop - fs/8, hop + fs/8)
         else:                                               # centre mixed to fs / ClockDiv
             step = 1.0 / div + (a.freq - centre) / fs
         w, amp, gauss, n0 = 2 * math.pi * step, 2047 * 10 ** (a.level / 20.0), random.gauss, self.n

@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using CustomizeButtons;
+using Xunit;
+
+namespace DORMEVAN.Tests
+{
+    /// <summary>
+    /// The spectrum analyser jobs (sweep modes, settings, run/stop, traces, density, waterfall)
+    /// through MainForm's keys, against the dongle stand-in's tone.
+    /// </summary>
+    [Collection("MainForm")]
+    public class SAJobsTests
+    {
+        private readonly MainFormFixture F;
+
+        public SAJobsTests(MainFormFixture fixture)
+        {
+            F = fixture;
+            F.Connect(0);
+        }
+
+        private CallaZa.BELTANIXDongleInfo Dongle
+        {
+            get { return F.Get<CallaZa.BELTANIXDongleInfo>("CurrentBELTANIXDongle"); }
+        }
+
+        private CallaZa.SABaseParameterStruct SA
+        {
+            get { return Dongle.SADongleParameter.SABaseParameter; }
+        }
+
+        private AxTeeChart.AxTChart Chart
+        {
+            get { return F.Get<AxTeeChart.AxTChart>("tchSpectralAnalysis"); }
+        }
+
+        /// <summary>
+        /// Clicks the button of a MainForm button array with this caption (or system key tag),
+        /// caption start, or soft-key ID.
+        /// </summary>
+        private void Click(string array, string text, string prefix = null, SecondFunctionButtonInfo key = null)
+        {
+            F.Run(() => F.Get<Button[]>(array).First(b => key != null ? b.Tag is SecondFunctionButtonInfo && ((SecondFunctionButtonInfo)b.Tag).ID == key.ID
+                : prefix != null ? b.Text.StartsWith(prefix) : b.Text == text || Convert.ToString(b.Tag) == text).PerformClick());
+        }
+
+        private void Key(string function, SecondFunctionButtonInfo key)
+        {
+            Click("btnFunction", function);
+            Click("btnSecondFunction", null, null, key);
+        }
+
+        /// <summary>
+        /// Clears the input box with Back Space, types the characters on the keypad, presses the unit key.
+        /// </summary>
+        private void Type(string value, string unit)
+        {
+            TextBox input = F.Get<TextBox>("txtInput");
+            while (F.Run(() => input.Text) != string.Empty)
+            {
+                Click("btnKey", "Back\r\nSpace");
+            }
+            foreach (char c in value)
+            {
+                Click("btnKey", c.ToString());
+            }
+            Click("btnEnter", null, unit);
+        }
+
+        /// <summary>
+        /// Clicks the list box open and picks an item, as the mouse does.
+        /// </summary>
+        private void Choose(int index)
+        {
+            ComboBox list = F.Get<ComboBox>("cboInput");
+            F.Run(() =>
+            {
+                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { EventArgs.Empty });
+                list.SelectedIndex = index;
+            });
+        }
+
+        /// <summary>
+        /// Empties a series and waits until a new sweep is drawn on it; returns its values.
+        /// </summary>
+        private double[] NewTrace(int series = 2, int settle = 0)
+        {
+            F.Run(() => Chart.Series(series).Clear());
+            Assert.True(MainFormFixture.WaitFor(() => F.Run(() => Chart.Series(series).Count > 0), 20000), "series " + series);
+            Thread.Sleep(settle);
+            return F.Run(() => Chart.Series(series).YValues.ToArray());
+        }
+
+        /// <summary>
+        /// Frequency (Hz) of the trace's peak, the trace spreading blocks of equal width over
+        /// centres[b] ± width / 2.
+        /// </summary>
+        private static double PeakHz(double[] trace, double width, params double[] centres)
+        {
+            int block = trace.Length / centres.Length, peak = Array.IndexOf(trace, trace.Max());
+            return centres[peak / block] - width / 2 + (peak % block) * width / (block - 1);
+        }
+
+        [Fact]
+        public void Each_SA_mode_sweeps_a_spectrum()
+        {
+            SecondFunctionButtonInfo[] modes = SecondFunctionButtonsDefine.SAModeSecondFunctionButtons;
+            Key("Mode", modes[0]);
+            double[] fft = NewTrace();
+            Assert.Equal(Dongle.SADongleParameter.FFTCaculationPoints, fft.Length);
+            // Stitched sweep: centre 1 GHz ± 5 MHz, sub-bands sent as a 0x11 hop table.
+            Key("Mode", modes[1]);
+            Assert.Equal(0x80u, Dongle.Protocol.WorkingMode & 0x80);
+            Assert.InRange(PeakHz(NewTrace(2, 2000), 10e6, 1000e6), MainFormFixture.ToneHz - 100e3, MainFormFixture.ToneHz + 100e3);
+            // HB log sweep over 950..1050 MHz (span typed first, so start stays above 0).
+            Key("Mode", modes[2]);
+            Key("Span", SecondFunctionButtonsDefine.SASpanSecondFunctionButtons[1]);
+            Type("100", "MHz");
+            Key("Frequency", SecondFunctionButtonsDefine.SAFrequencySecondFunctionButtons[0]);
+            Type("1000", "MHz");
+            List<ulong> edges = Dongle.SADongleParameter.LogSweep.hopping;
+            double[] log = NewTrace(2, 4000);
+            Assert.Equal(edges.Count - 1, log.Length / 100);
+            Assert.Equal(log.Length - 1, F.Run(() => Chart.Axis.Bottom.Maximum), 0);
+            int slot = Array.IndexOf(log, log.Max()) / 100;
+            Assert.InRange(MainFormFixture.ToneHz * 1000, edges[slot], edges[slot + 1]);
+            // LB log sweep: 100 log segments of 150 kHz..30 MHz, one package each.
+            Key("Mode", modes[3]);
+            Assert.Equal(Dongle.SADongleParameter.LogSweep.FrameNumber * 100, NewTrace().Length);
+            // Hopping: the file dialog picks a table of three hops.
+            string file = Path.Combine(SystemFolder.FoldersOperation.HoppingFolderPath.Replace('\\', '/'), "hops.txt");
+            File.WriteAllLines(file, new[] { "990MHz", "1000MHz", "1010MHz" });
+            Task click = Task.Run(() => Key("Mode", modes[4]));
+            Form dialog = null;
+            Assert.True(MainFormFixture.WaitFor(() => (dialog = F.Run(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != F.Form))) != null, 10000));
+            dialog.Invoke((Action)(() =>
+            {
+                Descendants(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                Descendants(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
+            }));
+            Assert.True(MainFormFixture.WaitFor(() => click.IsCompleted, 30000));
+            Assert.InRange(PeakHz(NewTrace(2, 2000), 10e6, 990e6, 1000e6, 1010e6), MainFormFixture.ToneHz - 100e3, MainFormFixture.ToneHz + 100e3);
+            // STFT: the 3-D chart fills.
+            Key("Mode", modes[5]);
+            AxTeeChart.AxTChart chart3d = F.Get<AxTeeChart.AxTChart>("tchWaterfall");
+            F.Run(() => chart3d.Series(0).Clear());
+            Assert.True(MainFormFixture.WaitFor(() => F.Run(() => chart3d.Series(0).Count) > 0, 20000));
+            Key("Mode", modes[0]);
+            Assert.Empty(F.Errors);
+        }
+
+        private static IEnumerable<Control> Descendants(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandchild in Descendants(child))
+                {
+                    yield return grandchild;
+                }
+            }
+        }
+    }
+}
