@@ -90,8 +90,9 @@ namespace AxTeeChart
         /// <summary>Fixes the range and turns the automatic range off.</summary>
         public void SetMinMax(double min, double max)
         {
-            Minimum = min;
-            Maximum = max;
+            // As TeeChart, the smaller of the two is the minimum (the spectrum chart passes them top first).
+            Minimum = Math.Min(min, max);
+            Maximum = Math.Max(min, max);
             Automatic = AutomaticMinimum = AutomaticMaximum = false;
             owner.Changed();
         }

@@ -156,6 +156,54 @@ namespace DORMEVAN.Tests
             Assert.Empty(F.Errors);
         }
 
+        [Fact]
+        public void Typed_settings_reach_the_dongle_and_the_chart_and_out_of_range_values_are_refused()
+        {
+            Key("Mode", SecondFunctionButtonsDefine.SAModeSecondFunctionButtons[0]);
+            // Centre by keypad and unit key: the next config frame is tuned there.
+            Key("Frequency", SecondFunctionButtonsDefine.SAFrequencySecondFunctionButtons[0]);
+            Type("1002", "MHz");
+            Assert.Equal(1002000000000ul, Dongle.Protocol.StartFreq);
+            // An empty entry changes nothing; the arrow key and the knob step the last digit.
+            Type("", "MHz");
+            Assert.Equal(1002000000000ul, SA.CenterFreq);
+            Key("Frequency", SecondFunctionButtonsDefine.SAFrequencySecondFunctionButtons[0]);
+            Click("btnKey", "↑");
+            Assert.Equal(1003000000000ul, Dongle.Protocol.StartFreq);
+            DevComponents.Instrumentation.KnobControl knob = F.Get<DevComponents.Instrumentation.KnobControl>("knbControl");
+            F.Run(() =>
+            {
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(knob, new object[] { new MouseEventArgs(MouseButtons.None, 1, 0, 0, 0) });
+                knob.Value = knob.Value + 2;
+                typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(knob, new object[] { new MouseEventArgs(MouseButtons.None, 1, 0, 0, 0) });
+            });
+            Assert.Equal(1005000000000ul, Dongle.Protocol.StartFreq);
+            // Start/stop more than 70 MHz apart: Send keeps 70 MHz.
+            Key("Frequency", SecondFunctionButtonsDefine.SAFrequencySecondFunctionButtons[1]);
+            Type("1000", "MHz");
+            Key("Frequency", SecondFunctionButtonsDefine.SAFrequencySecondFunctionButtons[2]);
+            Type("1100", "MHz");
+            Click("btnSecondFunction", null, null, SecondFunctionButtonsDefine.SAFrequencySecondFunctionButtons[3]);
+            Assert.Equal(70000000000ul, SA.SpanFreq);
+            Assert.Equal(1035000000000ul, Dongle.Protocol.StartFreq);
+            // RBW, sweep time, reference level (the left axis follows) and antenna factor.
+            Key("RBW", SecondFunctionButtonsDefine.SAResolutionBandWidthSecondFunctionButtons[2]);
+            Type("100", "KHz");
+            Assert.Equal(100000, SA.RbwValue);
+            // "Sweep T auto" switches to the typed sweep time (the Mode key above reset it).
+            Key("Sweep Time", SecondFunctionButtonsDefine.SASweepTimeSecondFunctionButtons[2]);
+            Key("Sweep Time", SecondFunctionButtonsDefine.SASweepTimeSecondFunctionButtons[0]);
+            Type("50", "MHz");
+            Assert.Equal(0.05, Dongle.Protocol.MainInterval, 6);
+            Key("Amplitude", SecondFunctionButtonsDefine.SAAmplitudeSecondFunctionButtons[0]);
+            Type("-10", "Enter");
+            Assert.Equal(-10, F.Run(() => Chart.Axis.Left.Maximum));
+            Key("Amplitude", SecondFunctionButtonsDefine.SAAmplitudeSecondFunctionButtons[2]);
+            Type("3", "Enter");
+            Assert.Equal(3, SA.AntennaFactor);
+            Assert.Empty(F.Errors);
+        }
+
         private static IEnumerable<Control> Descendants(Control parent)
         {
             foreach (Control child in parent.Controls)
