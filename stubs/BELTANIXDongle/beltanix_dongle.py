@@ -74,6 +74,7 @@ class Dongle:
         self.pos = 0
         self.n = 0               # sample clock, keeps the tone continuous
         self.phase = 0.0
+        self.noise = [random.gauss(0, args.noise) for _ in range(9973)]
 
     def log(self, *msg):
         if self.a.verbose:
@@ -149,8 +150,9 @@ class Dongle:
             step = abs(a.freq - centre) / fs                # hop (the program joins the pair hop - fs/8, hop + fs/8)
         else:                                               # centre mixed to fs / ClockDiv
             step = 1.0 / div + (a.freq - centre) / fs
-        w, amp, gauss, n0 = 2 * math.pi * step, 2047 * 10 ** (a.level / 20.0), random.gauss, self.n
-        vals = array.array('H', (min(4095, max(0, int(round(DC + amp * math.cos(w * (n0 + k)) + gauss(0, a.noise)))))
+        w, amp, n0 = 2 * math.pi * step, 2047 * 10 ** (a.level / 20.0), self.n
+        noise, start = self.noise, random.randrange(len(self.noise))   # a random stretch of a fixed noise block (fast)
+        vals = array.array('H', (min(4095, max(0, int(round(DC + amp * math.cos(w * (n0 + k)) + noise[(start + k) % len(noise)]))))
                                  for k in range(self.samples)))
         self.n += self.samples
         if sys.byteorder != 'little':

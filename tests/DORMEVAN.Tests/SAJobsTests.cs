@@ -23,7 +23,10 @@ namespace DORMEVAN.Tests
         public SAJobsTests(MainFormFixture fixture)
         {
             F = fixture;
-            F.Connect(0);
+            if (F.Run(() => F.Get<Label[]>("lblDeviceStatus")[0].Text) != "Connected")
+            {
+                F.Connect(0);
+            }
         }
 
         private CallaZa.BELTANIXDongleInfo Dongle
@@ -201,6 +204,74 @@ namespace DORMEVAN.Tests
             Key("Amplitude", SecondFunctionButtonsDefine.SAAmplitudeSecondFunctionButtons[2]);
             Type("3", "Enter");
             Assert.Equal(3, SA.AntennaFactor);
+            Assert.Empty(F.Errors);
+        }
+
+        [Fact]
+        public void List_soft_keys_set_amplitude_unit_FIR_window_and_spurs_band()
+        {
+            Key("Mode", SecondFunctionButtonsDefine.SAModeSecondFunctionButtons[0]);
+            Key("Amplitude", SecondFunctionButtonsDefine.SAAmplitudeSecondFunctionButtons[1]);
+            Choose(1);
+            Assert.Equal(1, SA.AmplitudeUnitIndex);
+            Assert.Equal(SA.Attn + SA.AdditionalValueForUnit, F.Run(() => Chart.Axis.Left.Maximum));
+            Key("RBW", SecondFunctionButtonsDefine.SAResolutionBandWidthSecondFunctionButtons[3]);
+            Choose(2);
+            Assert.Equal(3, Dongle.SADongleParameter.FftFir.FirIndex);
+            Key("Span", SecondFunctionButtonsDefine.SASpanSecondFunctionButtons[3]);
+            Choose(2);
+            Assert.Equal(2, SA.SpanParamIndex);
+            Assert.True(NewTrace().Length > 0);
+            Assert.Empty(F.Errors);
+        }
+
+        [Fact]
+        public void Run_single_and_power_system_keys()
+        {
+            Key("Mode", SecondFunctionButtonsDefine.SAModeSecondFunctionButtons[0]);
+            Button run = F.Run(() => F.Get<Button[]>("btnSystem").Last());
+            // Run off freezes the trace; Single draws one sweep; Run on resumes.
+            Click("btnSystem", AllButtons.SystemButtonsDescription.Last());
+            Assert.Equal("Run" + Environment.NewLine + "Off", F.Run(() => run.Text));
+            F.Run(() => Chart.Series(2).Clear());
+            Thread.Sleep(1500);
+            Assert.Equal(0, F.Run(() => Chart.Series(2).Count));
+            Click("btnSystem", AllButtons.SystemButtonsDescription[AllButtons.SystemButtonsDescription.Length - 2]);
+            Assert.True(MainFormFixture.WaitFor(() => F.Run(() => Chart.Series(2).Count) > 0, 10000));
+            Click("btnSystem", AllButtons.SystemButtonsDescription.Last());
+            Assert.Equal("Run" + Environment.NewLine + "On", F.Run(() => run.Text));
+            Assert.True(NewTrace().Length > 0);
+            // Power toggles the generator output and sends the settings again.
+            bool power = Dongle.SGDongleParameter.SGBaseParameter.PowerOn;
+            Click("btnSystem", "Power");
+            Assert.NotEqual(power, Dongle.SGDongleParameter.SGBaseParameter.PowerOn);
+            Click("btnSystem", "Power");
+            Assert.Equal(power, Dongle.SGDongleParameter.SGBaseParameter.PowerOn);
+            Assert.True(NewTrace().Length > 0);
+            Assert.Empty(F.Errors);
+        }
+
+        [Fact]
+        public void Average_max_hold_density_and_waterfall_traces()
+        {
+            Key("Mode", SecondFunctionButtonsDefine.SAModeSecondFunctionButtons[0]);
+            Click("btnAuxiliaryFuction", "Average");
+            Click("btnAuxiliaryFuction", "Max");
+            double[] average = NewTrace(3, 1000), max = NewTrace(4);
+            Assert.True(max.Max() >= average.Max() && average.Max() - average.Min() > 20);
+            Click("btnAuxiliaryFuction", "Average");
+            Click("btnAuxiliaryFuction", "Max");
+            Assert.False(F.Run(() => Chart.Series(3).Active || Chart.Series(4).Active));
+            // Density and waterfall colour grids (series 1 and 8).
+            Click("btnAuxiliaryFuction", "Density");
+            Assert.True(SA.isDensity);
+            Assert.True(NewTrace(1).Length > 0);
+            Click("btnAuxiliaryFuction", "Density");
+            Click("btnAuxiliaryFuction", "WaterFall");
+            Assert.True(SA.isWaterfall);
+            Assert.True(NewTrace(8).Length > 0);
+            Click("btnAuxiliaryFuction", "WaterFall");
+            Assert.True(F.Run(() => Chart.Series(2).Active));
             Assert.Empty(F.Errors);
         }
 
