@@ -53,6 +53,9 @@ namespace DORMEVAN.Tests
             {
                 F.Connect(1);
             }
+            // The port scan (every 3 s) refills the combos once it sees the stand-in's new port.
+            Assert.True(MainFormFixture.WaitFor(() => F.Get<System.Collections.Generic.List<CallaZa.BELTANIXDongleInfo>>("BELTANIXDongleList").Any(d => d.ComPort == Adapter.Port), 10000));
+            System.Threading.Thread.Sleep(500);
             if (!F.Get<bool>("bRemote"))
             {
                 Key("Remote");

@@ -218,6 +218,7 @@ namespace DORMEVAN.Tests
             Assert.Equal(new[] { "0.01", "0.002", "3" }, Info().Skip(6).Take(3));
             // A period of 1 ms leaves no room for 2 ms width: Send is refused and nothing goes out.
             Sent(() => Soft(SecondFunctionButtonsDefine.SGPulseSecondFunctionButtons[0], "1", 1));
+            System.Threading.Thread.Sleep(1000);
             int acks = Count("Command ok");
             Soft(SecondFunctionButtonsDefine.SGPulseSecondFunctionButtons[4]);
             Assert.Equal("Pulse setting is wrong", F.Run(() => F.Get<Label>("lblMessage").Text));
