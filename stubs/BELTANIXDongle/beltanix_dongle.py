@@ -11,6 +11,8 @@ SerialPort.GetPortNames() lists. It speaks the frames the program builds and par
   PackageHeaderLength-4 bytes 7E E7 7E ..., group index and package index (12 bit LE), then 12-bit
   samples (low byte, high nibble) of a synthesised tone plus noise around mid-scale 2057.
 Working mode 0 stops the stream. Usage: beltanix_dongle.py --link /dev/ttyUSB77 --freq 1000.5e6 --level -20
+--mod KIND,RATE,DEV modulates the tone, computed on the sample clock: fsk (pseudo-random bits at RATE
+baud, +-DEV Hz), psk (QPSK symbols at RATE baud), fm (sine of RATE Hz, DEV Hz peak), am (depth DEV).
 """
 import argparse, array, math, os, random, select, signal, struct, sys, time, tty
 
@@ -73,7 +75,9 @@ class Dongle:
         self.schedule = []       # (group index, package index) cycle
         self.pos = 0
         self.n = 0               # sample clock, keeps the tone continuous
-        self.phase = 0.0
+        self.phase = 0.0         # carrier phase, runs on from package to package (--mod)
+        kind, rate, dev = (args.mod or 'none,0,0').split(',')
+        self.mod = (kind, float(rate), float(dev))
 
     def log(self, *msg):
         if self.a.verbose:
@@ -135,6 +139,7 @@ class Dongle:
         self.pos = 0
         self.log('start mode 0x%X width %d height %d group %d -> %d samples/package, %d packages/cycle'
                  % (mode, tags.get(0x0B, 0), tags.get(0x0C, 0), group, self.samples, len(self.schedule)))
+        self.log('tags ' + ' '.join('%02X=%s' % (t, v) for t, v in sorted(tags.items())))
 
     def package(self):
         g, p = self.schedule[self.pos]
@@ -148,13 +153,29 @@ class Dongle:
         else:                                               # centre mixed to fs / ClockDiv
             step = 1.0 / div + (a.freq - centre) / fs
         w, amp, gauss, n0 = 2 * math.pi * step, 2047 * 10 ** (a.level / 20.0), random.gauss, self.n
-        vals = array.array('H', (min(4095, max(0, int(round(DC + amp * math.cos(w * (n0 + k)) + gauss(0, a.noise)))))
-                                 for k in range(self.samples)))
+        tone = self.modulated(step, fs) if a.mod else (math.cos(w * (n0 + k)) for k in range(self.samples))
+        vals = array.array('H', (min(4095, max(0, int(round(DC + amp * x + gauss(0, a.noise))))) for x in tone))
         self.n += self.samples
         if sys.byteorder != 'little':
             vals.byteswap()
         head = bytes((0x7E, 0xE7)[k % 2] for k in range(a.header - 4))
         return head + struct.pack('<HH', g & 0xFFF, p & 0xFFF) + vals.tobytes()
+
+    def modulated(self, step, fs):
+        """The tone of one package as --mod says (values -1..1), sample time n / fs."""
+        kind, rate, dev = self.mod
+        for k in range(self.samples):
+            t = (self.n + k) / fs
+            symbol = BITS[int(t * rate) % len(BITS)] + 2 * BITS[(int(t * rate) + 7) % len(BITS)]
+            m = math.sin(2 * math.pi * rate * t) if kind in ('fm', 'am') else 2 * (symbol & 1) - 1
+            self.phase = (self.phase + 2 * math.pi * (step + (dev * m / fs if kind in ('fm', 'fsk') else 0))) % (2 * math.pi)
+            if kind == 'psk':
+                yield math.cos(self.phase + math.pi / 4 + math.pi / 2 * symbol)
+            else:
+                yield (1 + dev * m if kind == 'am' else 1) * math.cos(self.phase)
+
+
+BITS = [int(b) for b in format(random.Random(7).getrandbits(127), '0127b')]   # the data the --mod signals carry
 
 
 def take_frame(buf):
@@ -185,6 +206,7 @@ def main():
     ap.add_argument('--interval', type=float, default=0.1, help='seconds between packages')
     ap.add_argument('--gap', type=float, default=0.03, help='quiet seconds between two writes')
     ap.add_argument('--lowlow', type=float, default=36e6, help='centres up to this (Hz) are sampled directly')
+    ap.add_argument('--mod', default='', help='KIND,RATE,DEV: fsk, psk, fm or am modulation of the tone')
     ap.add_argument('--verbose', action='store_true')
     a = ap.parse_args()
 
