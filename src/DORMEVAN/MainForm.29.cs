@@ -420,18 +420,22 @@ namespace DORMEVAN
             foreach (var com in cboDeviceSerialNumber[index].Items)
             {
                 connectedindex++;
-                // The items show the first 10 characters of the port name.
-                if (com.Equals((CurrentBELTANIXDongle.ComPort.Length >= 10) ? CurrentBELTANIXDongle.ComPort.Substring(0, 10) : CurrentBELTANIXDongle.ComPort))
+                // The items show the first 10 characters of the port name, or of the serial number
+                // once the dongle has been connected.
+                if (com.Equals((CurrentBELTANIXDongle.ComPort.Length >= 10) ? CurrentBELTANIXDongle.ComPort.Substring(0, 10) : CurrentBELTANIXDongle.ComPort) ||
+                    com.Equals((CurrentBELTANIXDongle.SerialNumber.Length >= 10) ? CurrentBELTANIXDongle.SerialNumber.Substring(0, 10) : CurrentBELTANIXDongle.SerialNumber))
                 {
                     break;
                 }
             }
 
             cboDeviceSerialNumber[index].Items.Insert(connectedindex, (CurrentBELTANIXDongle.SerialNumber.Length >= 10) ? CurrentBELTANIXDongle.SerialNumber.Substring(0, 10) : CurrentBELTANIXDongle.SerialNumber);
+            bool unchanged = cboDeviceSerialNumber[index].SelectedIndex == connectedindex;
             cboDeviceSerialNumber[index].SelectedIndex = connectedindex;
             // Mono keeps the selected index when an item is inserted before it, so selecting the new
-            // item raises no change there: the handler is called as Windows would call it.
-            if (Type.GetType("Mono.Runtime") != null)
+            // item raises no change there: the handler is called as Windows would call it (once:
+            // when the index did change, the selection has raised it already).
+            if (unchanged && Type.GetType("Mono.Runtime") != null)
             {
                 cboDeviceSerialNumber_SelectedIndexChanged(cboDeviceSerialNumber[index], EventArgs.Empty);
             }
