@@ -431,8 +431,10 @@ namespace DORMEVAN
             foreach (var com in cboDeviceSerialNumber[index].Items)
             {
                 connectedindex++;
-                // The items show the first 10 characters of the port name.
-                if (com.Equals((CurrentBELTANIXDongle.ComPort.Length >= 10) ? CurrentBELTANIXDongle.ComPort.Substring(0, 10) : CurrentBELTANIXDongle.ComPort))
+                // The items show the first 10 characters of the port name, or of the serial number
+                // once the dongle has been connected.
+                if (com.Equals((CurrentBELTANIXDongle.ComPort.Length >= 10) ? CurrentBELTANIXDongle.ComPort.Substring(0, 10) : CurrentBELTANIXDongle.ComPort) ||
+                    com.Equals((CurrentBELTANIXDongle.SerialNumber.Length >= 10) ? CurrentBELTANIXDongle.SerialNumber.Substring(0, 10) : CurrentBELTANIXDongle.SerialNumber))
                 {
                     break;
                 }
