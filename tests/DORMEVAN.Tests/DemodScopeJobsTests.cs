@@ -16,7 +16,7 @@ namespace DORMEVAN.Tests
     [Collection("MainForm")]
     public class DemodScopeJobsTests
     {
-        private const string Port2 = "/dev/ttyACM7";
+        private const string Port2 = "/dev/ttySD";
         private static readonly string Log2 = "/tmp/beltanix-dongle-" + Path.GetFileName(Port2) + ".log";
         private readonly MainFormFixture F;
 
