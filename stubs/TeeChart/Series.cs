@@ -94,24 +94,25 @@ namespace TeeChart
         {
             lock (Sync)
             {
-                XValues.Clear();
-                YValues.Clear();
-                ZValues.Clear();
-                Labels.Clear();
-                Nulls.Clear();
+                ClearPoints();
             }
             owner.Changed();
+        }
+
+        private void ClearPoints()
+        {
+            XValues.Clear();
+            YValues.Clear();
+            ZValues.Clear();
+            Labels.Clear();
+            Nulls.Clear();
         }
 
         internal void SetPoints(double[] x, double[] y, double[] z, int n)
         {
             lock (Sync)
             {
-                XValues.Clear();
-                YValues.Clear();
-                ZValues.Clear();
-                Labels.Clear();
-                Nulls.Clear();
+                ClearPoints();
                 for (int i = 0; i < n; i++)
                 {
                     XValues.Add(x[i]);
