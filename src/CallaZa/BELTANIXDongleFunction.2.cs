@@ -954,11 +954,16 @@ namespace CallaZa
                         {
                             if (_BELTANIXDongleInfo.SADongleParameter.SABaseParameter.SpanFreq > 204800000)
                             {
-                                // Spans above 204,800,000 have no break, so the loop ends here
-                                // only once RbwCoff reaches 1.
+                                // Spans above 204,800,000 leave the loop with RbwCoff still
+                                // below 1 once ClockDiv / 4 is 1 and CsiWidth can grow no
+                                // further; the values from the last pass stand.
                                 if (_BELTANIXDongleInfo.Protocol.CsiWidth * (_BELTANIXDongleInfo.Protocol.ClockDiv / 4) < 32768)
                                 {
                                     _BELTANIXDongleInfo.Protocol.CsiWidth *= 2;
+                                }
+                                else if (_BELTANIXDongleInfo.Protocol.ClockDiv / 4 == 1)
+                                {
+                                    break;
                                 }
                                 else
                                 {

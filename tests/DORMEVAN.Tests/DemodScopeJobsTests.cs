@@ -239,11 +239,6 @@ namespace DORMEVAN.Tests
                 Pick("DC/AC", "AC");
                 Type("AC x1_CAL", "50", 4);
                 Assert.InRange(probe.Average() - Trace(2).Average(), 150, 230);
-                Key(18);
-                Pick("Slope", "Falling");
-                Type("Start pos", "100", 4);
-                Type("Threshold", "50", 4);
-                Assert.Equal(new object[] { 1, 100, 50.0 }, new object[] { (int)SA.Scope.TriggerMode, SA.Scope.TriggerStartPosition, SA.Scope.TriggerThreshold });
                 // AM of the FM tone is flat, PM runs round the circle (the tone is 100 kHz off
                 // the centre), FM swings with the modulation.
                 Key(0);
@@ -254,8 +249,16 @@ namespace DORMEVAN.Tests
                 Assert.True(am.Max() - am.Min() < 0.1 * am.Average());
                 Key(6);
                 Soft("PM");
+                Key(18);
+                Pick("Slope", "Falling");
+                Type("Start pos", "100", 4);
+                Type("Threshold", "50", 4);
+                Assert.Equal(new object[] { 1, 100, 50.0 }, new object[] { (int)SA.Scope.TriggerMode, SA.Scope.TriggerStartPosition, SA.Scope.TriggerThreshold });
                 double[] pm = Trace(2);
                 Assert.True(pm.Max() - pm.Min() > 300);
+                // The falling trigger at 50 (PM's own is rising at 120) starts the trace where the
+                // phase falls through 50.
+                Assert.True(pm[0] <= 50, "first point " + pm[0]);
                 Key(14);
                 Soft("FM");
                 double[] fm = Trace(2);

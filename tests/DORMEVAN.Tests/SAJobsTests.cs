@@ -191,6 +191,11 @@ namespace DORMEVAN.Tests
             Assert.Equal(1035000000000ul, Dongle.Protocol.StartFreq);
             // RBW, sweep time, reference level (the left axis follows) and antenna factor.
             Key("RBW", SecondFunctionButtonsDefine.SAResolutionBandWidthSecondFunctionButtons[2]);
+            // An RBW below 25 Hz is raised to 25; the capture grows as far as it can.
+            Type("1", "Hz");
+            Assert.Equal(25, SA.RbwValue);
+            Assert.True(NewTrace().Length > 0);
+            Key("RBW", SecondFunctionButtonsDefine.SAResolutionBandWidthSecondFunctionButtons[2]);
             Type("100", "KHz");
             Assert.Equal(100000, SA.RbwValue);
             // "Sweep T auto" switches to the typed sweep time (the Mode key above reset it).
