@@ -107,13 +107,16 @@ namespace DORMEVAN
                     // success is cleared before processing, so a failure below does not cause the
                     // same buffer to be processed again.
                     success = false;
+                    // The timer and Cal Frequency clear demodRun on the UI thread, so it is read once:
+                    // a demodulation package is not finished, and frequency-corrected, as a spectrum.
+                    bool demodRun = Demodulation.demodRun;
                     // Each sample is two bytes: the low byte first, then the low nibble of the
                     // second byte, giving 0–4095. Example: 0xFF, 0x0F gives 4095; bits above the
                     // nibble are discarded.
                     for (int i = BELTANIXDongleFunction.PackageHeaderLength; i < CurrentBELTANIXDongle.SADongleParameter.PackageLength; i += 2)
                     {
 
-                        if (CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.mode == 0x07 && Demodulation.demodRun)
+                        if (CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.mode == 0x07 && demodRun)
                         {
                             raw.Add(temp[i] + ((temp[i + 1] & 0x0F) << 8));
                         }
@@ -139,7 +142,7 @@ namespace DORMEVAN
                         }
                     }
 
-                    if (CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.mode == 0x07 && Demodulation.demodRun)
+                    if (CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.mode == 0x07 && demodRun)
                     {
                         //demod fsk
                         double dcValue = raw.AsQueryable().Average();
@@ -465,7 +468,7 @@ namespace DORMEVAN
                         }
                         else
                         {
-                            if (CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.mode == 0x07 && Demodulation.demodRun)
+                            if (CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.mode == 0x07 && demodRun)
                             {
                                 //make decimation
                                 double tempI = 0, tempQ = 0;
