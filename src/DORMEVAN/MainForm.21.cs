@@ -129,6 +129,11 @@ namespace DORMEVAN
                     if (fd_DialogTitleResource.ShowDialog() == DialogResult.OK)
                     {
                         ReadHoppingFile(fd_DialogTitleResource.FileName);
+                        // A file that gives no frequency (rejected or empty) is taken as a cancel.
+                        if (CurrentBELTANIXDongle.SADongleParameter.Hopping.hopping.Count == 0)
+                        {
+                            return;
+                        }
                     }
                     else
                     {

@@ -138,17 +138,7 @@ namespace DORMEVAN.Tests
             Key("Mode", modes[3]);
             Assert.Equal(Dongle.SADongleParameter.LogSweep.FrameNumber * 100, NewTrace().Length);
             // Hopping: the file dialog picks a table of three hops.
-            string file = Path.Combine(SystemFolder.FoldersOperation.HoppingFolderPath.Replace('\\', '/'), "hops.txt");
-            File.WriteAllLines(file, new[] { "990MHz", "1000MHz", "1010MHz" });
-            Task click = Task.Run(() => Key("Mode", modes[4]));
-            Form dialog = null;
-            Assert.True(MainFormFixture.WaitFor(() => (dialog = F.Run(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != F.Form))) != null, 10000));
-            dialog.Invoke((Action)(() =>
-            {
-                Descendants(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
-                Descendants(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
-            }));
-            Assert.True(MainFormFixture.WaitFor(() => click.IsCompleted, 30000));
+            Hop("990MHz", "1000MHz", "1010MHz");
             Assert.InRange(PeakHz(NewTrace(2, 2000), 10e6, 990e6, 1000e6, 1010e6), MainFormFixture.ToneHz - 100e3, MainFormFixture.ToneHz + 100e3);
             // STFT: the 3-D chart fills.
             Key("Mode", modes[5]);
@@ -278,6 +268,37 @@ namespace DORMEVAN.Tests
             Click("btnAuxiliaryFuction", "WaterFall");
             Assert.True(F.Run(() => Chart.Series(2).Active));
             Assert.Empty(F.Errors);
+        }
+
+        [Fact]
+        public void A_hopping_file_with_a_bad_line_shows_its_error_and_the_analyser_goes_on()
+        {
+            Key("Mode", SecondFunctionButtonsDefine.SAModeSecondFunctionButtons[0]);
+            Hop("999MHz", "abc", "1002MHz");
+            Assert.StartsWith("Hopping file error", F.Run(() => F.Get<Label>("lblMessage").Text));
+            Assert.Empty(Dongle.SADongleParameter.Hopping.hopping);
+            Key("Mode", SecondFunctionButtonsDefine.SAModeSecondFunctionButtons[0]);
+            Assert.True(NewTrace().Length > 0);
+            Assert.Empty(F.Errors);
+        }
+
+        /// <summary>
+        /// Presses the "Hopping freq Sweep" mode key and picks, in its file dialog, a hopping file
+        /// of these lines.
+        /// </summary>
+        private void Hop(params string[] lines)
+        {
+            string file = Path.Combine(SystemFolder.FoldersOperation.HoppingFolderPath.Replace('\\', '/'), "hops.txt");
+            File.WriteAllLines(file, lines);
+            Task click = Task.Run(() => Key("Mode", SecondFunctionButtonsDefine.SAModeSecondFunctionButtons[4]));
+            Form dialog = null;
+            Assert.True(MainFormFixture.WaitFor(() => (dialog = F.Run(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != F.Form))) != null, 10000));
+            dialog.Invoke((Action)(() =>
+            {
+                Descendants(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                Descendants(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
+            }));
+            Assert.True(click.Wait(30000));
         }
 
         private static IEnumerable<Control> Descendants(Control parent)
