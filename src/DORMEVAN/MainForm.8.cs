@@ -359,6 +359,8 @@ namespace DORMEVAN
             lblMessage.Name = "lblMessage";
             lblMessage.Text = string.Empty;
             lblMessage.TextAlign = ContentAlignment.MiddleCenter;
+            // Mono's TextRenderer paints no text in an auto-sized label with a border.
+            lblMessage.UseCompatibleTextRendering = true;
             lblMessage.Visible = true;
             pnlMessageDisplay.Controls.Add(lblMessage);
         }
@@ -375,6 +377,7 @@ namespace DORMEVAN
             lblSN.Name = "lblSN";
             lblSN.Text = "Serial Number";
             lblSN.TextAlign = ContentAlignment.MiddleCenter;
+            lblSN.UseCompatibleTextRendering = true;
             lblSN.Visible = true;
             pnlSetSN.Controls.Add(lblSN);
 
