@@ -278,7 +278,7 @@ namespace DORMEVAN
                 }
                 else if (i == (int)Constant.TeeChart_DisplayArea.Zoom2MainDisplay)
                 {
-                    _TeeChart.Series(tmpSeriesIndex).asShape.X0 = 0;
+                    _TeeChart.Series(tmpSeriesIndex).asShape.X0 = _TeeChart.Axis.Bottom.Minimum;
                     _TeeChart.Series(tmpSeriesIndex).asShape.Y0 = tmpLeftMaximum;
                     _TeeChart.Series(tmpSeriesIndex).asShape.X1 = _TeeChart.Series(tmpSeriesIndex).asShape.X0 + tmpDisplayAreasSize[(int)Constant.TeeChart_DisplayArea.Zoom2MainDisplay].Width;
                     _TeeChart.Series(tmpSeriesIndex).asShape.Y1 = _TeeChart.Series(tmpSeriesIndex).asShape.Y0 - tmpDisplayAreasSize[(int)Constant.TeeChart_DisplayArea.Zoom2MainDisplay].Height;
@@ -286,7 +286,7 @@ namespace DORMEVAN
                 else if (i == (int)Constant.TeeChart_DisplayArea.Zoom3AuxiliaryDisplay)
                 {
                     // Zoom3 starts at Zoom2's right edge, which rests on the same ordering rule:
-                    // Zoom2 is pinned at X 0 and Zoom3 follows it.
+                    // Zoom2 is pinned at the bottom axis minimum and Zoom3 follows it.
                     _TeeChart.Series(tmpSeriesIndex).asShape.X0 = _TeeChart.Series(tmpSeriesIndex - Constant.TeeChart_PictureEditorPointQuantity).asShape.X1;
                     _TeeChart.Series(tmpSeriesIndex).asShape.Y0 = tmpLeftMaximum;
                     _TeeChart.Series(tmpSeriesIndex).asShape.X1 = _TeeChart.Series(tmpSeriesIndex).asShape.X0 + tmpDisplayAreasSize[(int)Constant.TeeChart_DisplayArea.Zoom3AuxiliaryDisplay].Width;

@@ -262,6 +262,8 @@ namespace AxTeeChart
         /// <summary>Repaints at most every 50 ms after data changed (data may come from any thread).</summary>
         private readonly Timer repaintTimer = new Timer { Interval = 50 };
         private volatile bool dirty;
+        /// <summary>Texts() at the last repaint: a change of a title or shape repaints too.</summary>
+        private string shownTexts;
         private int timerInterval;
         private bool timerEnabled;
 
@@ -274,9 +276,11 @@ namespace AxTeeChart
             chartTimer.Tick += (s, e) => OnTimer?.Invoke(this, EventArgs.Empty);
             repaintTimer.Tick += (s, e) =>
             {
-                if (dirty)
+                string texts = Texts();
+                if (dirty || texts != shownTexts)
                 {
                     dirty = false;
+                    shownTexts = texts;
                     Invalidate();
                 }
             };
@@ -361,6 +365,26 @@ namespace AxTeeChart
         internal void Changed()
         {
             dirty = true;
+        }
+
+        /// <summary>The titles' lines and the shapes' texts and bounds, in one string.</summary>
+        private string Texts()
+        {
+            var texts = new List<string>();
+            foreach (Title title in Titles().Values)
+            {
+                for (int i = 0; i < title.Text.Count; i++)
+                    texts.Add(title.Text[i]);
+            }
+            foreach (Series s in series.ToArray())
+            {
+                if (s.SeriesType != ESeriesClass.scShape)
+                    continue;
+                texts.Add(string.Join(" ", s.asShape.X0, s.asShape.Y0, s.asShape.X1, s.asShape.Y1));
+                for (int i = 0; i < s.asShape.Text.Count; i++)
+                    texts.Add(s.asShape.Text[i]);
+            }
+            return string.Join("\n", texts);
         }
 
         protected override void Dispose(bool disposing)
@@ -577,12 +601,21 @@ namespace AxTeeChart
                         {
                             g.DrawLine(pen, px, plot.Top, px, plot.Bottom);
                         }
-                        else if (shape.Text.Count > 0)
+                        else
                         {
+                            // Each line of the text inside the rectangle (X0,Y0)-(X1,Y1), from its upper edge
+                            // down (up to its lower edge with tvaBottom), left-justified or centred.
+                            int px1 = Axis.Bottom.CalcPosValue(shape.X1), py0 = vertical.CalcPosValue(shape.Y0), py1 = vertical.CalcPosValue(shape.Y1);
                             using (Font font = MakeFont(shape.Font))
+                            using (var text = new SolidBrush(Ole(shape.Font.Color)))
                             {
-                                SizeF size = g.MeasureString(shape.Text[0], font);
-                                g.DrawString(shape.Text[0], font, brush, px - size.Width / 2, vertical.CalcPosValue(shape.Y0) - size.Height / 2);
+                                float top = shape.VertAlign == ETeeVertAlign.tvaBottom ? Math.Max(py0, py1) - shape.Text.Count * font.GetHeight(g) : Math.Min(py0, py1);
+                                for (int i = 0; i < shape.Text.Count; i++)
+                                {
+                                    SizeF size = g.MeasureString(shape.Text[i], font);
+                                    g.DrawString(shape.Text[i], font, text, shape.Alignment == ETextAlignment.taLeftJustify ? Math.Min(px, px1) : (px + px1 - size.Width) / 2, top);
+                                    top += font.GetHeight(g);
+                                }
                             }
                         }
                         break;
@@ -654,7 +687,7 @@ namespace AxTeeChart
                 }
                 foreach (Axis a in new[] { Axis.Left, Axis.Right, Axis.Bottom, Axis.DepthTop })
                     w.WriteLine(string.Format(c, "A\t{0}\t{1:R}\t{2:R}\t{3:R}\t{4}", a.Key, a.Minimum, a.Maximum, a.Increment, a.Automatic));
-                foreach (Series s in series)
+                foreach (Series s in series.ToArray())
                 {
                     lock (s.Sync)
                     {
