@@ -262,8 +262,6 @@ namespace AxTeeChart
         /// <summary>Repaints at most every 50 ms after data changed (data may come from any thread).</summary>
         private readonly Timer repaintTimer = new Timer { Interval = 50 };
         private volatile bool dirty;
-        /// <summary>Texts() at the last repaint: a change of a title or shape repaints too.</summary>
-        private string shownTexts;
         private int timerInterval;
         private bool timerEnabled;
 
@@ -276,15 +274,15 @@ namespace AxTeeChart
             chartTimer.Tick += (s, e) => OnTimer?.Invoke(this, EventArgs.Empty);
             repaintTimer.Tick += (s, e) =>
             {
-                string texts = Texts();
-                if (dirty || texts != shownTexts)
+                if (dirty)
                 {
                     dirty = false;
-                    shownTexts = texts;
                     Invalidate();
                 }
             };
             repaintTimer.Start();
+            foreach (Title title in Titles().Values)
+                title.Text.Changed = Changed;
             MouseDown += (s, e) => OnMouseDown?.Invoke(this, new ITChartEvents_OnMouseDownEvent(e.Button, e.X, e.Y));
         }
 
@@ -365,26 +363,6 @@ namespace AxTeeChart
         internal void Changed()
         {
             dirty = true;
-        }
-
-        /// <summary>The titles' lines and the shapes' texts and bounds, in one string.</summary>
-        private string Texts()
-        {
-            var texts = new List<string>();
-            foreach (Title title in Titles().Values)
-            {
-                for (int i = 0; i < title.Text.Count; i++)
-                    texts.Add(title.Text[i]);
-            }
-            foreach (Series s in series.ToArray())
-            {
-                if (s.SeriesType != ESeriesClass.scShape)
-                    continue;
-                texts.Add(string.Join(" ", s.asShape.X0, s.asShape.Y0, s.asShape.X1, s.asShape.Y1));
-                for (int i = 0; i < s.asShape.Text.Count; i++)
-                    texts.Add(s.asShape.Text[i]);
-            }
-            return string.Join("\n", texts);
         }
 
         protected override void Dispose(bool disposing)

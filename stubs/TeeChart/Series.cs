@@ -21,6 +21,7 @@ namespace TeeChart
             this.owner = owner;
             SeriesType = seriesType;
             format = new SeriesFormat(this);
+            format.Changed = format.Text.Changed = owner.Changed;
         }
 
         public bool Active { get; set; } = true;

@@ -1,7 +1,7 @@
 // Stand-in for the TeeChart Pro ActiveX type library (Interop.TeeChart, namespace TeeChart): the E*
 // enums, ISeries, ITeeFont and the formatting sub-objects the program sets. Only the members the
-// program uses exist; formatting objects only keep their values. Colours are OLE colours
-// (0x00BBGGRR) as in the real library.
+// program uses exist; formatting objects keep their values (a change of a text or of a shape's
+// bounds marks the chart for a repaint). Colours are OLE colours (0x00BBGGRR) as in the real library.
 using System;
 using System.Collections.Generic;
 
@@ -131,6 +131,8 @@ namespace TeeChart
     public class Strings
     {
         private readonly List<string> lines = new List<string>();
+        /// <summary>Called when a line is set, added or cleared: the chart repaints.</summary>
+        internal Action Changed = delegate { };
 
         public string this[int index]
         {
@@ -140,12 +142,13 @@ namespace TeeChart
                 while (lines.Count <= index)
                     lines.Add(string.Empty);
                 lines[index] = value;
+                Changed();
             }
         }
 
         public int Count { get { return lines.Count; } }
-        public void Add(object text) { lines.Add(Convert.ToString(text)); }
-        public void Clear() { lines.Clear(); }
+        public void Add(object text) { lines.Add(Convert.ToString(text)); Changed(); }
+        public void Clear() { lines.Clear(); Changed(); }
         public string get_ControlDefault(int index) { return lines[index]; }
     }
 
@@ -228,6 +231,9 @@ namespace TeeChart
     public class SeriesFormat
     {
         private readonly ISeries series;
+        private double x0, x1, y0, y1;
+        /// <summary>Called when the shape's bounds change: the chart repaints.</summary>
+        internal Action Changed = delegate { };
 
         public SeriesFormat(ISeries series) { this.series = series; }
 
@@ -247,11 +253,11 @@ namespace TeeChart
         public Strings Text { get; } = new Strings();
         public bool Transparent { get; set; }
         public ETeeVertAlign VertAlign { get; set; }
-        public double X0 { get; set; }
-        public double X1 { get; set; }
+        public double X0 { get { return x0; } set { x0 = value; Changed(); } }
+        public double X1 { get { return x1; } set { x1 = value; Changed(); } }
         public EShapeXYStyle XYStyle { get; set; }
-        public double Y0 { get; set; }
-        public double Y1 { get; set; }
+        public double Y0 { get { return y0; } set { y0 = value; Changed(); } }
+        public double Y1 { get { return y1; } set { y1 = value; Changed(); } }
 
         // asColorGrid, asWaterfall
         public ECanvas3DPlane DrawPlane3D { get; set; }
