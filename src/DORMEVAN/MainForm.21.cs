@@ -2046,14 +2046,15 @@ namespace DORMEVAN
             if (bTemp3)
                 Update_Second_Function_Panel(Convert.ToString(pnlSecondFunctionButtons.Tag));
 
+            /*********** SendCommand ***********/
+            // The command goes first: it rebuilds the frequency list and re-bases the markers for
+            // a new sweep, which the display update below reads.
+            if (bTemp1)
+                SendCommand();
+
             /*********** Update_Spectral ***********/
             if (bTemp2)
                 Update_Spectral_Analysis_TeeChart_Display_Area();
-
-
-            /*********** SendCommand ***********/
-            if (bTemp1)
-                SendCommand();
         }
 
         #endregion

@@ -73,9 +73,11 @@ namespace DORMEVAN
 
                 #endregion
             }
-            // This runs after every branch, so the markers are rebuilt even when a branch added no
-            // frequencies.
+            // This runs after every branch, so the markers and the OBW range are rebuilt even when a
+            // branch added no frequencies.
             SpectrumAnalyzer.Marker.MarkFunction.Reset_Markers(SpectrumAnalyzer.Marker.MarkFunction.MarkerOfSpectrumAnalyzer, freqMarks, CurrentBELTANIXDongle.SADongleParameter.Figure.StartPosition);
+            // The occupied bandwidth is measured over the new sweep's points as well.
+            SpectrumAnalyzer.OccupiedBandwidth.OccupiedBandwidthFunction.OccupiedBandwidth_Initialize(SpectrumAnalyzer.OccupiedBandwidth.OccupiedBandwidthFunction.OccupiedBandwidth, CurrentBELTANIXDongle);
         }
 
         /// <summary>
@@ -716,6 +718,10 @@ namespace DORMEVAN
                 else
                     _TeeChart.SubHeader.Text[0] = Constant.SpectralAnalysisAxisTitle[0] + _TeeChart.Axis.Left.Maximum.ToString("0.##") + " [dBVpp]";
             }
+            // The trace's left axis returns to its automatic labels, as the Density and WaterFall
+            // keys' off branches leave it.
+            _TeeChart.Axis.Left.Labels.Clear();
+            _TeeChart.Axis.Left.Labels.Automatic = true;
             Set_Series_Active_And_Flag(1, false);
             Set_Series_Active_And_Flag(2, true);
             Set_Series_Active_And_Flag(3, false);

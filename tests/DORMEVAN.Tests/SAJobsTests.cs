@@ -267,6 +267,33 @@ namespace DORMEVAN.Tests
             Assert.True(NewTrace(8).Length > 0);
             Click("btnAuxiliaryFuction", "WaterFall");
             Assert.True(F.Run(() => Chart.Series(2).Active));
+            // A mode key with either grid shown brings the trace back with automatic labels.
+            foreach (string grid in new[] { "Density", "WaterFall" })
+            {
+                Click("btnAuxiliaryFuction", grid);
+                Key("Mode", SecondFunctionButtonsDefine.SAModeSecondFunctionButtons[0]);
+                Assert.Equal(0, F.Run(() => Chart.Axis.Left.Labels.Count()));
+            }
+            Assert.Empty(F.Errors);
+        }
+
+        [Fact]
+        public void A_mode_key_with_a_marker_or_the_occupied_bandwidth_on_starts_the_new_sweep()
+        {
+            SecondFunctionButtonInfo[] modes = SecondFunctionButtonsDefine.SAModeSecondFunctionButtons;
+            Func<string, bool> shown = text => F.Run(() => Enumerable.Range(9, 20).Any(s => Chart.Series(s).asShape.Text.Count > 0 && Chart.Series(s).asShape.Text[0].StartsWith(text)));
+            Key("Mode", modes[0]);
+            Key("Marker", SecondFunctionButtonsDefine.MarkerSecondFunctionButtons[1]);
+            Key("Mode", modes[1]);
+            Assert.True(NewTrace().Length > 0 && shown("Marker1"));
+            Key("Marker", SecondFunctionButtonsDefine.MarkerSecondFunctionButtons[1]);
+            Key("Occupied Bandwidth", SecondFunctionButtonsDefine.OccupiedBandwidthSecondFunctionButtons[0]);
+            Hop("999MHz", "1000.5MHz", "1002MHz");
+            Assert.True(NewTrace().Length > 0);
+            // The FFT sweep measures its own points, without turning OBW off and on.
+            Key("Mode", modes[0]);
+            Assert.True(MainFormFixture.WaitFor(() => shown("OBW: ") && SpectrumAnalyzer.OccupiedBandwidth.OccupiedBandwidthFunction.OccupiedBandwidth.Coordinate[0] >= Dongle.SADongleParameter.Figure.StartPosition, 15000));
+            Key("Occupied Bandwidth", SecondFunctionButtonsDefine.OccupiedBandwidthSecondFunctionButtons[0]);
             Assert.Empty(F.Errors);
         }
 
