@@ -504,9 +504,10 @@ namespace DORMEVAN {
             int _visibleIndex = 0;
             for (int i = btnSecondFunction.GetLowerBound(0); i < btnSecondFunction.GetLength(0); i++) {
                 if (btnSecondFunction[i].Visible == true) {
-                    // Visible buttons are stacked directly below the first vertical scroll button,
-                    // one button height apart. Hidden buttons keep their position.
-                    btnSecondFunction[i].Location = new Point(btnSecondFunction[i].Left, (btnVerticalScroll[0].Top + btnVerticalScroll[0].Height) + btnSecondFunction[i].Height * (_visibleIndex));
+                    // Visible buttons are stacked one button height apart, the one at _ButtonIndex
+                    // directly below the first vertical scroll button and those before it above.
+                    // Hidden buttons keep their position.
+                    btnSecondFunction[i].Location = new Point(btnSecondFunction[i].Left, (btnVerticalScroll[0].Top + btnVerticalScroll[0].Height) + btnSecondFunction[i].Height * (_visibleIndex - _ButtonIndex));
                     _visibleIndex++;
                 }
             }
@@ -520,11 +521,11 @@ namespace DORMEVAN {
 
         private void btnVerticalScroll_Click(object sender, EventArgs e) {
             int _Counter = 1;
-            if (((Button)sender).Text == CustomizeButtons.AllButtons.DirectionButtonsDescription[3]) {
+            if (((Button)sender).Text == CustomizeButtons.AllButtons.DirectionButtonsDescription[2]) {
                 _Counter = -1;
             }
             // The range passed is 0 to visible count minus capacity, so 9 visible with 6 fitting
-            // gives 0 to 3. Direction text [3] scrolls by −1, and any other scrolls by +1.
+            // gives 0 to 3. Direction text [2] (▲) scrolls back by −1, and ▼ on by +1.
             VerticalScrollButtonIndex = Common.Function.Variable_Increament_without_Loop(VerticalScrollButtonIndex, 0, Convert.ToInt32(btnVerticalScroll[1].Tag) - Convert.ToInt32(btnVerticalScroll[0].Tag), _Counter);
             Relocate_SecondFunction_Button(VerticalScrollButtonIndex);
         }

@@ -83,6 +83,23 @@ namespace DORMEVAN.Tests
         }
 
         [Fact]
+        public void Limit_lines_are_rebuilt_over_a_new_point_count_and_redrawn()
+        {
+            // The upper line was loaded over five points; the lower line holds no file.
+            LimitLineInfo limitLine = new LimitLineInfo();
+            limitLine.LimitLineUpperLimitSourceArray = new double[] { -10, -30 };
+            limitLine.LimitLineUpperLimitDestinationArray = new double[] { -10, -15, -20, -25, -30 };
+            AxTeeChart.AxTChart chart = new AxTeeChart.AxTChart();
+            chart.AddSeries(TeeChart.ESeriesClass.scLine);
+            chart.AddSeries(TeeChart.ESeriesClass.scLine);
+            LimitLineFunction.Update_LimitLine(limitLine, 3, chart.Series(0), chart.Series(1));
+            Assert.Equal(new double[] { -10, -20, -30 }, limitLine.LimitLineUpperLimitDestinationArray);
+            Assert.Equal(new double[] { -10, -20, -30 }, chart.Series(0).YValues.ToArray());
+            Assert.Null(limitLine.LimitLineLowerLimitDestinationArray);
+            Assert.Equal(0, chart.Series(1).Count);
+        }
+
+        [Fact]
         public void Limit_line_is_checked_only_when_the_lines_its_detector_needs_are_loaded()
         {
             LimitLineInfo limitLine = new LimitLineInfo();

@@ -49,5 +49,36 @@ namespace DORMEVAN.Tests
             Assert.True(trace.Max() - trace.OrderBy(v => v).ElementAt(trace.Length / 2) > 40);
             Assert.Empty(F.Errors);
         }
+
+        [Fact]
+        public void Soft_key_scroll_brings_the_keys_below_the_panel_into_view_and_back()
+        {
+            F.Connect(0);
+            Button[] keys = F.Get<Button[]>("btnSecondFunction");
+            Button[] scroll = F.Get<Button[]>("btnVerticalScroll");
+            System.Drawing.Size size = F.Run(() => keys[0].Size);
+            int fits = F.Run(() => System.Convert.ToInt32(scroll[0].Tag));
+            // The panel holds eight keys, as on a 2560x1080 screen; Analog Demod has twelve.
+            F.Call("Locate_SecondFunctionButtons_Panel", size, Common.Constant.WindowFormStructurePara[3], 8);
+            try
+            {
+                F.Run(() => F.Get<Button[]>("btnFunction").First(b => b.Text == "Analog Demod").PerformClick());
+                Button trigger = F.Run(() => keys.Last(b => b.Visible));
+                System.Func<bool> shown = () => F.Run(() => trigger.Top >= scroll[0].Bottom && trigger.Bottom <= scroll[1].Top);
+                Assert.False(shown());
+                for (int i = 0; i < 4; i++)
+                {
+                    F.Run(() => scroll[1].PerformClick());
+                }
+                Assert.True(shown());
+                F.Run(() => scroll[0].PerformClick());
+                Assert.False(shown());
+            }
+            finally
+            {
+                F.Call("Locate_SecondFunctionButtons_Panel", size, Common.Constant.WindowFormStructurePara[3], fits);
+            }
+            Assert.Empty(F.Errors);
+        }
     }
 }

@@ -355,8 +355,17 @@ namespace SpectrumAnalyzer.LimitLine
             }
         }
 
+        /// <summary>
+        /// Rebuilds each loaded limit line over the new number of points, as a file load does, and
+        /// redraws the upper and lower series.
+        /// </summary>
         public static void Update_LimitLine(LimitLineInfo _LimitLine, UInt32 _DestinationArrayLength, ISeries _UpperLimitSeries, ISeries _LowerLimitSeries)
         {
+            Int32 _points = Convert.ToInt32(_DestinationArrayLength);
+            Convert_LimitLine_Array(_LimitLine.LimitLineUpperLimitSourceArray, ref _LimitLine.LimitLineUpperLimitDestinationArray, 0, _points - 1, _points);
+            Convert_LimitLine_Array(_LimitLine.LimitLineLowerLimitSourceArray, ref _LimitLine.LimitLineLowerLimitDestinationArray, 0, _points - 1, _points);
+            Redraw_LimitLine(_UpperLimitSeries, _LimitLine, LimitLineType.UpperLimit);
+            Redraw_LimitLine(_LowerLimitSeries, _LimitLine, LimitLineType.LowerLimit);
         }
         #endregion
 
