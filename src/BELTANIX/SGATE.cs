@@ -84,7 +84,8 @@ namespace BELTANIX
             int pos = 0;
             try
             {
-                StreamReader textFile = new StreamReader(SystemFolder.FoldersOperation.MasterFolderPath + "\\sgCurrentPos.txt");
+                using (StreamReader textFile = new StreamReader(SystemFolder.FoldersOperation.MasterFolderPath + "\\sgCurrentPos.txt"))
+                {
                 string sValue;
                 do
                 {
@@ -98,6 +99,7 @@ namespace BELTANIX
                     }
                 } while (textFile.EndOfStream != true);
                 textFile.Close();
+                }
             }
             catch (System.Exception)
             {
@@ -127,6 +129,8 @@ namespace BELTANIX
             try
             {
                 StreamReader textFile = new StreamReader(SystemFolder.FoldersOperation.MasterFolderPath + "\\defaultSgOapwr.txt");
+                try
+                {
 
                 int i = 0;
                 string sValue;
@@ -162,6 +166,11 @@ namespace BELTANIX
                 while (textFile.EndOfStream != true);
 
                 textFile.Close();
+                }
+                finally
+                {
+                    textFile.Close();
+                }
             }
             catch (System.Exception)
             {
@@ -334,7 +343,8 @@ namespace BELTANIX
                     System.IO.Directory.CreateDirectory(sfile);
                 }
 
-                StreamReader textFile = new StreamReader(sfile + "\\tsg_calibration.txt");
+                using (StreamReader textFile = new StreamReader(sfile + "\\tsg_calibration.txt"))
+                {
                 int line = 0;
                 do
                 {
@@ -361,6 +371,7 @@ namespace BELTANIX
                 }
                 while (textFile.EndOfStream != true);
                 textFile.Close();
+                }
                 return true;
             }
             catch (System.Exception)
@@ -421,7 +432,8 @@ namespace BELTANIX
                 {
                     System.IO.Directory.CreateDirectory(sfile);
                 }
-                StreamReader textFile = new StreamReader(sfile + "\\vsg_calibration.txt");
+                using (StreamReader textFile = new StreamReader(sfile + "\\vsg_calibration.txt"))
+                {
                 int line = 0;
                 do
                 {
@@ -451,6 +463,7 @@ namespace BELTANIX
                 }
                 while (textFile.EndOfStream != true);
                 textFile.Close();
+                }
                 return true;
             }
             catch (System.Exception)
