@@ -396,8 +396,12 @@ namespace CallaZa
                             step = 256;
                         }
 
-                        // Convert.ToUInt16 throws OverflowException when Group * step exceeds
-                        // 65535.
+                        // step is halved while Group * step exceeds 65535, the most that
+                        // Convert.ToUInt16 accepts.
+                        while (_BELTANIXDongleInfo.Protocol.Group * step > UInt16.MaxValue)
+                        {
+                            step /= 2;
+                        }
                         _BELTANIXDongleInfo.Protocol.Group = Convert.ToUInt16(_BELTANIXDongleInfo.Protocol.Group * step);
                         
                         
@@ -545,8 +549,12 @@ namespace CallaZa
                                 step = 256;
                             }
 
-                            // Convert.ToUInt16 throws OverflowException when CsiWidth * step
-                            // exceeds 65535.
+                            // step is halved while CsiWidth * step exceeds 65535, the most that
+                            // Convert.ToUInt16 accepts.
+                            while (_BELTANIXDongleInfo.Protocol.CsiWidth * step > UInt16.MaxValue)
+                            {
+                                step /= 2;
+                            }
                             _BELTANIXDongleInfo.Protocol.CsiWidth = Convert.ToUInt16(_BELTANIXDongleInfo.Protocol.CsiWidth * step);
                             _BELTANIXDongleInfo.SADongleParameter.SABaseParameter.useSinCos = true;
 
@@ -650,6 +658,10 @@ namespace CallaZa
                                 step = 256;
                             }
 
+                            while (_BELTANIXDongleInfo.Protocol.CsiWidth * step > UInt16.MaxValue)
+                            {
+                                step /= 2;
+                            }
                             _BELTANIXDongleInfo.Protocol.CsiWidth = Convert.ToUInt16(_BELTANIXDongleInfo.Protocol.CsiWidth * step);
                             _BELTANIXDongleInfo.SADongleParameter.SABaseParameter.useSinCos = true;
                         }
