@@ -7,6 +7,8 @@ namespace CallaZa
 {
     public partial class BELTANIXDongleFunction
     {
+        private static int scopeTriggerSeq = 0;
+
         /// <summary>
         /// Bytes before the samples of a data package: 12 sync bytes alternating 0x7E, 0xE7, then
         /// the 12-bit group index and the 12-bit package index, two bytes each.
@@ -410,10 +412,12 @@ namespace CallaZa
                         }
                     }
                     // Drops the MovingAvgCount - 1 tail slots that were never overwritten. This
-                    // needs at least MovingAvgCount samples. With fewer, del stays 0 and the range
-                    // runs past the end of the list.
-                    iList.RemoveRange(del + 1, _BELTANIXDongleInfo.SADongleParameter.Scope.MovingAvgCount - 1);
-                    qList.RemoveRange(del + 1, _BELTANIXDongleInfo.SADongleParameter.Scope.MovingAvgCount - 1);
+                    // needs at least MovingAvgCount samples. With fewer, nothing is dropped.
+                    if (iList.Count >= _BELTANIXDongleInfo.SADongleParameter.Scope.MovingAvgCount)
+                    {
+                        iList.RemoveRange(del + 1, _BELTANIXDongleInfo.SADongleParameter.Scope.MovingAvgCount - 1);
+                        qList.RemoveRange(del + 1, _BELTANIXDongleInfo.SADongleParameter.Scope.MovingAvgCount - 1);
+                    }
                 }
 
                 int count = 0;
@@ -562,6 +566,7 @@ namespace CallaZa
                             else
                             {
                                 _BELTANIXDongleInfo.SADongleParameter.Scope.Data.Add(amp);
+                                validCount++;
                             }
                             sum += amp;
                             count = 0;
@@ -572,6 +577,7 @@ namespace CallaZa
                     // by about -6.67. The divisor is Data.Count, which in band 2 includes points
                     // not emitted by this call.
                     double sumVal = sum / _BELTANIXDongleInfo.SADongleParameter.Scope.Data.Count;
+                    if (validCount > 0)
                     for (int i = 0; i < _BELTANIXDongleInfo.SADongleParameter.Scope.Data.Count; i++)
                     {
                         _BELTANIXDongleInfo.SADongleParameter.Scope.Data[i] += (180.0 - sumVal);
@@ -609,18 +615,20 @@ namespace CallaZa
                             }else
                             {
                                 _BELTANIXDongleInfo.SADongleParameter.Scope.Data.Add(amp);
+                                validCount++;
                             }
                             count = 0;
                         }
                     }
-                    // Below 1 GHz a further 16-point moving average is applied in place, and the
-                    // last 15 slots are dropped. Example: 100 points become 85. This needs at
-                    // least 16 points, or the final RemoveRange runs past the list.
-                    if (_BELTANIXDongleInfo.SADongleParameter.SABaseParameter.CenterFreq < 1000000000)
+                    // Below 1 GHz a further 16-point moving average is applied in place to the
+                    // points emitted by this call, and outside band 2 the last 15 slots are
+                    // dropped. Example: 100 points become 85. It runs only when at least 16
+                    // points were emitted.
+                    if (_BELTANIXDongleInfo.SADongleParameter.SABaseParameter.CenterFreq < 1000000000 && validCount >= 16)
                     {
                         double fnumSum = 0.0;
                         int del = 0;
-                        for (int i = 0; i < _BELTANIXDongleInfo.SADongleParameter.Scope.Data.Count; i++)
+                        for (int i = 0; i < validCount; i++)
                         {
                             if (i >= 15)
                             {
@@ -636,7 +644,8 @@ namespace CallaZa
                             }
                         }
 
-                        _BELTANIXDongleInfo.SADongleParameter.Scope.Data.RemoveRange(del + 1, 15);
+                        if (_BELTANIXDongleInfo.SADongleParameter.Scope.ScopeBand != 2)
+                            _BELTANIXDongleInfo.SADongleParameter.Scope.Data.RemoveRange(del + 1, 15);
                     }
 
                 }
@@ -651,9 +660,10 @@ namespace CallaZa
             if (_BELTANIXDongleInfo.SADongleParameter.Scope.ScopeBand == 0 && _BELTANIXDongleInfo.SADongleParameter.Scope.IsTrigger)
             {
                 int temp = 0;
-                int seq = 0;
-                // seq starts at 0 on every call, so trigger mode 2 searches as mode 0 here.
+                int seq = scopeTriggerSeq;
+                // seq carries over between calls, so trigger mode 2 alternates its edge.
                 temp = GetStartPointIndex(_BELTANIXDongleInfo.SADongleParameter.Scope.TriggerStartPosition, _BELTANIXDongleInfo.SADongleParameter.Scope.Data.Count, _BELTANIXDongleInfo.SADongleParameter.Scope.TriggerThreshold, _BELTANIXDongleInfo.SADongleParameter.Scope.TriggerMode, ref seq, _BELTANIXDongleInfo.SADongleParameter.Scope.Data, _BELTANIXDongleInfo.SADongleParameter.Scope.UseDenoise, _BELTANIXDongleInfo.SADongleParameter.Scope.DelayOfDenoise);
+                scopeTriggerSeq = seq;
                 // Moves the window only when a full SeriesArraySize of points follows the trigger.
                 // Otherwise the trace stays untriggered. Copying front to back works in place
                 // because the source index temp + i is never below i.
