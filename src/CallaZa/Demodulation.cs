@@ -603,7 +603,7 @@ namespace CallaZa
                         iEyeList.Add(dePointI);
                         qEyeList.Add(dePointQ);
 
-                        double tempFmValue = clock * ((iPoint[index] * qPoint[index - 1] - iPoint[index - 1] * qPoint[index])) / (iPoint[index] * iPoint[index - 1] + qPoint[index] * qPoint[index - 1]) / (2 * Math.PI);
+                        double tempFmValue = clock * ((iPoint[index1] * qPoint[index1 - 1] - iPoint[index1 - 1] * qPoint[index1])) / (iPoint[index1] * iPoint[index1 - 1] + qPoint[index1] * qPoint[index1 - 1]) / (2 * Math.PI);
                         fmValue.Add(tempFmValue);
                         if ((index1 - (head + pos)) % symbol == 0)
                         {
@@ -879,7 +879,7 @@ namespace CallaZa
                         iPointPhase.Add(phaseShift.Item1);
                         qPointPhase.Add(phaseShift.Item2);
                     }
-                    double phase_error_mini = getMiniPhaseError(phaseShift.Item1 - phaseOffsetI, phaseShift.Item2 - phaseOffsetQ, phase, null);
+                    double phase_error_mini = getMiniPhaseError(phaseShift.Item1, phaseShift.Item2, phase, null);
                     if (phase_error_delta == 0)
                     {
                         phase_error_delta = phase_error_mini;
@@ -892,7 +892,7 @@ namespace CallaZa
                             {
                                 phase_error_mini = phase_error_mini - comparePhase;
                             }
-                            if (phase_error_mini < 0)
+                            else if (phase_error_mini < 0)
                             {
                                 phase_error_mini = phase_error_mini + comparePhase;
                             }
@@ -1968,7 +1968,7 @@ namespace CallaZa
                     phaseOffset.Add(PhaseList[PhaseList.Count - 1]);
                 }
                 else {
-                    if (Math.Abs(PhaseList[PhaseList.Count - 1] - PhaseList[PhaseList.Count - 2]) > 126.0 / 360 * 2 * Math.PI)
+                    if (Math.Abs(PhaseList[PhaseList.Count - 1] - PhaseList[PhaseList.Count - 2]) > 126.0)
                     {
                         phaseOffset.Add(PhaseList[PhaseList.Count - 1] - PhaseList[PhaseList.Count - 2] + phaseOffset[phaseOffset.Count - 1]);
                     }
