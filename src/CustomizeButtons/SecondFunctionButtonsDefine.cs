@@ -422,7 +422,7 @@ namespace CustomizeButtons
             new SecondFunctionButtonInfo("Unit", SecondFunctionButtonInfo.Function.ComboBox, SecondFunctionButtonInfo.Unit.Null, VSA2017AmplitudeSecondFunctionButtonsBaseID+0x01),
             new SecondFunctionButtonInfo("Ant Factor", SecondFunctionButtonInfo.Function.TextBox, SecondFunctionButtonInfo.Unit.AntennaFactor, VSA2017AmplitudeSecondFunctionButtonsBaseID+0x02),
             new SecondFunctionButtonInfo("Ant Gain", SecondFunctionButtonInfo.Function.TextBox, SecondFunctionButtonInfo.Unit.AntennaGain, VSA2017AmplitudeSecondFunctionButtonsBaseID+0x03),
-            new SecondFunctionButtonInfo("Div", SecondFunctionButtonInfo.Function.TextBox, SecondFunctionButtonInfo.Unit.Null, DORMEVAN2012AmplitudeSecondFunctionButtonsBaseID+0x04),
+            new SecondFunctionButtonInfo("Div", SecondFunctionButtonInfo.Function.TextBox, SecondFunctionButtonInfo.Unit.Null, VSA2017AmplitudeSecondFunctionButtonsBaseID+0x04),
         };
 
         /// <summary>
@@ -859,8 +859,8 @@ namespace CustomizeButtons
             new SecondFunctionButtonInfo("Chart Name", SecondFunctionButtonInfo.Function.ComboBox, SecondFunctionButtonInfo.Unit.Null, VSA2017AnalogDemodulationSetupSecondFunctionButtonsBaseID+0x00),
             new SecondFunctionButtonInfo("StartFreq", SecondFunctionButtonInfo.Function.TextBox, SecondFunctionButtonInfo.Unit.Frequency, VSA2017AnalogDemodulationSetupSecondFunctionButtonsBaseID+0x01),
             new SecondFunctionButtonInfo("CenterFreq", SecondFunctionButtonInfo.Function.TextBox, SecondFunctionButtonInfo.Unit.Frequency, VSA2017AnalogDemodulationSetupSecondFunctionButtonsBaseID+0x02),
-            new SecondFunctionButtonInfo("Auto Phase", SecondFunctionButtonInfo.Function.Switch, SecondFunctionButtonInfo.Unit.Null, VSA2017DigitalDemodulationSetupSecondFunctionButtonsBaseID+0x03),
-            new SecondFunctionButtonInfo("IQ Phase", SecondFunctionButtonInfo.Function.TextBox, SecondFunctionButtonInfo.Unit.Null, VSA2017DigitalDemodulationSetupSecondFunctionButtonsBaseID+0x04),
+            new SecondFunctionButtonInfo("Auto Phase", SecondFunctionButtonInfo.Function.Switch, SecondFunctionButtonInfo.Unit.Null, VSA2017AnalogDemodulationSetupSecondFunctionButtonsBaseID+0x03),
+            new SecondFunctionButtonInfo("IQ Phase", SecondFunctionButtonInfo.Function.TextBox, SecondFunctionButtonInfo.Unit.Null, VSA2017AnalogDemodulationSetupSecondFunctionButtonsBaseID+0x04),
             new SecondFunctionButtonInfo("SAMP/SYM", SecondFunctionButtonInfo.Function.TextBox, SecondFunctionButtonInfo.Unit.Null, VSA2017AnalogDemodulationSetupSecondFunctionButtonsBaseID+0x05),
             new SecondFunctionButtonInfo("ms/Div", SecondFunctionButtonInfo.Function.TextBox, SecondFunctionButtonInfo.Unit.Time, VSA2017AnalogDemodulationSetupSecondFunctionButtonsBaseID+0x06),
             new SecondFunctionButtonInfo("FramePeriod", SecondFunctionButtonInfo.Function.TextBox, SecondFunctionButtonInfo.Unit.Time, VSA2017AnalogDemodulationSetupSecondFunctionButtonsBaseID+0x07),
