@@ -117,7 +117,7 @@ namespace DORMEVAN
                 FirList.Add(x);
                 if (i != 0)
                 {
-                    windowList.Add((blackmanHarris((i - 128), N + 1) * (Math.Sin(2 * Math.PI * i * 115 / N) / (2 * Math.PI * i * 115 / N))));
+                    windowList.Add((blackmanHarris((i - N / 2), N + 1) * (Math.Sin(2 * Math.PI * i * 115 / N) / (2 * Math.PI * i * 115 / N))));
                 }
                 else
                 {
@@ -165,7 +165,7 @@ namespace DORMEVAN
             {
                 if (i != 0)
                 {
-                    windowList.Add((blackmanHarris((i - 128), N + 1) * (Math.Sin(2 * Math.PI * i * 115 / N) / (2 * Math.PI * i * 115 / N))));
+                    windowList.Add((blackmanHarris((i - N / 2), N + 1) * (Math.Sin(2 * Math.PI * i * 115 / N) / (2 * Math.PI * i * 115 / N))));
                 }
                 else
                 {
