@@ -730,10 +730,16 @@ namespace DORMEVAN
                                 // floor. For example, center 25e9 with span 12e9 gives a start of
                                 // 19e9. The span becomes 10e9, so the start lands on 20e9. Note
                                 // that SpanFreq / 2 is an integer division done before the
-                                // conversion to double.
+                                // conversion to double. A center at or below the floor leaves no
+                                // span, so it is refused and the center of start and stop is kept.
+                                if (CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.CenterFreq <= 20000000000)
+                                {
+                                    CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.CenterFreq = (CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.StartFreq + CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.StopFreq) / 2;
+                                    RangeOutMessageDisllay = true;
+                                }
                                 if ((Convert.ToDouble(CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.CenterFreq) - Convert.ToDouble(CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.SpanFreq / 2)) < 20000000000)
                                 {
-                                    CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.SpanFreq = ((CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.CenterFreq - 20000000000) * 2);
+                                    CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.SpanFreq = (CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.CenterFreq > 20000000000) ? ((CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.CenterFreq - 20000000000) * 2) : CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.SpanFreq;
                                 }
                             }
                         }
@@ -744,7 +750,7 @@ namespace DORMEVAN
                             // arithmetic because Value is a double.
                             if ((CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.mode == 1) && ((CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.CenterFreq - (Value / 2)) < 20000000000))
                             {
-                                Value = ((CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.CenterFreq - 20000000000) * 2);
+                                Value = (CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.CenterFreq > 20000000000) ? ((CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.CenterFreq - 20000000000) * 2) : CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.SpanFreq;
                             }
                             // Change SPAN Frequency
                             CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.SpanFreq = Convert.ToUInt64(Value);
