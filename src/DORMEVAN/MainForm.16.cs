@@ -149,11 +149,11 @@ namespace DORMEVAN
         {
             bDongleCaptureThreadRunning = false;
             // The run flag is cleared first. Abort follows, and this method returns only once the
-            // thread reports Aborted.
+            // thread has ended.
             if ((DongleCaptureThread != null) && (DongleCaptureThread.ThreadState != ThreadState.Aborted))
             {
                 DongleCaptureThread.Abort();
-                while (DongleCaptureThread.ThreadState != ThreadState.Aborted)
+                while (DongleCaptureThread.IsAlive)
                 {
                     Function.Delay(1);
                 };
@@ -480,7 +480,7 @@ namespace DORMEVAN
             if ((DORMEVAN2012ReceivingDataThread != null) && (DORMEVAN2012ReceivingDataThread.ThreadState != ThreadState.Aborted))
             {
                 DORMEVAN2012ReceivingDataThread.Abort();
-                while (DORMEVAN2012ReceivingDataThread.ThreadState != ThreadState.Aborted)
+                while (DORMEVAN2012ReceivingDataThread.IsAlive)
                 {
                     Function.Delay(1);
                 };
