@@ -577,9 +577,9 @@ namespace DORMEVAN
 
         /// <summary>
         /// Fills _FileList with files named 1.tee, 2.tee, … in numeric order, skipping missing
-        /// numbers. It stops only when the number of matches equals the count of files with
-        /// _ExtensionString, so every such file must be named &lt;n&gt;.tee. If no file has the
-        /// extension, the list is not cleared and keeps its old contents.
+        /// numbers. It stops when the number of matches equals the count of files with
+        /// _ExtensionString named &lt;n&gt;.tee; other files with the extension are ignored. If no
+        /// such file exists, the list is not cleared and keeps its old contents.
         /// </summary>
         private void Get_File_with_Same_Extension(string _DirectoryPath, string _ExtensionString, List<FileInfo> _FileList)
 
@@ -591,9 +591,11 @@ namespace DORMEVAN
 
             int _foundExtensionNumber = 0;
 
+            int _fileNumber;
+
             for (int _ii = 0; _ii < _fileInfo.Length; _ii++)
 
-                if (_fileInfo[_ii].Extension == _ExtensionString)
+                if (_fileInfo[_ii].Extension == _ExtensionString && int.TryParse(Path.GetFileNameWithoutExtension(_fileInfo[_ii].Name), out _fileNumber) && _fileNumber > 0 && Convert.ToString(_fileNumber) + ".tee" == _fileInfo[_ii].Name)
 
                     _foundExtensionNumber++;
 
