@@ -217,11 +217,11 @@ namespace DORMEVAN
 
             // rxBuffer is pinned so ReadFile can write straight into it at a pointer plus an
             // offset.
+            if (hRxDataBufferObject.IsAllocated) { hRxDataBufferObject.Free(); }
+
             hRxDataBufferObject = System.Runtime.InteropServices.GCHandle.Alloc(rxBuffer, System.Runtime.InteropServices.GCHandleType.Pinned);
 
             pRxDataBufferObject = hRxDataBufferObject.AddrOfPinnedObject();
-
-            if (hRxDataBufferObject.IsAllocated) { hRxDataBufferObject.Free(); }
 
             hIPointObject = System.Runtime.InteropServices.GCHandle.Alloc(iPhaseShiftPoint, System.Runtime.InteropServices.GCHandleType.Pinned);
 
@@ -550,7 +550,7 @@ namespace DORMEVAN
                     phaseZeroIndex *= 8;
 
                     Double[] eyeSeriesTemp = new Double[symbolNumber];
-                    for (int i = 0; i < ((txPoints - phaseZeroIndex) / symbolNumber); i++)
+                    for (int i = 0; i < ((txPoints - phaseZeroIndex / 8) / symbolNumber); i++)
                     {
                         System.Runtime.InteropServices.Marshal.Copy(pIPointObject + (i * addrIncrement) + phaseZeroIndex, eyeSeriesTemp, 0, symbolNumber);
                         this.tchEye.Series(eyeSeriesIndex++).AddArray(symbolNumber, eyeSeriesTemp);
@@ -594,7 +594,7 @@ namespace DORMEVAN
 
         /// <summary>
         /// The refresh thread is stopped first, then the capture thread. Each run flag is cleared
-        /// before Abort, and each wait spins until the thread reports Aborted.
+        /// before Abort, and each wait spins until the thread is no longer alive.
         /// </summary>
         private void Close_DORMEVAN2015_Receive_Data_Thread(byte _mode)
         {
@@ -603,7 +603,7 @@ namespace DORMEVAN
             {
                 DORMEVAN2017RefreshChartThread.Abort();
 
-                while (DORMEVAN2017RefreshChartThread.ThreadState != System.Threading.ThreadState.Aborted)
+                while (DORMEVAN2017RefreshChartThread.IsAlive)
                 {
                     Common.Function.Delay(1);
                 }
@@ -614,7 +614,7 @@ namespace DORMEVAN
             {
                 DORMEVAN2017CaptureIQThread.Abort();
 
-                while (DORMEVAN2017CaptureIQThread.ThreadState != System.Threading.ThreadState.Aborted)
+                while (DORMEVAN2017CaptureIQThread.IsAlive)
                 {
                     Common.Function.Delay(1);
                 }
