@@ -1311,14 +1311,14 @@ namespace DORMEVAN
                                                     devilTemp.Add(i);
                                                 }
                                             }
-                                            double waveCount = Convert.ToDouble(devilTemp.Count) / 2;
+                                            double waveCount = Convert.ToDouble(devilTemp.Count - 1) / 2;
                                             // Each period has two sign changes, so the span from
                                             // the first to the last crossing, divided by half the
-                                            // crossing count, is the period in samples. Example:
-                                            // crossings at 10, 30, 50, 70 and 90 give waveCount
-                                            // 2.5 and periodCount 81/2.5 = 32.4. With no crossings
-                                            // the index access throws and the outer catch ends the
-                                            // package.
+                                            // number of intervals between crossings, is the period
+                                            // in samples. Example: crossings at 10, 30, 50, 70 and
+                                            // 90 give waveCount 2 and periodCount 81/2 = 40.5.
+                                            // With no crossings the index access throws and the
+                                            // outer catch ends the package.
                                             double periodCount = (devilTemp[devilTemp.Count - 1] - devilTemp[0] + 1) / waveCount;
                                             // This is the offset between the measured tone and the
                                             // nominal ClockFreq/ClockDiv. A period of exactly
