@@ -771,7 +771,7 @@ namespace DORMEVAN
             // payload size.
             CalibrationTxBuffer[6] = Convert.ToByte(length - 6 & 255);
             length++;
-            CalibrationTxBuffer[7] = Convert.ToByte(length - 6 >> 8 & 255);
+            CalibrationTxBuffer[7] = Convert.ToByte(length - 7 >> 8 & 255);
             length++;
             CalibrationTxBuffer[length] = 170;
             length++;
