@@ -495,6 +495,9 @@ namespace DORMEVAN
                         int indexCount = 0;
                         int index = 0;
 
+                        groupI.Clear();
+                        groupQ.Clear();
+
                         for (int i = 0; i < GroupTempData.Count; i++)
                         {
                             double source = GroupTempData[i] - CurrentBELTANIXDongle.SADongleParameter.DC;
