@@ -155,6 +155,11 @@ namespace DORMEVAN
                 {
                     FrequencyArray.Add(Convert.ToUInt64(StartFrequency + StepFrequency * k));
                 }
+                // The axis raises an even point count by one, so one more entry is kept for it.
+                if (PointsFrequency % 2 != 1)
+                {
+                    FrequencyArray.Add(Convert.ToUInt64(StartFrequency + StepFrequency * PointsFrequency));
+                }
             }
             else if (SpectrumAnalyzer.Model.Return_Product_Name(_DORMEVANDongle.USBDongleInfo.SerialNumber) == SpectrumAnalyzer.Model.ProductName[(int)SpectrumAnalyzer.Model.ProductNameIndex.VSA2017])
             {
@@ -348,9 +353,9 @@ namespace DORMEVAN
                 {
                     string x_Unit = Unit.UnitConversion.ReturnPerfertUnit(CustomizeButtons.SecondFunctionButtonInfo.Unit.Frequency, _DORMEVANDongle.VSA2017Para.StartFrequency);
                     int PointsFrequency = 0;
-                    if (_DORMEVANDongle.VSA2017Para.DongleWorkingMode == Convert.ToInt32(VSA2017.DongleWorkingMode.PLL))
+                    if (VSA2017.Get_Dongle_Working_Mode(_DORMEVANDongle) == VSA2017.DongleWorkingMode.PLL)
                     {
-                        PointsFrequency = _DORMEVANDongle.VSA2017Para.ptlTxPoints;
+                        PointsFrequency = Convert.ToInt32(_DORMEVANDongle.VSA2017Para.ptlPoints);
                     }
                     else
                     {
