@@ -46,7 +46,7 @@ namespace Protocol
         /// </summary>
         private static bool Match_Serial_Number(DongleParameter.DORMEVANDongleInfo _DORMEVANDongle)
         {
-            byte[] FolderPath = System.Text.Encoding.ASCII.GetBytes(SystemFolder.FoldersOperation.MasterFolderPath);
+            byte[] FolderPath = System.Text.Encoding.ASCII.GetBytes(SystemFolder.FoldersOperation.MasterFolderPath + "\0");
             // The library writes the serial into this fixed 10-byte buffer.
             byte[] SerialNumber = new byte[10];
             byte Result = Output_Serial_Number(ref FolderPath[0], ref SerialNumber[0]);
@@ -83,7 +83,7 @@ namespace Protocol
                 return DORMEVAN2012.ErrorType.CalibrationFile_Inexistence;
             }
 
-            byte[] FolderPath = System.Text.Encoding.ASCII.GetBytes(SystemFolder.FoldersOperation.MasterFolderPath);
+            byte[] FolderPath = System.Text.Encoding.ASCII.GetBytes(SystemFolder.FoldersOperation.MasterFolderPath + "\0");
             return (DORMEVAN2012.ErrorType)Start_Dongle(_DORMEVANDongle.USBDongleInfo.DeviceHandle, CenterFreq, Step, iRBW, Points, Amplitude, iSweepTime, ExternalAttenuator, ref FolderPath[0]);
         }
     }
