@@ -46,6 +46,15 @@ namespace DORMEVAN.Tests
             Assert.Equal(2 * dongle.SADongleParameter.FFTCaculationPoints / 8 - 42, sweep.Points);
             Assert.Equal(sweep.FrameNumber * sweep.Points - 1, dongle.SADongleParameter.Figure.EndPosition);
             Assert.Equal(Convert.ToUInt64(dongle.Protocol.ClockFreq * 1000 / 8), sweep.SmallStep);
+
+            // DC mode below 8 kHz: a span just above the band's 1/512 takes the finest step that
+            // the 16-bit group count holds.
+            sa.mode = 0;
+            sa.DCMode = true;
+            sa.CenterFreq = 6000000;
+            sa.SpanFreq = 30000;
+            BELTANIXDongleFunction.CalculateSAProtocolParam(dongle);
+            Assert.Equal(512 * 64, dongle.Protocol.Group);
         }
 
         [Fact]

@@ -122,6 +122,13 @@ namespace DORMEVAN.Tests
             Key("Mode", modes[1]);
             Assert.Equal(0x80u, Dongle.Protocol.WorkingMode & 0x80);
             Assert.InRange(PeakHz(NewTrace(2, 2000), 10e6, 1000e6), MainFormFixture.ToneHz - 100e3, MainFormFixture.ToneHz + 100e3);
+            // Its start stays at 20 MHz or above: a centre at or below that is refused, and 25 MHz
+            // narrows the span onto it.
+            Key("Frequency", SecondFunctionButtonsDefine.SAFrequencySecondFunctionButtons[0]);
+            Type("10", "MHz");
+            Assert.Equal(1000000000000ul, SA.CenterFreq);
+            Type("25", "MHz");
+            Assert.Equal(20000000000ul, SA.StartFreq);
             // HB log sweep over 950..1050 MHz (span typed first, so start stays above 0).
             Key("Mode", modes[2]);
             Key("Span", SecondFunctionButtonsDefine.SASpanSecondFunctionButtons[1]);
@@ -199,6 +206,12 @@ namespace DORMEVAN.Tests
             Key("Amplitude", SecondFunctionButtonsDefine.SAAmplitudeSecondFunctionButtons[2]);
             Type("3", "Enter");
             Assert.Equal(3, SA.AntennaFactor);
+            // A 30 kHz span at 6 MHz, near the low band's narrowest, still sweeps.
+            Key("Frequency", SecondFunctionButtonsDefine.SAFrequencySecondFunctionButtons[0]);
+            Type("6", "MHz");
+            Key("Span", SecondFunctionButtonsDefine.SASpanSecondFunctionButtons[1]);
+            Type("30", "KHz");
+            Assert.True(NewTrace().Length > 0);
             Assert.Empty(F.Errors);
         }
 
