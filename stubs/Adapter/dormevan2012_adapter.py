@@ -9,7 +9,7 @@ SerialPort.GetPortNames() lists. It speaks the frames of Protocol/DORMEVAN2012Ad
   0x07 ReceiveCalibrationData -> Ack, then ten 0x09 frames, sub 0..9 (Compare_Calibration_Data :279):
        0-6 amplitude tables (272 B), 7 linearity (160 B), 8 serial number (10 B), 9 frequency offset (4 B);
   0x01 Run (15-byte payload) -> Ack, then 0x06 frames, b2 = segment, up to 61 little-endian floats (dBm)
-       each (MainForm.19.cs:169-190), a noise floor with a tone, sweep after sweep; 0x02 Stop -> Ack, stops.
+       each (Write_to_DORMEVANDongle, MainForm.AdapterProtocol.cs), a noise floor with a tone, sweep after sweep; 0x02 Stop -> Ack, stops.
 Before any upload the image is all zero but for a serial number of its own.
 Usage: dormevan2012_adapter.py --link /dev/ttyUSB78 --sn DV41800001 --tone 0.5 --level -30
 """
@@ -21,7 +21,7 @@ RUN, STOP, ACK, NACK, DATA, GET_CAL, SEND_CAL, CAL_DATA = 0x01, 0x02, 0x04, 0x05
 OK, POINTS_ERROR, FORMAT_ERROR, CAL_SUBID_ERROR, CAL_LENGTH_ERROR = 0, 7, 14, 19, 20
 SAVE_FILE = 0x37
 IMAGE_LENGTH = 14 + 7 * 272 + 160      # CalibrationFile/DORMEVAN2012.cs:22
-SEGMENT = 61                           # floats per 0x06 frame (MainForm.19.cs:172)
+SEGMENT = 61                           # floats per 0x06 frame (MainForm.AdapterProtocol.cs)
 RUN_LENGTH = 15                        # Make_Run_Command_Packet, DORMEVAN2012Adapter.cs:153
 
 

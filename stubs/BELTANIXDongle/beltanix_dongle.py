@@ -17,7 +17,7 @@ baud, +-DEV Hz), psk (QPSK symbols at RATE baud), fm (sine of RATE Hz, DEV Hz pe
 import argparse, array, math, os, random, select, signal, struct, sys, time, tty
 
 TRAILER = b'\xaa\xaa\xaa\xaa\x10\x03'
-# Tag -> value size of the 0x10 config frame (SendCommand, MainForm.26.cs:379-666).
+# Tag -> value size of the 0x10 config frame (SendCommand, MainForm.BELTANIXCommands.cs).
 TAG_SIZE = {0x00: 4, 0x01: 8, 0x02: 8, 0x03: 4, 0x04: 4, 0x05: 4, 0x07: 1, 0x08: 8, 0x09: 8, 0x0A: 8,
             0x0B: 2, 0x0C: 2, 0x0D: 2, 0x0E: 8, 0x0F: 1, 0x10: 4, 0x11: 4, 0x12: 1, 0x13: 1, 0x14: 8,
             0x15: 2, 0x16: 8, 0x17: 2, 0x18: 2, 0x19: 2, 0x1A: 8, 0x1B: 8, 0x1C: 4, 0x1D: 8, 0x1E: 1,
@@ -48,7 +48,7 @@ def parse_tags(payload):
 
 
 def own_calibration(kind, lowlow_mhz):
-    """Calibration buffer laid out as makeCalibrationBuffer (MainForm.28.cs:573) makes it: byte 0 =
+    """Calibration buffer laid out as makeCalibrationBuffer (MainForm.GeneratorCalibration.cs) makes it: byte 0 =
     slice count - 1; type 2: #freq u16, #levels u8, freq/1e9 u16 each, levels as doubles, then the
     5 x 78 table (all 0 dB: no correction); type 3: four scope offsets (0); types 0/1: nothing."""
     body = b''
@@ -194,7 +194,7 @@ def take_frame(buf):
     length = buf[6] + 256 * buf[7]
     if buf[8 + length:14 + length] == TRAILER:
         return buf[:14 + length], buf[14 + length:]
-    end = buf.find(TRAILER, 8)   # the high length byte is off by one in some frames (MainForm.28.cs:777)
+    end = buf.find(TRAILER, 8)   # a frame whose length bytes miss the trailer ends at the trailer
     if end < 0:
         return None, buf
     return buf[:end + 6], buf[end + 6:]

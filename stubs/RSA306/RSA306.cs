@@ -1,5 +1,5 @@
 // Stand-in for the Tektronix RSA306 USB spectrum analyser wrapper (BELTANIX.RSA306 over RSA_API), driven
-// by BELTANIX.SGATE and the SG calibration run in MainForm.28.cs. A simulated analyser: it keeps the
+// by BELTANIX.SGATE and the SG calibration run in MainForm.GeneratorCalibration.cs. A simulated analyser: it keeps the
 // settings and, after Run, returns from GetTrace a trace of traceLength points across the span: a
 // noise floor set by the RBW plus a tone at the centre frequency at ToneLevel (dBm).
 using System;
