@@ -19,18 +19,15 @@ namespace DORMEVAN
         /// <summary>
         /// This handles every second-function soft key. It dispatches on the ID in the button's
         /// SecondFunctionButtonInfo Tag. Branches record follow-up work in four flags, which run at
-        /// the end in this order: master switch text, panel refresh, spectral redraw, then the
-        /// device command. The device therefore receives the settings only after the UI reflects
-        /// them.
+        /// the end in this order: master switch text, panel refresh, the device command, then the
+        /// spectral redraw, which reads what the command has rebuilt.
         /// </summary>
         private void btnSecondFunction_Click(object sender, EventArgs e)
         {
-            // bTemp1 sends a command, bTemp2 redraws the spectral area, bTemp3 rebuilds the
-            // second-function panel, and bTemp4 refreshes the master switch text.
-            Boolean bTemp1 = false;
-            Boolean bTemp2 = false;
-            Boolean bTemp3 = false;
-            Boolean bTemp4 = false;
+            Boolean bSendCommand = false;
+            Boolean bUpdateSpectralArea = false;
+            Boolean bUpdatePanel = false;
+            Boolean bUpdateMasterSwitch = false;
 
             // Any open text or combo input is hidden first, so a press on another key never leaves
             // a stale editor showing.
@@ -216,7 +213,7 @@ namespace DORMEVAN
                 {
                     SpectrumAnalyzer.ReferenceLine.ReferenceLineFunction.ReferenceLine.Enable = false;
                     Set_Series_Active_And_Flag(7, SpectrumAnalyzer.ReferenceLine.ReferenceLineFunction.ReferenceLine.Enable);
-                    bTemp2 = true;
+                    bUpdateSpectralArea = true;
 
                     SpectrumAnalyzer.LimitLine.LimitLineFunction.LimitLines.Enable = false;
                     // This mirrors the "all limit lines off" path further down. When limit lines
@@ -249,8 +246,8 @@ namespace DORMEVAN
                 // Any SA mode change stops demodulation.
                 CallaZa.Demodulation.demodRun = false;
 
-                bTemp3 = true;
-                bTemp1 = true;
+                bUpdatePanel = true;
+                bSendCommand = true;
             }
             else if ((((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SAFrequencySecondFunctionButtons[3].ID))
             {
@@ -271,8 +268,8 @@ namespace DORMEVAN
                 // example above, span is 70000000000 and centre is 35008000000.
                 CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.SpanFreq = CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.StopFreq - CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.StartFreq;
                 CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.CenterFreq = CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.SpanFreq / 2 + CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.StartFreq;
-                bTemp3 = true;
-                bTemp1 = true;
+                bUpdatePanel = true;
+                bSendCommand = true;
             }
             else if ((((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SASpanSecondFunctionButtons[2].ID))
             {
@@ -285,14 +282,14 @@ namespace DORMEVAN
                 CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.StopFreq = CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.CenterFreq + CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.SpanFreq / 2;
                 CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.mode = 1;
                 CallaZa.Demodulation.demodRun = false;
-                bTemp3 = true;
-                bTemp1 = true;
+                bUpdatePanel = true;
+                bSendCommand = true;
             }
             else if ((((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SADemodulationSecondFunctionButtons[2].ID))
             {
                 CallaZa.Demodulation.triggerFreq = true;
-                bTemp3 = true;
-                bTemp1 = true;
+                bUpdatePanel = true;
+                bSendCommand = true;
             }
             else if ((((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SADemodulationSecondFunctionButtons[4].ID) ||
                 (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SAPhaseDemodulationSecondFunctionButtons[4].ID))
@@ -303,8 +300,8 @@ namespace DORMEVAN
                 CurrentBELTANIXDongle.SADongleParameter.SADemodulation.ChartIndex = 0;
                 CurrentBELTANIXDongle.SADongleParameter.SADemodulation.CurrentChartName = Constant.DemodulationChartType.Constellation.ToString();
                 set_chart(CurrentBELTANIXDongle.SADongleParameter.SADemodulation.CurrentChartName);
-                bTemp3 = true;
-                bTemp1 = true;
+                bUpdatePanel = true;
+                bSendCommand = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SADigitalDemodulationSecondFunctionButtons[3].ID)
             {
@@ -315,8 +312,8 @@ namespace DORMEVAN
                 tchIQRawData.Header.Text.Clear();
                 tchIQRawData.Header.Text.Add("Freq Table");
                 setFreqTableChart(CurrentBELTANIXDongle.SADongleParameter.SADemodulation.deviation);
-                bTemp3 = true;
-                bTemp1 = true;
+                bUpdatePanel = true;
+                bSendCommand = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SADemodulationSecondFunctionButtons[10].ID ||
                 ((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SAPhaseDemodulationSecondFunctionButtons[0].ID)
@@ -390,8 +387,8 @@ namespace DORMEVAN
                     CallaZa.Demodulation.demodRun = false;
                     CurrentBELTANIXDongle.SADongleParameter.SADemodulation.ChartIndex = 0;
                     CurrentBELTANIXDongle.SADongleParameter.SADemodulation.CurrentChartName = Constant.DemodulationChartType.Constellation.ToString();
-                    bTemp3 = true;
-                    bTemp1 = true;
+                    bUpdatePanel = true;
+                    bSendCommand = true;
                 }
 
             }
@@ -403,13 +400,13 @@ namespace DORMEVAN
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SADigitalDemodulationSecondFunctionButtons[6].ID)
             {
                 CurrentBELTANIXDongle.SADongleParameter.SADemodulation.VectorLine = !CurrentBELTANIXDongle.SADongleParameter.SADemodulation.VectorLine;
-                bTemp3 = true;
+                bUpdatePanel = true;
 
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SAPhaseDemodulationSecondFunctionButtons[6].ID)
             {
                 CurrentBELTANIXDongle.SADongleParameter.SADemodulation.VectorLine = !CurrentBELTANIXDongle.SADongleParameter.SADemodulation.VectorLine;
-                bTemp3 = true;
+                bUpdatePanel = true;
             }
             else if ((((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SADigitalDemodulationSecondFunctionButtons[7].ID)
                      || (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SAPhaseDemodulationSecondFunctionButtons[7].ID))
@@ -425,7 +422,7 @@ namespace DORMEVAN
                 {
                     tchConstellation.TimerEnabled = false;
                 }
-                bTemp3 = true;
+                bUpdatePanel = true;
             }
             else if ((((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SADemodulationSecondFunctionButtons[6].ID) ||
                      (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SADigitalDemodulationSecondFunctionButtons[1].ID) ||
@@ -440,20 +437,20 @@ namespace DORMEVAN
                     CallaZa.Demodulation.demodRun = false;
                 }
                 CallaZa.Demodulation.triggerFreq = true;
-                bTemp3 = true;
-                bTemp1 = true;
+                bUpdatePanel = true;
+                bSendCommand = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SAFreqTimeSecondFunctionButtons[5].ID)
             {
                 CurrentBELTANIXDongle.SADongleParameter.FreqTime.showI = !CurrentBELTANIXDongle.SADongleParameter.FreqTime.showI;
                 tchWaterfall.Series(3).Active = CurrentBELTANIXDongle.SADongleParameter.FreqTime.showI;
-                bTemp3 = true;
+                bUpdatePanel = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SAFreqTimeSecondFunctionButtons[6].ID)
             {
                 CurrentBELTANIXDongle.SADongleParameter.FreqTime.showQ = !CurrentBELTANIXDongle.SADongleParameter.FreqTime.showQ;
                 tchWaterfall.Series(4).Active = CurrentBELTANIXDongle.SADongleParameter.FreqTime.showQ;
-                bTemp3 = true;
+                bUpdatePanel = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SAFreqTimeSecondFunctionButtons[7].ID)
             {
@@ -463,19 +460,19 @@ namespace DORMEVAN
                 tchWaterfall.Series(5).Active = CurrentBELTANIXDongle.SADongleParameter.FreqTime.showIQ;
                 tchWaterfall.Series(7).Active = CurrentBELTANIXDongle.SADongleParameter.FreqTime.showIQ;
                 tchWaterfall.Series(8).Active = CurrentBELTANIXDongle.SADongleParameter.FreqTime.showIQ;
-                bTemp3 = true;
+                bUpdatePanel = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SAFreqTimeSecondFunctionButtons[8].ID)
             {
                 CurrentBELTANIXDongle.SADongleParameter.FreqTime.showRaw = !CurrentBELTANIXDongle.SADongleParameter.FreqTime.showRaw;
                 tchWaterfall.Series(1).Active = CurrentBELTANIXDongle.SADongleParameter.FreqTime.showRaw;
-                bTemp3 = true;
+                bUpdatePanel = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.ClockSelectionSecondFunctionButtons[0].ID)
             {
                 CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.PulseTrigger = !CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.PulseTrigger;
-                bTemp3 = true;
-                bTemp1 = true;
+                bUpdatePanel = true;
+                bSendCommand = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SGHoppingSecondFunctionButtons[0].ID)
             {
@@ -488,8 +485,8 @@ namespace DORMEVAN
                 {
                     return;
                 }
-                bTemp3 = true;
-                bTemp1 = true;
+                bUpdatePanel = true;
+                bSendCommand = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SGPulseGenSecondFunctionButtons[0].ID)
             {
@@ -507,8 +504,8 @@ namespace DORMEVAN
                     CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.WithIQ = false;
                     CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.Aux1Index = 5;
                 }
-                bTemp3 = true;
-                bTemp1 = true;
+                bUpdatePanel = true;
+                bSendCommand = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SGModeSecondFunctionButtons[0].ID)//single freq
             {
@@ -517,8 +514,8 @@ namespace DORMEVAN
                 CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.SingleFreq = true;
                 CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.SweepingFreq = false;
                 CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.HoppingFreq = false;
-                bTemp3 = true;
-                bTemp1 = true;
+                bUpdatePanel = true;
+                bSendCommand = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SGModeSecondFunctionButtons[1].ID)//sweeping freq
             {
@@ -528,22 +525,22 @@ namespace DORMEVAN
                 // Entering sweep mode always starts in linear sweep.
                 CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.LinearSweeping = true;
                 CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.LogSweeping = false;
-                bTemp3 = true;
-                bTemp1 = true;
+                bUpdatePanel = true;
+                bSendCommand = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SGModeSecondFunctionButtons[2].ID)//hopping freq
             {
                 CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.SingleFreq = false;
                 CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.SweepingFreq = false;
                 CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.HoppingFreq = true;
-                bTemp3 = true;
-                bTemp1 = true;
+                bUpdatePanel = true;
+                bSendCommand = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SGModeSecondFunctionButtons[3].ID)//pulsed RF
             {
                 CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.WithPulse = !CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.WithPulse;
-                bTemp3 = true;
-                bTemp1 = true;
+                bUpdatePanel = true;
+                bSendCommand = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SGModeSecondFunctionButtons[4].ID)//amplitude demod
             {
@@ -551,14 +548,14 @@ namespace DORMEVAN
                 // Turning amplitude demod off resets AmplScanPoints to 1.
                 if (!CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.AmplDemod)
                     CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.AmplScanPoints = 1;
-                bTemp3 = true;
-                bTemp1 = true;
+                bUpdatePanel = true;
+                bSendCommand = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SGModeSecondFunctionButtons[5].ID)//amplitude modulation (iq)
             {
                 CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.WithIQ = !CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.WithIQ;
-                bTemp3 = true;
-                bTemp1 = true;
+                bUpdatePanel = true;
+                bSendCommand = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SGModeSecondFunctionButtons[6].ID)//FM
             {
@@ -568,8 +565,8 @@ namespace DORMEVAN
                 CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.AM = false;
                 CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.FSK = false;
                 CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.Chirp = false;
-                bTemp3 = true;
-                bTemp1 = true;
+                bUpdatePanel = true;
+                bSendCommand = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SGModeSecondFunctionButtons[7].ID)//AM
             {
@@ -577,8 +574,8 @@ namespace DORMEVAN
                 CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.AM = true;
                 CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.FSK = false;
                 CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.Chirp = false;
-                bTemp3 = true;
-                bTemp1 = true;
+                bUpdatePanel = true;
+                bSendCommand = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SGModeSecondFunctionButtons[8].ID)//FSK
             {
@@ -586,8 +583,8 @@ namespace DORMEVAN
                 CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.AM = false;
                 CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.FSK = true;
                 CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.Chirp = false;
-                bTemp3 = true;
-                bTemp1 = true;
+                bUpdatePanel = true;
+                bSendCommand = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SGModeSecondFunctionButtons[9].ID)//Chirp
             {
@@ -595,8 +592,8 @@ namespace DORMEVAN
                 CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.AM = false;
                 CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.FSK = false;
                 CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.Chirp = true;
-                bTemp3 = true;
-                bTemp1 = true;
+                bUpdatePanel = true;
+                bSendCommand = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SADemodulationSecondFunctionButtons[7].ID ||
                     ((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SADigitalDemodulationSecondFunctionButtons[8].ID||
@@ -611,8 +608,8 @@ namespace DORMEVAN
                     // throwing.
                     CurrentBELTANIXDongle.SADongleParameter.SADemodulation.Fir.fc = 5.0 / Convert.ToDouble(CurrentBELTANIXDongle.SADongleParameter.SADemodulation.Symbol);
                 }
-                bTemp3 = true;
-                bTemp1 = true;
+                bUpdatePanel = true;
+                bSendCommand = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SAAnalogDemodulationSecondFunctionButtons[5].ID)// AMOsc
             {
@@ -651,8 +648,8 @@ namespace DORMEVAN
                     CurrentBELTANIXDongle.SADongleParameter.Scope.TriggerThreshold = 2048;
                 }
                
-                bTemp3 = true;
-                bTemp1 = true;
+                bUpdatePanel = true;
+                bSendCommand = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SAAnalogDemodulationSecondFunctionButtons[7].ID)// PMOsc
             {
@@ -686,8 +683,8 @@ namespace DORMEVAN
                     CurrentBELTANIXDongle.SADongleParameter.Scope.DemodMode = 0;
                     CurrentBELTANIXDongle.SADongleParameter.Scope.TriggerThreshold = 2048;
                 }
-                bTemp3 = true;
-                bTemp1 = true;
+                bUpdatePanel = true;
+                bSendCommand = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SAAnalogDemodulationSecondFunctionButtons[6].ID)///FMOsc
             {
@@ -721,8 +718,8 @@ namespace DORMEVAN
                     CurrentBELTANIXDongle.SADongleParameter.Scope.DemodMode = 0;
                     CurrentBELTANIXDongle.SADongleParameter.Scope.TriggerThreshold = 2048;
                 }
-                bTemp3 = true;
-                bTemp1 = true;
+                bUpdatePanel = true;
+                bSendCommand = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SAAnalogDemodulationSecondFunctionButtons[8].ID)
             {
@@ -776,8 +773,8 @@ namespace DORMEVAN
                     CurrentBELTANIXDongle.SADongleParameter.Scope.DemodMode = 0;
                     CurrentBELTANIXDongle.SADongleParameter.Scope.TriggerThreshold = 2048;
                 }
-                bTemp3 = true;
-                bTemp1 = true;
+                bUpdatePanel = true;
+                bSendCommand = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SAAnalogDemodulationSecondFunctionButtons[11].ID)
             {
@@ -808,13 +805,13 @@ namespace DORMEVAN
                     CurrentBELTANIXDongle.SGDongleParameter.Hopping.hopping.Clear();
                     CurrentBELTANIXDongle.SGDongleParameter.Hopping.hopping.AddRange(CallaZa.BELTANIXDongleFunction.getSGLogSweep(CurrentBELTANIXDongle));
                 }
-                bTemp3 = true;
+                bUpdatePanel = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SGFrequencySecondFunctionButtons[5].ID)
             {
                 CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.LinearSweeping = !CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.LinearSweeping;
                 CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.LogSweeping = !CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.LinearSweeping;
-                bTemp3 = true;
+                bUpdatePanel = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SGFrequencySecondFunctionButtons[6].ID)
             {
@@ -824,9 +821,9 @@ namespace DORMEVAN
                 {
                     CallaZa.BELTANIXDongleFunction.CalculateSGFreq(CurrentBELTANIXDongle);
                 }
-                bTemp3 = true;
+                bUpdatePanel = true;
 
-                bTemp1 = true;
+                bSendCommand = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SGPulseSecondFunctionButtons[4].ID)
             {
@@ -834,7 +831,7 @@ namespace DORMEVAN
                 // user gets a message and nothing is sent.
                 if (CallaZa.BELTANIXDongleFunction.IsPulseLegal(CurrentBELTANIXDongle))
                 {
-                    bTemp1 = true;
+                    bSendCommand = true;
                 }
                 else
                 {
@@ -844,19 +841,19 @@ namespace DORMEVAN
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SGAmplitudeSecondFunctionButtons[5].ID)
             {
                 CallaZa.BELTANIXDongleFunction.CalculateSGAmpl(CurrentBELTANIXDongle);
-                bTemp3 = true;
-                bTemp1 = true;
+                bUpdatePanel = true;
+                bSendCommand = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SASweepTimeSecondFunctionButtons[2].ID)//Scan mode
             {
                 CurrentBELTANIXDongle.SADongleParameter.tempFlag = !CurrentBELTANIXDongle.SADongleParameter.tempFlag;
-                bTemp3 = true;
-                bTemp1 = true;
+                bUpdatePanel = true;
+                bSendCommand = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SGATESecondFunctionButtons[0].ID)
             {
                 ate = !ate;
-                bTemp3 = true;
+                bUpdatePanel = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SGATESecondFunctionButtons[1].ID)
             {
@@ -882,7 +879,7 @@ namespace DORMEVAN
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SGATESecondFunctionButtons[5].ID)
             {
                 sgSingleTest = !sgSingleTest;
-                bTemp3 = true;
+                bUpdatePanel = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SGATESecondFunctionButtons[6].ID)
             {
@@ -923,12 +920,12 @@ namespace DORMEVAN
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.ScopeTriggerSecondFunctionButtons[0].ID)//trigger
             {
                 CurrentBELTANIXDongle.SADongleParameter.Scope.IsTrigger = !CurrentBELTANIXDongle.SADongleParameter.Scope.IsTrigger;
-                bTemp3 = true;
+                bUpdatePanel = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.ScopeTriggerSecondFunctionButtons[4].ID)
             {
                 CurrentBELTANIXDongle.SADongleParameter.Scope.UseDenoise = !CurrentBELTANIXDongle.SADongleParameter.Scope.UseDenoise;
-                bTemp3 = true;
+                bUpdatePanel = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.ScopeTriggerSecondFunctionButtons[6].ID)
             {
@@ -939,7 +936,7 @@ namespace DORMEVAN
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.VSA2017SpanSecondFunctionButtons[1].ID)// center freq to span freq
             {
                 curDORMEVANDongle.VSA2017Para.SetSpanWithCenterFrequency = !curDORMEVANDongle.VSA2017Para.SetSpanWithCenterFrequency;
-                bTemp3 = true;
+                bUpdatePanel = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.VSA2017SpanSecondFunctionButtons[2].ID)// full span
             {
@@ -957,9 +954,9 @@ namespace DORMEVAN
                 DongleParameter.VSA2017.Set_Parameter_from_Frequency(ref curDORMEVANDongle, DongleParameter.VSA2017.UpdatedFrequencyType.StartFreq);
                 DongleParameter.VSA2017.Set_Amplitude(ref curDORMEVANDongle, 0);
 
-                bTemp3 = true;
+                bUpdatePanel = true;
 
-                bTemp1 = true;
+                bSendCommand = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.VSA2017SpanSecondFunctionButtons[3].ID)// full cctv
             {
@@ -973,9 +970,9 @@ namespace DORMEVAN
                 {
                     DongleParameter.DORMEVAN2012.AmplitudeArray = DongleParameter.DORMEVAN2012.Make_Amplitude_Array(curDORMEVANDongle, DongleParameter.DORMEVAN2012.FrequencyBand);
                     DongleParameter.DORMEVAN2012.Adjust_Amplitude_Index(ref curDORMEVANDongle);
-                    bTemp3 = true;
+                    bUpdatePanel = true;
 
-                    bTemp1 = true;
+                    bSendCommand = true;
                 }
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.DORMEVAN2012SweepTimeSecondFunctionButtons[1].ID)// fast frequency sweep
@@ -1011,9 +1008,9 @@ namespace DORMEVAN
                     
                 }
 
-                bTemp3 = true;
+                bUpdatePanel = true;
 
-                bTemp1 = true;
+                bSendCommand = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.ReferenceLineSecondFunctionButtons[0].ID ||
                      ((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.ReferenceLineSecondFunctionButtons[1].ID)// reference line
@@ -1029,7 +1026,7 @@ namespace DORMEVAN
                     {
                         SpectrumAnalyzer.ReferenceLine.ReferenceLineFunction.ReferenceLine.Enable = !SpectrumAnalyzer.ReferenceLine.ReferenceLineFunction.ReferenceLine.Enable;
                         Set_Series_Active_And_Flag(7, SpectrumAnalyzer.ReferenceLine.ReferenceLineFunction.ReferenceLine.Enable);
-                        bTemp2 = true;
+                        bUpdateSpectralArea = true;
 
                     }
                     else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.ReferenceLineSecondFunctionButtons[1].ID)//source
@@ -1038,7 +1035,7 @@ namespace DORMEVAN
                         // back to 0 after the last.
                         SpectrumAnalyzer.ReferenceLine.ReferenceLineFunction.ReferenceLine.SourceSeriesIndex = Common.Function.Variable_Increament_with_Loop(SpectrumAnalyzer.ReferenceLine.ReferenceLineFunction.ReferenceLine.SourceSeriesIndex, 0, SpectrumAnalyzer.ReferenceLine.ReferenceLineFunction.SeriesNameWhereReferenceLineComeFrom.Length - 1, 1);
                     }
-                    bTemp3 = true;
+                    bUpdatePanel = true;
                 }
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.ReferenceLineSecondFunctionButtons[2].ID)// follow trace
@@ -1101,8 +1098,8 @@ namespace DORMEVAN
                     }
                 }
 
-                bTemp2 = true;
-                bTemp3 = true;
+                bUpdateSpectralArea = true;
+                bUpdatePanel = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.MarkerSecondFunctionButtons[3].ID ||
                      ((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.MarkerSecondFunctionButtons[4].ID)// shift left/right
@@ -1131,7 +1128,7 @@ namespace DORMEVAN
                         SpectrumAnalyzer.Marker.MarkFunction.MarkerOfSpectrumAnalyzer[CurrentMarksIndex].ValueIndex = Common.Function.Variable_Increament_without_Loop(SpectrumAnalyzer.Marker.MarkFunction.MarkerOfSpectrumAnalyzer[CurrentMarksIndex].ValueIndex, CurrentBELTANIXDongle.SADongleParameter.Figure.StartPosition, CurrentBELTANIXDongle.SADongleParameter.Figure.EndPosition, 1);
                     }
 
-                    bTemp2 = true;
+                    bUpdateSpectralArea = true;
                 }
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.MarkerSecondFunctionButtons[5].ID)// search
@@ -1180,7 +1177,7 @@ namespace DORMEVAN
                 // freqMarks is indexed from StartPosition, so the marker's absolute index is
                 // shifted down by it here. FrequencyArray above takes the absolute index.
                 CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.CenterFreq = Convert.ToUInt64(freqMarks[SpectrumAnalyzer.Marker.MarkFunction.MarkerOfSpectrumAnalyzer[CurrentMarksIndex].ValueIndex - CurrentBELTANIXDongle.SADongleParameter.Figure.StartPosition]);
-                bTemp1 = true;
+                bSendCommand = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.PeakSecondFunctionButtons[1].ID)// peak search
             {
@@ -1189,7 +1186,7 @@ namespace DORMEVAN
                 Calculate_Peak(SpectrumAnalyzer.Marker.MarkFunction.MarkerOfSpectrumAnalyzer[CurrentMarksIndex].SeriesIndex);
                 SpectrumAnalyzer.Marker.MarkFunction.MarkerOfSpectrumAnalyzer[CurrentMarksIndex].ValueIndex = Get_Peak_Index(SpectrumAnalyzer.Marker.MarkFunction.MarkerOfSpectrumAnalyzer[CurrentMarksIndex].SeriesIndex, 0);
 
-                bTemp2 = true;
+                bUpdateSpectralArea = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.PeakSecondFunctionButtons[2].ID)// next peak
             {
@@ -1198,13 +1195,13 @@ namespace DORMEVAN
                 // the marker's current index.
                 SpectrumAnalyzer.Marker.MarkFunction.MarkerOfSpectrumAnalyzer[CurrentMarksIndex].ValueIndex = Get_Peak_Index(SpectrumAnalyzer.Marker.MarkFunction.MarkerOfSpectrumAnalyzer[CurrentMarksIndex].SeriesIndex, true, SpectrumAnalyzer.Marker.MarkFunction.MarkerOfSpectrumAnalyzer[CurrentMarksIndex].ValueIndex);
 
-                bTemp2 = true;
+                bUpdateSpectralArea = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.PeakSecondFunctionButtons[3].ID)// prev peak
             {
                 Calculate_Peak(SpectrumAnalyzer.Marker.MarkFunction.MarkerOfSpectrumAnalyzer[CurrentMarksIndex].SeriesIndex);
                 SpectrumAnalyzer.Marker.MarkFunction.MarkerOfSpectrumAnalyzer[CurrentMarksIndex].ValueIndex = Get_Peak_Index(SpectrumAnalyzer.Marker.MarkFunction.MarkerOfSpectrumAnalyzer[CurrentMarksIndex].SeriesIndex, false, SpectrumAnalyzer.Marker.MarkFunction.MarkerOfSpectrumAnalyzer[CurrentMarksIndex].ValueIndex);
-                bTemp2 = true;
+                bUpdateSpectralArea = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.PeakSecondFunctionButtons[5].ID)// peak → center
             {
@@ -1223,8 +1220,8 @@ namespace DORMEVAN
                 // marker or index past the array.
                 int iTemp1 = (((SecondFunctionButtonInfo)((Button)sender).Tag).ID & 0xFF) / 3; // Convert "SecondFunctionButtonsDefine.DeltaMarkerSecondFunctionButtons[0 | 3 | 6 | 9].ID" to "0 | 1 | 2 | 3"
                 SpectrumAnalyzer.Marker.MarkFunction.DeltaMarkerOfSpectrumAnalyzer[iTemp1].Enable = !SpectrumAnalyzer.Marker.MarkFunction.DeltaMarkerOfSpectrumAnalyzer[iTemp1].Enable;
-                bTemp3 = true;
-                bTemp2 = true;
+                bUpdatePanel = true;
+                bUpdateSpectralArea = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.LimitLineSecondFunctionButtons[0].ID ||
                      ((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.LimitLineSecondFunctionButtons[1].ID ||
@@ -1271,7 +1268,7 @@ namespace DORMEVAN
                 {
                     SpectrumAnalyzer.LimitLine.LimitLineFunction.LimitLines.AutoStop = !SpectrumAnalyzer.LimitLine.LimitLineFunction.LimitLines.AutoStop;
                 }
-                bTemp3 = true;
+                bUpdatePanel = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.LimitLineSecondFunctionButtons[2].ID)
             {
@@ -1307,8 +1304,8 @@ namespace DORMEVAN
                 {
                     SpectrumAnalyzer.ChannelPower.ChannelPowerFunction.ChannelPower.Enable = false;
                     SpectrumAnalyzer.ChannelPower.ChannelPowerFunction.ChannelPower_Variable_Initialize(SpectrumAnalyzer.ChannelPower.ChannelPowerFunction.ChannelPower);
-                    bTemp1 = false;
-                    bTemp2 = !bTemp1;
+                    bSendCommand = false;
+                    bUpdateSpectralArea = !bSendCommand;
                 }
                 if (SpectrumAnalyzer.OccupiedBandwidth.OccupiedBandwidthFunction.OccupiedBandwidth.Enable)
                 {
@@ -1323,18 +1320,18 @@ namespace DORMEVAN
                 {
                     Delete_Marks_Areas(tchSpectralAnalysis);
                 }
-                bTemp3 = true;
+                bUpdatePanel = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.ChannelPowerSecondFunctionButtons[0].ID)
             {
                 SpectrumAnalyzer.ChannelPower.ChannelPowerFunction.ChannelPower.Enable = !SpectrumAnalyzer.ChannelPower.ChannelPowerFunction.ChannelPower.Enable;
 
                 SpectrumAnalyzer.OccupiedBandwidth.OccupiedBandwidthFunction.OccupiedBandwidth.Enable = false;
-                bTemp3 = true;
+                bUpdatePanel = true;
                 // Control_ChannelPower decides whether a command is sent. The spectral redraw runs
                 // only when it returns false.
-                bTemp1 = Control_ChannelPower(tchSpectralAnalysis, ref CurrentBELTANIXDongle);
-                bTemp2 = !bTemp1;
+                bSendCommand = Control_ChannelPower(tchSpectralAnalysis, ref CurrentBELTANIXDongle);
+                bUpdateSpectralArea = !bSendCommand;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.VSA2017DigitalDemodulationSecondFunctionButtons[0].ID ||
                      ((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.VSA2017DigitalDemodulationSecondFunctionButtons[1].ID ||
@@ -1352,56 +1349,56 @@ namespace DORMEVAN
                     // Null is the default, so a button with no matching branch would clear
                     // demodulation. StartFreq is the default update type; only AM and FM switch it
                     // to CenterFreq.
-                    byte bTemp5 = Convert.ToByte(DongleParameter.VSA2017.DemodulationMode.Null);
+                    byte bDemodulationMode = Convert.ToByte(DongleParameter.VSA2017.DemodulationMode.Null);
                     DongleParameter.VSA2017.UpdatedFrequencyType vFrequencyTypeTemp = DongleParameter.VSA2017.UpdatedFrequencyType.StartFreq;
 
                     if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.VSA2017DigitalDemodulationSecondFunctionButtons[0].ID)
                     {
-                        bTemp5 = Convert.ToByte(DongleParameter.VSA2017.DemodulationMode.MSK);
+                        bDemodulationMode = Convert.ToByte(DongleParameter.VSA2017.DemodulationMode.MSK);
                         curDORMEVANDongle.VSA2017Para.SamplesDividedBySymbol = DongleParameter.VSA2017.DefaultSamplesDividedBySymbolOfDigitalDemodulation;
                         curDORMEVANDongle.VSA2017Para.SymbolRate = DongleParameter.VSA2017.DefaultSampleRateOfDigitalDemodulation;
                     }
                     else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.VSA2017DigitalDemodulationSecondFunctionButtons[1].ID)
                     {
-                        bTemp5 = Convert.ToByte(DongleParameter.VSA2017.DemodulationMode.GMSK);
+                        bDemodulationMode = Convert.ToByte(DongleParameter.VSA2017.DemodulationMode.GMSK);
                         curDORMEVANDongle.VSA2017Para.SamplesDividedBySymbol = DongleParameter.VSA2017.DefaultSamplesDividedBySymbolOfDigitalDemodulation;
                         curDORMEVANDongle.VSA2017Para.SymbolRate = DongleParameter.VSA2017.DefaultSampleRateOfDigitalDemodulation;
                     }
                     else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.VSA2017PhaseDemodulationSecondFunctionButtons[0].ID)
                     {
-                        bTemp5 = Convert.ToByte(DongleParameter.VSA2017.DemodulationMode.BPSK);
+                        bDemodulationMode = Convert.ToByte(DongleParameter.VSA2017.DemodulationMode.BPSK);
                         curDORMEVANDongle.VSA2017Para.SamplesDividedBySymbol = DongleParameter.VSA2017.DefaultSamplesDividedBySymbolOfDigitalDemodulation;
                         curDORMEVANDongle.VSA2017Para.SymbolRate = DongleParameter.VSA2017.DefaultSampleRateOfDigitalDemodulation;
                     }
                     else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.VSA2017PhaseDemodulationSecondFunctionButtons[1].ID)
                     {
-                        bTemp5 = Convert.ToByte(DongleParameter.VSA2017.DemodulationMode.QPSK);
+                        bDemodulationMode = Convert.ToByte(DongleParameter.VSA2017.DemodulationMode.QPSK);
                         curDORMEVANDongle.VSA2017Para.SamplesDividedBySymbol = DongleParameter.VSA2017.DefaultSamplesDividedBySymbolOfDigitalDemodulation;
                         curDORMEVANDongle.VSA2017Para.SymbolRate = DongleParameter.VSA2017.DefaultSampleRateOfDigitalDemodulation;
                     }
                     else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.VSA2017PhaseDemodulationSecondFunctionButtons[2].ID)
                     {
-                        bTemp5 = Convert.ToByte(DongleParameter.VSA2017.DemodulationMode._8PSK);
+                        bDemodulationMode = Convert.ToByte(DongleParameter.VSA2017.DemodulationMode._8PSK);
                         curDORMEVANDongle.VSA2017Para.SamplesDividedBySymbol = DongleParameter.VSA2017.DefaultSamplesDividedBySymbolOfDigitalDemodulation;
                         curDORMEVANDongle.VSA2017Para.SymbolRate = DongleParameter.VSA2017.DefaultSampleRateOfDigitalDemodulation;
                     }
                     else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.VSA2017AnalogDemodulationSecondFunctionButtons[0].ID)
                     {
-                        bTemp5 = Convert.ToByte(DongleParameter.VSA2017.DemodulationMode.AM);
+                        bDemodulationMode = Convert.ToByte(DongleParameter.VSA2017.DemodulationMode.AM);
                         curDORMEVANDongle.VSA2017Para.SamplesDividedBySymbol = DongleParameter.VSA2017.DefaultSamplesDividedBySymbolOfAnalogDemodulation;
                         curDORMEVANDongle.VSA2017Para.SymbolRate = DongleParameter.VSA2017.DefaultSampleRateOfAnalogDemodulation;
                         vFrequencyTypeTemp = DongleParameter.VSA2017.UpdatedFrequencyType.CenterFreq;
                     }
                     else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.VSA2017AnalogDemodulationSecondFunctionButtons[1].ID)
                     {
-                        bTemp5 = Convert.ToByte(DongleParameter.VSA2017.DemodulationMode.FM);
+                        bDemodulationMode = Convert.ToByte(DongleParameter.VSA2017.DemodulationMode.FM);
                         curDORMEVANDongle.VSA2017Para.SamplesDividedBySymbol = DongleParameter.VSA2017.DefaultSamplesDividedBySymbolOfAnalogDemodulation;
                         curDORMEVANDongle.VSA2017Para.SymbolRate = DongleParameter.VSA2017.DefaultSampleRateOfAnalogDemodulation;
                         vFrequencyTypeTemp = DongleParameter.VSA2017.UpdatedFrequencyType.CenterFreq;
                     }
                     else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.VSA2017AnalogDemodulationSecondFunctionButtons[2].ID)
                     {
-                        bTemp5 = Convert.ToByte(DongleParameter.VSA2017.DemodulationMode.PM);
+                        bDemodulationMode = Convert.ToByte(DongleParameter.VSA2017.DemodulationMode.PM);
                         curDORMEVANDongle.VSA2017Para.SamplesDividedBySymbol = DongleParameter.VSA2017.DefaultSamplesDividedBySymbolOfAnalogDemodulation;
                         curDORMEVANDongle.VSA2017Para.SymbolRate = DongleParameter.VSA2017.DefaultSampleRateOfAnalogDemodulation;
                     }
@@ -1413,9 +1410,9 @@ namespace DORMEVAN
                     // Pressing the button of the mode already active turns demodulation off
                     // (Null). Choosing a new mode stores it, and for the digital, phase and PM
                     // modes moves start onto the current centre.
-                    if (bTemp5 != curDORMEVANDongle.VSA2017Para.DemodulationMode)
+                    if (bDemodulationMode != curDORMEVANDongle.VSA2017Para.DemodulationMode)
                     {
-                        curDORMEVANDongle.VSA2017Para.DemodulationMode = bTemp5;
+                        curDORMEVANDongle.VSA2017Para.DemodulationMode = bDemodulationMode;
 
                         if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.VSA2017DigitalDemodulationSecondFunctionButtons[0].ID)
                         {
@@ -1455,9 +1452,9 @@ namespace DORMEVAN
                     Set_Demodulation_Series_Active_Flag(1);
                     Set_Demodulation_Series_Active();
                     tchIQRawData.BringToFront();
-                    bTemp3 = true;
+                    bUpdatePanel = true;
 
-                    bTemp1 = true;
+                    bSendCommand = true;
                 }
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.VSA2017TriggerSecondFunctionButtons[0].ID)
@@ -1467,16 +1464,16 @@ namespace DORMEVAN
                     // Toggling the trigger recomputes RBW before the command goes out.
                     curDORMEVANDongle.VSA2017Para.TriggerIsOn = !curDORMEVANDongle.VSA2017Para.TriggerIsOn;
                     DongleParameter.VSA2017.Set_RBW(ref curDORMEVANDongle);
-                    bTemp3 = true;
+                    bUpdatePanel = true;
 
-                    bTemp1 = true;
+                    bSendCommand = true;
                 }
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.VSA2017DigitalDemodulationSetupSecondFunctionButtons[3].ID ||
                      ((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.VSA2017AnalogDemodulationSetupSecondFunctionButtons[3].ID)
             {
                 curDORMEVANDongle.VSA2017Para.AutoPhaseShift = !curDORMEVANDongle.VSA2017Para.AutoPhaseShift;
-                bTemp3 = true;
+                bUpdatePanel = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.VSA2017DigitalDemodulationSetupSecondFunctionButtons[9].ID)
             {
@@ -1532,12 +1529,12 @@ namespace DORMEVAN
                 LoadFilesCount = PresetFiles.LoadPresetFiles.General.Read_Preset_File(strTemp1, ref PresetFilesOptionTemp1);
 
                 // Set_After_Preset runs after the files are read, so the screen reflects the
-                // loaded values. bTemp4 refreshes the master switch text.
+                // loaded values. bUpdateMasterSwitch refreshes the master switch text.
                 Set_After_Preset();
 
                 Display_Message("Loaded " + LoadFilesCount + " file(s) successfully!");
-                bTemp4 = true;
-                bTemp1 = true;
+                bUpdateMasterSwitch = true;
+                bSendCommand = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.PresetSecondFunctionButtons[6].ID)// recall choice
             {
@@ -1556,8 +1553,8 @@ namespace DORMEVAN
                     Set_After_Preset();
 
                     Display_Message("Loaded " + LoadFilesCount + " file(s) successfully!");
-                    bTemp4 = true;
-                    bTemp1 = true;
+                    bUpdateMasterSwitch = true;
+                    bSendCommand = true;
 
                 }
             }
@@ -1571,8 +1568,8 @@ namespace DORMEVAN
                 CurrentBELTANIXDongle.AWGDongleParameter = new CallaZa.AWGDongleParameterInfo();
                 CallaZa.BELTANIXDongleFunction.SetDefaultValue(ref CurrentBELTANIXDongle, CurrentBELTANIXDongle.SerialNumber, CurrentBELTANIXDongle.ComPort);
              
-                bTemp4 = true;
-                bTemp1 = true;
+                bUpdateMasterSwitch = true;
+                bSendCommand = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.PresetSecondFunctionButtons[8].ID)// auto save preset switch
             {
@@ -1580,12 +1577,12 @@ namespace DORMEVAN
                 // The auto-save setting is written to the global settings file at once, so it
                 // persists without a separate save.
                 GlobalSettingsFile.Function.Write_Global_Settings_File(SystemFolder.FoldersOperation.SettingsFolderPath + SystemFolder.FoldersOperation.PresetFolderPath + SystemFolder.FoldersOperation.Get_SubDirectory_Path(string.Empty, CurrentBELTANIXDongle), bLastSetting);
-                bTemp3 = true;
+                bUpdatePanel = true;
 
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SaveConfigSecondFunctionButtons[0].ID)// save
             {
-                // The device is stopped before the folder dialog opens. bTemp1 is set even when
+                // The device is stopped before the folder dialog opens. bSendCommand is set even when
                 // the dialog is cancelled, so SendCommand always follows.
                 StopDongle();
 
@@ -1615,33 +1612,33 @@ namespace DORMEVAN
                     Display_Message(Constant.MessageText[0]);
 
                 }
-                bTemp1 = true;
+                bSendCommand = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SaveConfigSecondFunctionButtons[1].ID)// all options
             {
                 bAllOption = !bAllOption;
                 Set_SaveOption(bAllOption);
-                bTemp3 = true;
+                bUpdatePanel = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SaveConfigSecondFunctionButtons[2].ID)// parameter
             {
                 SaveOption.ParameterOption = !SaveOption.ParameterOption;
-                bTemp3 = true;
+                bUpdatePanel = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SaveConfigSecondFunctionButtons[3].ID)// mark
             {
                 SaveOption.MarksOption = !SaveOption.MarksOption;
-                bTemp3 = true;
+                bUpdatePanel = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SaveConfigSecondFunctionButtons[4].ID)// Δmark
             {
                 SaveOption.DeltaMarksOption = !SaveOption.DeltaMarksOption;
-                bTemp3 = true;
+                bUpdatePanel = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SaveConfigSecondFunctionButtons[5].ID)// limit line
             {
                 SaveOption.LimitLineOption = !SaveOption.LimitLineOption;
-                bTemp3 = true;
+                bUpdatePanel = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.RecordSecondFunctionButtons[0].ID)// Rec switch
             {
@@ -1669,7 +1666,7 @@ namespace DORMEVAN
                 {
                     Close_Record_Thread();
                 }
-                bTemp3 = true;
+                bUpdatePanel = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.RecordSecondFunctionButtons[1].ID)// recall file
             {
@@ -1727,7 +1724,7 @@ namespace DORMEVAN
                 // speed of 2 gives 600, and a speed of 8 gives 150.
                 tchSpectralAnalysis.TimerInterval = 1200 / Get_Speed_Value(Constant.RecordSpeedDescriptionText[PlaySpeedIndex]);
 
-                bTemp3 = true;
+                bUpdatePanel = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.GeneralSettingsOfVSA2017SecondFunctionButtons[0].ID)// calibration table 00
             {
@@ -1823,9 +1820,9 @@ namespace DORMEVAN
                 {
                     DongleParameter.VSA2017.Set_PLL_RBW(ref curDORMEVANDongle);
                     DongleParameter.VSA2017.Set_VBW(ref curDORMEVANDongle);
-                    bTemp1 = true;
+                    bSendCommand = true;
                 }
-                bTemp3 = true;
+                bUpdatePanel = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.VSA2017FFTResolutionBandWidthSecondFunctionButtons[0].ID)
             {
@@ -1837,9 +1834,9 @@ namespace DORMEVAN
                     curDORMEVANDongle.VSA2017Para.RBWWindowParameterOfFFT = DongleParameter.VSA2017.DefaultRBWWindowParameterOfFFT;
                     dblRBW = DSP.VSA2017.Make_FFT_FIR(curDORMEVANDongle.VSA2017Para.RBWWindowParameterOfFFT);
                     DongleParameter.VSA2017.Set_RBW(ref curDORMEVANDongle);
-                    bTemp1 = true;
+                    bSendCommand = true;
                 }
-                bTemp3 = true;
+                bUpdatePanel = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.VSA2017VideoBandWidthSecondFunctionButtons[0].ID)
             {
@@ -1847,9 +1844,9 @@ namespace DORMEVAN
                 if (curDORMEVANDongle.VSA2017Para.AutoVBW)
                 {
                     DongleParameter.VSA2017.Set_VBW(ref curDORMEVANDongle);
-                    bTemp1 = true;
+                    bSendCommand = true;
                 }
-                bTemp3 = true;
+                bUpdatePanel = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.VSA2017DetectorTypeSecondFunctionButtons[0].ID ||
                      ((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.VSA2017DetectorTypeSecondFunctionButtons[1].ID ||
@@ -1894,13 +1891,13 @@ namespace DORMEVAN
                     UInt16 u16TempValue3 = Convert.ToUInt16(curDORMEVANDongle.VSA2017Para.ptlMode & 0x0600);
                     UInt16 u16TempValue4 = DongleParameter.VSA2017.Return_Final_Mode(curDORMEVANDongle.VSA2017Para.ptlMode, curDORMEVANDongle.VSA2017Para.DetectorType, u16TempValue3, curDORMEVANDongle.VSA2017Para.ExternalIQ);
 
-                    bTemp3 = true;
+                    bUpdatePanel = true;
                     // A command goes out only when the recomputed mode differs from the stored
                     // one. Otherwise only the panel is refreshed.
                     if (u16TempValue4 != curDORMEVANDongle.VSA2017Para.ptlMode)
                     {
                         curDORMEVANDongle.VSA2017Para.ptlMode = u16TempValue4;
-                        bTemp1 = true;
+                        bSendCommand = true;
                     }
                 }
             }
@@ -1948,8 +1945,8 @@ namespace DORMEVAN
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SAATESecondFunctionButtons[1].ID)//set spur
             {
                 CallaZa.BELTANIXDongleFunction.resetCalibrationData();
-                bTemp3 = true;
-                bTemp1 = true;
+                bUpdatePanel = true;
+                bSendCommand = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SAATESecondFunctionButtons[2].ID)//auto load
             {
@@ -1958,8 +1955,8 @@ namespace DORMEVAN
                 // unchanged.
                 if (CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.AutoLoad)
                     CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.LoadCalFile = false;
-                bTemp3 = true;
-                bTemp1 = true;
+                bUpdatePanel = true;
+                bSendCommand = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SAATESecondFunctionButtons[3].ID)//load&save
             {
@@ -1976,8 +1973,8 @@ namespace DORMEVAN
                     // command.
                     return;
                 }
-                bTemp3 = true;
-                bTemp1 = true;
+                bUpdatePanel = true;
+                bSendCommand = true;
             }
             else if (((SecondFunctionButtonInfo)((Button)sender).Tag).ID == SecondFunctionButtonsDefine.SAATESecondFunctionButtons[4].ID)
             {
@@ -2039,21 +2036,21 @@ namespace DORMEVAN
             }
 
             /*********** Update_Second_Function_Panel ***********/
-            if (bTemp4)
+            if (bUpdateMasterSwitch)
                 btnSystem[btnSystem.Length - 1].Text = AllButtons.Return_Master_Switch_Button_Text(curDORMEVANDongle);
             // The panel is rebuilt from its Tag after the branch changes, so on/off captions show
             // the new state.
-            if (bTemp3)
+            if (bUpdatePanel)
                 Update_Second_Function_Panel(Convert.ToString(pnlSecondFunctionButtons.Tag));
 
             /*********** SendCommand ***********/
             // The command goes first: it rebuilds the frequency list and re-bases the markers for
             // a new sweep, which the display update below reads.
-            if (bTemp1)
+            if (bSendCommand)
                 SendCommand();
 
             /*********** Update_Spectral ***********/
-            if (bTemp2)
+            if (bUpdateSpectralArea)
                 Update_Spectral_Analysis_TeeChart_Display_Area();
         }
 
