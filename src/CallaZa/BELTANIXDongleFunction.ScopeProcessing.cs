@@ -483,8 +483,8 @@ namespace CallaZa
                 }
                 else if (_BELTANIXDongleInfo.SADongleParameter.Scope.DemodMode == 3)
                 {
-                    List<double> nongwuList = new List<double>();
-                    List<double> unfixdList = new List<double>();
+                    List<double> wrappedPhaseList = new List<double>();
+                    List<double> unwrappedPhaseList = new List<double>();
                     for (int i = 0; i < iList.Count; i++)
                     {
                         if (i != 0)
@@ -513,33 +513,33 @@ namespace CallaZa
                                     del = 180.0;
                                 }
                                 amp += del;
-                                nongwuList.Add(amp);
-                                if (unfixdList.Count == 0)
+                                wrappedPhaseList.Add(amp);
+                                if (unwrappedPhaseList.Count == 0)
                                 {
-                                    unfixdList.Add(nongwuList[nongwuList.Count - 1]);
+                                    unwrappedPhaseList.Add(wrappedPhaseList[wrappedPhaseList.Count - 1]);
                                 }
                                 else
                                 {
                                     // Compares with the last unwrapped value, not the last raw
                                     // one. Example: previous 350 and new 5 differ by 345, so 365
                                     // is stored.
-                                    double iDel = unfixdList[unfixdList.Count - 1] - nongwuList[nongwuList.Count - 1];
+                                    double iDel = unwrappedPhaseList[unwrappedPhaseList.Count - 1] - wrappedPhaseList[wrappedPhaseList.Count - 1];
                                     // A jump within plus or minus 330 degrees is kept as is. A
                                     // jump of 330 to 690 gets one turn added or removed. Beyond
                                     // 690 either way the sample adds no point.
                                     if (iDel >= -330 && iDel <= 330)
                                     {
-                                        unfixdList.Add(nongwuList[nongwuList.Count - 1]);
+                                        unwrappedPhaseList.Add(wrappedPhaseList[wrappedPhaseList.Count - 1]);
                                     }
                                     else
                                     {
                                         if (iDel > 330 && iDel <= 690)
                                         {
-                                            unfixdList.Add(nongwuList[nongwuList.Count - 1] + 360.0);
+                                            unwrappedPhaseList.Add(wrappedPhaseList[wrappedPhaseList.Count - 1] + 360.0);
                                         }
                                         else if (iDel >= -690 && iDel < -330)
                                         {
-                                            unfixdList.Add(nongwuList[nongwuList.Count - 1] - 360.0);
+                                            unwrappedPhaseList.Add(wrappedPhaseList[wrappedPhaseList.Count - 1] - 360.0);
                                         }
                                     }
                                 }
@@ -547,13 +547,13 @@ namespace CallaZa
                         }
                     }
                     double sum = 0.0;
-                    for (int i = 0; i < unfixdList.Count; i++)
+                    for (int i = 0; i < unwrappedPhaseList.Count; i++)
                     {
                         if (count < _BELTANIXDongleInfo.SADongleParameter.Scope.Scale)
                         {
                             if (count == centerIndex)
                             {
-                                amp = unfixdList[i];
+                                amp = unwrappedPhaseList[i];
                             }
                             count++;
                         }

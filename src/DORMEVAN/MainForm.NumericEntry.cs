@@ -17,12 +17,12 @@ namespace DORMEVAN
         private void btnEnter_Click(object sender, EventArgs e)
         {
             // ValidationValue refreshes the panel. NoPauseValue redraws the chart area.
-            // NoPauseControl sends the command. RangeOutMessageDisllay reopens the input box
+            // NoPauseControl sends the command. RangeOutMessageDisplay reopens the input box
             // showing the stored value.
             bool ValidationValue = false;
             bool NoPauseValue = false;
             bool NoPauseControl = false;
-            bool RangeOutMessageDisllay = false;
+            bool RangeOutMessageDisplay = false;
 
             if (txtInput.Visible == true)
             {
@@ -120,28 +120,28 @@ namespace DORMEVAN
                                 // stored as 100, and 100 ≠ 100.4.
                                 if (Stop != Value)
                                 {
-                                    RangeOutMessageDisllay = true;
+                                    RangeOutMessageDisplay = true;
                                 }
                             }
                             else if (Id == CustomizeButtons.SecondFunctionButtonsDefine.DORMEVAN2012FrequencySecondFunctionButtons[1].ID)
                             {
                                 if (Start != Value)
                                 {
-                                    RangeOutMessageDisllay = true;
+                                    RangeOutMessageDisplay = true;
                                 }
                             }
                             else if (Id == CustomizeButtons.SecondFunctionButtonsDefine.DORMEVAN2012FrequencySecondFunctionButtons[2].ID)
                             {
                                 if (Center != Value)
                                 {
-                                    RangeOutMessageDisllay = true;
+                                    RangeOutMessageDisplay = true;
                                 }
                             }
                             else if (Id == CustomizeButtons.SecondFunctionButtonsDefine.DORMEVAN2012SpanSecondFunctionButtons[0].ID)
                             {
                                 if (Span != Value)
                                 {
-                                    RangeOutMessageDisllay = true;
+                                    RangeOutMessageDisplay = true;
                                 }
                             }
 
@@ -187,14 +187,14 @@ namespace DORMEVAN
                             {
                                 if (curDORMEVANDongle.VSA2017Para.CenterFrequency != Value)
                                 {
-                                    RangeOutMessageDisllay = true;
+                                    RangeOutMessageDisplay = true;
                                 }
                             }
                             else if ((Id == CustomizeButtons.SecondFunctionButtonsDefine.VSA2017FrequencySecondFunctionButtons[1].ID) || (Id == CustomizeButtons.SecondFunctionButtonsDefine.VSA2017DigitalDemodulationSetupSecondFunctionButtons[1].ID) || (Id == CustomizeButtons.SecondFunctionButtonsDefine.VSA2017AnalogDemodulationSetupSecondFunctionButtons[1].ID))
                             {
                                 if (curDORMEVANDongle.VSA2017Para.StartFrequency != Value)
                                 {
-                                    RangeOutMessageDisllay = true;
+                                    RangeOutMessageDisplay = true;
                                 }
                             }
 
@@ -212,7 +212,7 @@ namespace DORMEVAN
 
                             if (curDORMEVANDongle.VSA2017Para.SpanFrequency != Value)
                             {
-                                RangeOutMessageDisllay = true;
+                                RangeOutMessageDisplay = true;
                             }
 
                             ValidationValue = true;
@@ -290,12 +290,12 @@ namespace DORMEVAN
                         if (curDORMEVANDongle.VSA2017Para.SymbolRate > DongleParameter.VSA2017.SampleRateOfAnalogDemodulation[1])
                         {
                             curDORMEVANDongle.VSA2017Para.SymbolRate = DongleParameter.VSA2017.SampleRateOfAnalogDemodulation[1];
-                            RangeOutMessageDisllay = true;
+                            RangeOutMessageDisplay = true;
                         }
                         else if (curDORMEVANDongle.VSA2017Para.SymbolRate < DongleParameter.VSA2017.SampleRateOfAnalogDemodulation[0])
                         {
                             curDORMEVANDongle.VSA2017Para.SymbolRate = DongleParameter.VSA2017.SampleRateOfAnalogDemodulation[0];
-                            RangeOutMessageDisllay = true;
+                            RangeOutMessageDisplay = true;
                         }
 
                         // The span is recomputed from the clamped rate, not the typed one.
@@ -352,7 +352,7 @@ namespace DORMEVAN
 
                         // The box always reopens because the stored period may differ from the
                         // typed time.
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                         ValidationValue = true;
                         NoPauseControl = true;
                     }
@@ -424,7 +424,7 @@ namespace DORMEVAN
                         // difference such as "10.0" versus "10" also reopens the box.
                         if (txtInput.Text != Convert.ToString(curDORMEVANDongle.VSA2017Para.Amplitude))
                         {
-                            RangeOutMessageDisllay = true;
+                            RangeOutMessageDisplay = true;
                         }
 
                         ValidationValue = true;
@@ -440,7 +440,7 @@ namespace DORMEVAN
 
                         if (txtInput.Text != Convert.ToString(Convert.ToInt32(LeftAxisIncrementOfSpectralAnalysis[0])))
                         {
-                            RangeOutMessageDisllay = true;
+                            RangeOutMessageDisplay = true;
                         }
 
                         ValidationValue = true;
@@ -606,7 +606,7 @@ namespace DORMEVAN
                             // reopens whenever the value was clamped.
                             if (InputValue != SpectrumAnalyzer.OccupiedBandwidth.OccupiedBandwidthFunction.OccupiedBandwidth.Ratio)
                             {
-                                RangeOutMessageDisllay = true;
+                                RangeOutMessageDisplay = true;
                             }
 
                             if (InputValue > 100)
@@ -735,7 +735,7 @@ namespace DORMEVAN
                                 if (CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.CenterFreq <= 20000000000)
                                 {
                                     CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.CenterFreq = (CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.StartFreq + CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.StopFreq) / 2;
-                                    RangeOutMessageDisllay = true;
+                                    RangeOutMessageDisplay = true;
                                 }
                                 if ((Convert.ToDouble(CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.CenterFreq) - Convert.ToDouble(CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.SpanFreq / 2)) < 20000000000)
                                 {
@@ -819,7 +819,7 @@ namespace DORMEVAN
                         // Change Sweep Time
                         CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.SweepTime = Value;
 
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                         ValidationValue = true;
                         NoPauseControl = true;
                     }
@@ -836,7 +836,7 @@ namespace DORMEVAN
                         CurrentBELTANIXDongle.Protocol.SyncInterval = Value;
 
                         // The box always reopens so the stored interval is shown.
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                         ValidationValue = true;
                         NoPauseControl = true;
                     }
@@ -855,7 +855,7 @@ namespace DORMEVAN
                             tchSpectralAnalysis.Axis.Left.SetMinMax(CurrentBELTANIXDongle.SADongleParameter.Scope.MinDisplay, CurrentBELTANIXDongle.SADongleParameter.Scope.MaxDisplay);
                         }
 
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                         ValidationValue = true;
                         NoPauseControl = true;
                     }
@@ -910,7 +910,7 @@ namespace DORMEVAN
                         // it again.
                         CurrentBELTANIXDongle.SADongleParameter.SABaseParameter.setRbw = true;
 
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                         ValidationValue = true;
                         NoPauseControl = true;
                     }
@@ -969,7 +969,7 @@ namespace DORMEVAN
                             sw.Close();
                         }
 
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                         ValidationValue = true;
                         NoPauseControl = true;
 
@@ -1000,7 +1000,7 @@ namespace DORMEVAN
                         CurrentBELTANIXDongle.SADongleParameter.SADemodulation.CalSpan = Convert.ToInt32(CurrentBELTANIXDongle.SADongleParameter.SADemodulation.Decrease * CurrentBELTANIXDongle.SADongleParameter.SADemodulation.freqConstant) * 2;
                         CurrentBELTANIXDongle.SADongleParameter.SADemodulation.FirFreq = CurrentBELTANIXDongle.SADongleParameter.SADemodulation.Fir.fc * CurrentBELTANIXDongle.SADongleParameter.SADemodulation.Clock;
 
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                         ValidationValue = true;
                         NoPauseControl = true;
 
@@ -1012,7 +1012,7 @@ namespace DORMEVAN
 
                         // No command is sent for MovingAvg.
                         ValidationValue = true;
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
 
                     }
                     else if (Id == CustomizeButtons.SecondFunctionButtonsDefine.SADemodulationSecondFunctionButtons[1].ID)
@@ -1022,7 +1022,7 @@ namespace DORMEVAN
 
                         // Decrease is set directly, and CalSpan is left as it was.
                         ValidationValue = true;
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                     }
                     else if (Id == CustomizeButtons.SecondFunctionButtonsDefine.SADemodulationSecondFunctionButtons[12].ID || Id == CustomizeButtons.SecondFunctionButtonsDefine.SAPhaseDemodulationSecondFunctionButtons[6].ID)
                     {
@@ -1038,7 +1038,7 @@ namespace DORMEVAN
                             CurrentBELTANIXDongle.SADongleParameter.SADemodulation.eyeNumber = 100;
                         }
                         ValidationValue = true;
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                         NoPauseControl = true;
                     }
                     else if (Id == CustomizeButtons.SecondFunctionButtonsDefine.SADigitalDemodulationSecondFunctionButtons[6].ID)
@@ -1098,7 +1098,7 @@ namespace DORMEVAN
                         }
 
                         ValidationValue = true;
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                         NoPauseControl = true;
                     }
                     else if (Id == CustomizeButtons.SecondFunctionButtonsDefine.SADigitalDemodulationSecondFunctionButtons[2].ID || Id == CustomizeButtons.SecondFunctionButtonsDefine.SAPhaseDemodulationSecondFunctionButtons[3].ID)
@@ -1136,7 +1136,7 @@ namespace DORMEVAN
                         // an even whole number.
                         CurrentBELTANIXDongle.SADongleParameter.SADemodulation.CalSpan = Convert.ToInt32(CurrentBELTANIXDongle.SADongleParameter.SADemodulation.Decrease * CurrentBELTANIXDongle.SADongleParameter.SADemodulation.freqConstant) * 2;
 
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                         ValidationValue = true;
                         NoPauseControl = true;
                     }
@@ -1246,7 +1246,7 @@ namespace DORMEVAN
                         // Change Pulse Period
                         CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.PulsePeriod = Value;
 
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                         ValidationValue = true;
                         NoPauseControl = true;
 
@@ -1291,7 +1291,7 @@ namespace DORMEVAN
                         // Change Pulse Width
                         CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.PulseWidth = Value;
 
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                         ValidationValue = true;
 
                     }
@@ -1331,7 +1331,7 @@ namespace DORMEVAN
                         // Change Pulse Delay
                         CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.PulseDelay = Value;
 
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                         ValidationValue = true;
 
                     }
@@ -1341,7 +1341,7 @@ namespace DORMEVAN
                         CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.PulseNumber = Convert.ToByte(InputValue);
 
                         ValidationValue = true;
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                     }
                     else if (Id == CustomizeButtons.SecondFunctionButtonsDefine.SGAmplitudeSecondFunctionButtons[0].ID || Id == CustomizeButtons.SecondFunctionButtonsDefine.SGAmplitudeSecondFunctionButtons[1].ID || Id == CustomizeButtons.SecondFunctionButtonsDefine.SGAmplitudeSecondFunctionButtons[2].ID)
                     {
@@ -1422,7 +1422,7 @@ namespace DORMEVAN
                         }
 
                         ValidationValue = true;
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                     }
                     else if (Id == CustomizeButtons.SecondFunctionButtonsDefine.SGAmplitudeSecondFunctionButtons[3].ID)
                     {
@@ -1432,7 +1432,7 @@ namespace DORMEVAN
                         // point count entry, so the last one entered decides.
                         CurrentBELTANIXDongle.SGDongleParameter.SGBaseParameter.SetAmplStep = false;
                         ValidationValue = true;
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                     }
                     else if (Id == CustomizeButtons.SecondFunctionButtonsDefine.AWGFreqSecondFunctionButtons[0].ID)
                     {
@@ -1473,7 +1473,7 @@ namespace DORMEVAN
                         CurrentBELTANIXDongle.AWGDongleParameter.AwgParameterArray[CurrentBELTANIXDongle.AWGDongleParameter.Channel].Gain = Value;
 
                         ValidationValue = true;
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                         NoPauseControl = true;
                     }
                     else if (Id == CustomizeButtons.SecondFunctionButtonsDefine.AWGOffsetSecondFunctionButtons[0].ID)
@@ -1483,7 +1483,7 @@ namespace DORMEVAN
                         CurrentBELTANIXDongle.AWGDongleParameter.AwgParameterArray[CurrentBELTANIXDongle.AWGDongleParameter.Channel].Offset = Value;
 
                         ValidationValue = true;
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                         NoPauseControl = true;
                     }
                     else if (Id == CustomizeButtons.SecondFunctionButtonsDefine.AWGConstSecondFunctionButtons[0].ID)
@@ -1493,7 +1493,7 @@ namespace DORMEVAN
                         CurrentBELTANIXDongle.AWGDongleParameter.AwgParameterArray[CurrentBELTANIXDongle.AWGDongleParameter.Channel].Constant = Value;
 
                         ValidationValue = true;
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                         NoPauseControl = true;
                     }
 
@@ -1516,7 +1516,7 @@ namespace DORMEVAN
                         }
 
                         ValidationValue = true;
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                         NoPauseControl = true;
                     }
                     else if (Id == CustomizeButtons.SecondFunctionButtonsDefine.ScopePositionSecondFunctionButtons[0].ID)
@@ -1526,7 +1526,7 @@ namespace DORMEVAN
                         // command is sent.
                         CallaZa.BELTANIXDongleFunction.getScopeParam(CurrentBELTANIXDongle);
                         ValidationValue = true;
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                         NoPauseControl = true;
                     }
                     else if (Id == CustomizeButtons.SecondFunctionButtonsDefine.ScopeProbeSecondFunctionButtons[2].ID)
@@ -1535,7 +1535,7 @@ namespace DORMEVAN
                         CurrentBELTANIXDongle.SADongleParameter.Scope.cal[0] = Convert.ToInt32(InputValue);
                         CallaZa.BELTANIXDongleFunction.getScopeParam(CurrentBELTANIXDongle);
                         ValidationValue = true;
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                         NoPauseControl = true;
                     }
                     else if (Id == CustomizeButtons.SecondFunctionButtonsDefine.ScopeProbeSecondFunctionButtons[3].ID)
@@ -1543,7 +1543,7 @@ namespace DORMEVAN
                         CurrentBELTANIXDongle.SADongleParameter.Scope.cal[1] = Convert.ToInt32(InputValue);
                         CallaZa.BELTANIXDongleFunction.getScopeParam(CurrentBELTANIXDongle);
                         ValidationValue = true;
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                         NoPauseControl = true;
                     }
                     else if (Id == CustomizeButtons.SecondFunctionButtonsDefine.ScopeProbeSecondFunctionButtons[4].ID)
@@ -1551,7 +1551,7 @@ namespace DORMEVAN
                         CurrentBELTANIXDongle.SADongleParameter.Scope.cal[2] = Convert.ToInt32(InputValue);
                         CallaZa.BELTANIXDongleFunction.getScopeParam(CurrentBELTANIXDongle);
                         ValidationValue = true;
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                         NoPauseControl = true;
                     }
                     else if (Id == CustomizeButtons.SecondFunctionButtonsDefine.ScopeProbeSecondFunctionButtons[5].ID)
@@ -1559,7 +1559,7 @@ namespace DORMEVAN
                         CurrentBELTANIXDongle.SADongleParameter.Scope.cal[3] = Convert.ToInt32(InputValue);
                         CallaZa.BELTANIXDongleFunction.getScopeParam(CurrentBELTANIXDongle);
                         ValidationValue = true;
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                         NoPauseControl = true;
                     }
                     else if (Id == CustomizeButtons.SecondFunctionButtonsDefine.ScopePositionRangeSecondFunctionButtons[0].ID || Id == CustomizeButtons.SecondFunctionButtonsDefine.SAAnalogDemodulationSecondFunctionButtons[3].ID)
@@ -1584,7 +1584,7 @@ namespace DORMEVAN
                         tchSpectralAnalysis.Axis.Left.Increment = Convert.ToInt32(Step / 10) * 10;
                         tchSpectralAnalysis.Axis.Left.SetMinMax(CurrentBELTANIXDongle.SADongleParameter.Scope.MinDisplay / divider, CurrentBELTANIXDongle.SADongleParameter.Scope.MaxDisplay / divider);
                         ValidationValue = true;
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                     }
                     else if (Id == CustomizeButtons.SecondFunctionButtonsDefine.ScopePositionRangeSecondFunctionButtons[1].ID || Id == CustomizeButtons.SecondFunctionButtonsDefine.SAAnalogDemodulationSecondFunctionButtons[4].ID)
                     {
@@ -1605,14 +1605,14 @@ namespace DORMEVAN
                         tchSpectralAnalysis.Axis.Left.Increment = Step;
                         tchSpectralAnalysis.Axis.Left.SetMinMax(CurrentBELTANIXDongle.SADongleParameter.Scope.MinDisplay / divider, CurrentBELTANIXDongle.SADongleParameter.Scope.MaxDisplay / divider);
                         ValidationValue = true;
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                     }
                     else if (Id == CustomizeButtons.SecondFunctionButtonsDefine.SADemodulationSecondFunctionButtons[9].ID)
                     {
                         //Change firFactor
                         CurrentBELTANIXDongle.SADongleParameter.SADemodulation.Fir.fc = Convert.ToDouble(InputValue);
                         ValidationValue = true;
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                         NoPauseControl = true;
                     }
                     else if (Id == CustomizeButtons.SecondFunctionButtonsDefine.SADigitalDemodulationSecondFunctionButtons[10].ID || Id == CustomizeButtons.SecondFunctionButtonsDefine.SAPhaseDemodulationSecondFunctionButtons[10].ID)
@@ -1626,7 +1626,7 @@ namespace DORMEVAN
                         //Change FirFreq
                         CurrentBELTANIXDongle.SADongleParameter.SADemodulation.FirFreq = Convert.ToDouble(Value);
                         ValidationValue = true;
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                         NoPauseControl = true;
                     }
                     else if (Id == CustomizeButtons.SecondFunctionButtonsDefine.SADigitalDemodulationSecondFunctionButtons[11].ID)
@@ -1634,7 +1634,7 @@ namespace DORMEVAN
                         //Change IQ coff
                         CurrentBELTANIXDongle.SADongleParameter.SADemodulation.iq_coff = InputValue / 100;
                         ValidationValue = true;
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                         NoPauseControl = true;
                     }
                     else if (Id == CustomizeButtons.SecondFunctionButtonsDefine.ScopeTriggerSecondFunctionButtons[2].ID)
@@ -1642,14 +1642,14 @@ namespace DORMEVAN
                         //Change startTrigger
                         CurrentBELTANIXDongle.SADongleParameter.Scope.TriggerStartPosition = Convert.ToInt32(InputValue);
                         ValidationValue = true;
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                     }
                     else if (Id == CustomizeButtons.SecondFunctionButtonsDefine.ScopeTriggerSecondFunctionButtons[3].ID)
                     {
                         //Change Trigger Thre
                         CurrentBELTANIXDongle.SADongleParameter.Scope.TriggerThreshold = Convert.ToDouble(InputValue);
                         ValidationValue = true;
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                     }
                     else if (Id == CustomizeButtons.SecondFunctionButtonsDefine.SAAnalogDemodulationSecondFunctionButtons[9].ID)
                     {
@@ -1667,7 +1667,7 @@ namespace DORMEVAN
 
 
                         ValidationValue = true;
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                         NoPauseControl = true;
                     }
                     else if (Id == CustomizeButtons.SecondFunctionButtonsDefine.SAFreqTimeSecondFunctionButtons[2].ID)
@@ -1684,7 +1684,7 @@ namespace DORMEVAN
                         int fftDataNumber1 = 262144 / Convert.ToInt32(CallaZa.BELTANIXDongleFunction.FFTNumber[CurrentBELTANIXDongle.SADongleParameter.FreqTime.fftPointsIndex]);
                         CurrentBELTANIXDongle.SADongleParameter.FreqTime.divider = Math.Min(fftDataNumber1, (int)Convert.ToUInt16(((InputValue + 1) / 2)));
                         ValidationValue = true;
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                         NoPauseControl = true;
                     }
                     else if (Id == CustomizeButtons.SecondFunctionButtonsDefine.SystemSecondFunctionButtons[0].ID)
@@ -1705,7 +1705,7 @@ namespace DORMEVAN
                         CurrentBELTANIXDongle.Protocol.DacData2 = Convert.ToUInt16(InputValue + 512);
 
                         ValidationValue = true;
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                         NoPauseControl = true;
                     }
                     else if (Id == CustomizeButtons.SecondFunctionButtonsDefine.SystemSecondFunctionButtons[1].ID)
@@ -1714,7 +1714,7 @@ namespace DORMEVAN
                         CurrentBELTANIXDongle.SADongleParameter.densityCoff = InputValue;
 
                         ValidationValue = true;
-                        RangeOutMessageDisllay = true;
+                        RangeOutMessageDisplay = true;
                     }
 
                     // The resolved unit name is written back so the next entry shows it. For
@@ -1732,7 +1732,7 @@ namespace DORMEVAN
                     }
 
                     // The low byte of Id indexes btnSecondFunction, so Id 0x0305 reopens button 5.
-                    if (RangeOutMessageDisllay)
+                    if (RangeOutMessageDisplay)
                     {
                         // Display Second Function Button's text when Value it out range of function
                         Open_Input_TextBox(btnSecondFunction[(Id & 0x00FF)]);

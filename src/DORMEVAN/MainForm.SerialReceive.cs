@@ -69,8 +69,8 @@ namespace DORMEVAN
                             {
                                 return;
                             }
-                            Console.WriteLine("time:" + (DateTime.Now - xxx));
-                            xxx = DateTime.Now;
+                            Console.WriteLine("time:" + (DateTime.Now - lastPackageTime));
+                            lastPackageTime = DateTime.Now;
                             // This is a 12-bit package index from the last two header bytes: the
                             // low byte plus the low nibble of the next byte. Example: bytes 0x34
                             // and 0x12 give 0x34 + 2·256 = 564. Later steps use it to pick
@@ -1301,17 +1301,17 @@ namespace DORMEVAN
                                                 }
                                             }
                                             //计算曲线差值
-                                            List<int> devilTemp = new List<int>();
+                                            List<int> zeroCrossings = new List<int>();
                                             for (int i = 1; i < movingAvg.Count; i++)
                                             {
                                                 // Each sign change is recorded, and a run that
                                                 // passes through exactly 0 counts once.
                                                 if ((movingAvg[i - 1] > 0 && movingAvg[i] <= 0) || (movingAvg[i - 1] < 0 && movingAvg[i] >= 0))
                                                 {
-                                                    devilTemp.Add(i);
+                                                    zeroCrossings.Add(i);
                                                 }
                                             }
-                                            double waveCount = Convert.ToDouble(devilTemp.Count - 1) / 2;
+                                            double waveCount = Convert.ToDouble(zeroCrossings.Count - 1) / 2;
                                             // Each period has two sign changes, so the span from
                                             // the first to the last crossing, divided by half the
                                             // number of intervals between crossings, is the period
@@ -1319,7 +1319,7 @@ namespace DORMEVAN
                                             // 90 give waveCount 2 and periodCount 81/2 = 40.5.
                                             // With no crossings the index access throws and the
                                             // outer catch ends the package.
-                                            double periodCount = (devilTemp[devilTemp.Count - 1] - devilTemp[0] + 1) / waveCount;
+                                            double periodCount = (zeroCrossings[zeroCrossings.Count - 1] - zeroCrossings[0] + 1) / waveCount;
                                             // This is the offset between the measured tone and the
                                             // nominal ClockFreq/ClockDiv. A period of exactly
                                             // ClockDiv samples gives zero.

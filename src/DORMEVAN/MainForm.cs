@@ -246,7 +246,7 @@ namespace DORMEVAN
         private List<double> maxData = new List<double>();
         private Dictionary<int, List<double>> dicAverageArray = new Dictionary<int, List<double>>();
         private List<double> aveData = new List<double>();
-        private DateTime xxx = new DateTime();
+        private DateTime lastPackageTime = new DateTime();
         private long waterfallDensityDelay = 40000000L;//控制模式下画waterfall画笔密度
         private bool sgSingleTest;
         private bool readFromRSA306;
