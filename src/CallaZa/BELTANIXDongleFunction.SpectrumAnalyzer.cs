@@ -199,6 +199,19 @@ namespace CallaZa
         {
             return aux1Index <= 0 ? 0 : 1 << (aux1Index - 1);
         }
+
+        /// <summary>
+        /// Halves step while width * step exceeds 65535, the most that Convert.ToUInt16 accepts,
+        /// so a narrow span takes the finest step that a 16-bit group count or capture width holds.
+        /// </summary>
+        private static Int32 getStepWithin16Bits(int width, Int32 step)
+        {
+            while (width * step > UInt16.MaxValue)
+            {
+                step /= 2;
+            }
+            return step;
+        }
         #endregion
 
         
@@ -396,13 +409,7 @@ namespace CallaZa
                             step = 256;
                         }
 
-                        // step is halved while Group * step exceeds 65535, the most that
-                        // Convert.ToUInt16 accepts.
-                        while (_BELTANIXDongleInfo.Protocol.Group * step > UInt16.MaxValue)
-                        {
-                            step /= 2;
-                        }
-                        _BELTANIXDongleInfo.Protocol.Group = Convert.ToUInt16(_BELTANIXDongleInfo.Protocol.Group * step);
+                        _BELTANIXDongleInfo.Protocol.Group = Convert.ToUInt16(_BELTANIXDongleInfo.Protocol.Group * getStepWithin16Bits(_BELTANIXDongleInfo.Protocol.Group, step));
                         
                         
                         // In this path the FFT size is the group count, not CsiWidth * CsiHeight.
@@ -549,13 +556,7 @@ namespace CallaZa
                                 step = 256;
                             }
 
-                            // step is halved while CsiWidth * step exceeds 65535, the most that
-                            // Convert.ToUInt16 accepts.
-                            while (_BELTANIXDongleInfo.Protocol.CsiWidth * step > UInt16.MaxValue)
-                            {
-                                step /= 2;
-                            }
-                            _BELTANIXDongleInfo.Protocol.CsiWidth = Convert.ToUInt16(_BELTANIXDongleInfo.Protocol.CsiWidth * step);
+                            _BELTANIXDongleInfo.Protocol.CsiWidth = Convert.ToUInt16(_BELTANIXDongleInfo.Protocol.CsiWidth * getStepWithin16Bits(_BELTANIXDongleInfo.Protocol.CsiWidth, step));
                             _BELTANIXDongleInfo.SADongleParameter.SABaseParameter.useSinCos = true;
 
                         }
@@ -658,11 +659,7 @@ namespace CallaZa
                                 step = 256;
                             }
 
-                            while (_BELTANIXDongleInfo.Protocol.CsiWidth * step > UInt16.MaxValue)
-                            {
-                                step /= 2;
-                            }
-                            _BELTANIXDongleInfo.Protocol.CsiWidth = Convert.ToUInt16(_BELTANIXDongleInfo.Protocol.CsiWidth * step);
+                            _BELTANIXDongleInfo.Protocol.CsiWidth = Convert.ToUInt16(_BELTANIXDongleInfo.Protocol.CsiWidth * getStepWithin16Bits(_BELTANIXDongleInfo.Protocol.CsiWidth, step));
                             _BELTANIXDongleInfo.SADongleParameter.SABaseParameter.useSinCos = true;
                         }
 
