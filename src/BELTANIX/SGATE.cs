@@ -164,8 +164,6 @@ namespace BELTANIX
                     i++;
                 }
                 while (textFile.EndOfStream != true);
-
-                textFile.Close();
                 }
                 finally
                 {
