@@ -335,13 +335,13 @@ namespace CallaZa
                 }
 
                 double val = (initValue / raw.Count-_BELTANIXDongleInfo.SADongleParameter.Scope.centerValue) * ratio * 10.0 / _BELTANIXDongleInfo.SADongleParameter.Scope.m;
-                if (_BELTANIXDongleInfo.SADongleParameter.Scope.GroupIndex >= _BELTANIXDongleInfo.SADongleParameter.Scope.Data.Count)
+                if (_BELTANIXDongleInfo.SADongleParameter.Scope.GroupIndex >= _BELTANIXDongleInfo.SADongleParameter.Scope.VoltData.Count)
                 {
-                    _BELTANIXDongleInfo.SADongleParameter.Scope.Data.Add(val);
+                    _BELTANIXDongleInfo.SADongleParameter.Scope.VoltData.Add(val);
                 }
                 else
                 {
-                    _BELTANIXDongleInfo.SADongleParameter.Scope.Data[_BELTANIXDongleInfo.SADongleParameter.Scope.GroupIndex] = val;
+                    _BELTANIXDongleInfo.SADongleParameter.Scope.VoltData[_BELTANIXDongleInfo.SADongleParameter.Scope.GroupIndex] = val;
                 }
                 _BELTANIXDongleInfo.SADongleParameter.Scope.GroupIndex++;
                 // GroupIndex runs from 0 to Group inclusive, so the buffer cycles over Group + 1
@@ -350,6 +350,9 @@ namespace CallaZa
                 {
                     _BELTANIXDongleInfo.SADongleParameter.Scope.GroupIndex = 0;
                 }
+                // The trace starts as a copy of the accumulated volts, so demodulation overwrites
+                // the copy and the next call reads the volts again.
+                _BELTANIXDongleInfo.SADongleParameter.Scope.Data = new List<double>(_BELTANIXDongleInfo.SADongleParameter.Scope.VoltData);
                 if (_BELTANIXDongleInfo.SADongleParameter.Scope.DemodMode != 0)
                 {
                     int index = 0;
@@ -439,9 +442,9 @@ namespace CallaZa
                         {
                             if (_BELTANIXDongleInfo.SADongleParameter.Scope.ScopeBand == 2)
                             {
-                                // Band 2 overwrites Data from the front so the accumulated buffer
-                                // keeps its length. The other bands append to the list cleared
-                                // earlier.
+                                // Band 2 overwrites Data, its copy of the accumulated volts, from
+                                // the front so the trace keeps the buffer's length. The other bands
+                                // append to the list cleared earlier.
                                 _BELTANIXDongleInfo.SADongleParameter.Scope.Data[validCount++] = amp;
                             }
                             else

@@ -768,6 +768,11 @@ namespace CallaZa
         public List<double> Data = new List<double>();
 
         /// <summary>
+        /// Volts accumulated one point per call in ScopeBand 2, at GroupIndex
+        /// </summary>
+        public List<double> VoltData = new List<double>();
+
+        /// <summary>
         /// scope模式下得解调模式
         /// 0 FM,
         /// 1 ASK,

@@ -263,6 +263,20 @@ namespace DORMEVAN.Tests
                 Soft("FM");
                 double[] fm = Trace(2);
                 Assert.True(fm.Max() - fm.Min() > 5 && fm.Average() < 0);
+                // On the analyser from 200 ms each package adds one point: the points already
+                // demodulated keep their values as the AM trace grows.
+                Stop();
+                Start(0, "1000.5e6", "");
+                Key(0);
+                Soft("Analog Demod");
+                Key(3);
+                Soft("AM");
+                Type("Timebase (/DIV)", "1", 0);
+                TeeChart.ISeries grow = Series("tchSpectralAnalysis", 2);
+                Assert.True(MainFormFixture.WaitFor(() => F.Run(() => grow.Count) > 30 && F.Run(() => grow.Count) < 100, 15000));
+                double[] early = F.Run(() => grow.YValues.Take(10).ToArray());
+                Assert.True(MainFormFixture.WaitFor(() => F.Run(() => grow.Count) > 40, 15000));
+                Assert.Equal(early, F.Run(() => grow.YValues.Take(10).ToArray()));
                 Assert.Empty(F.Errors);
             }
             finally
